@@ -8,8 +8,6 @@ using System.Xml;
 using FT.GenericBL;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.SqlClient;
-using PaymentGatewayBL;
-using BOB.Classes;
 
 
 

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 using System.Data.SqlClient;
 using FT.GenericBL;
-using FT.eBuzzBL;
+using eBuzzBL;
 using FT.iNetNet;
 using System.IO;
 

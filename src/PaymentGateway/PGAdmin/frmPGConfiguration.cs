@@ -13,6 +13,393 @@ namespace PaymentGateway.PGAdmin
 {
     public partial class frmPGConfiguration : System.Windows.Forms.Form
     {
+        /// <summary>
+        /// Result of the last query on the Product tab; each loader replaces it.
+        /// </summary>
+        private DataSet dsConfig;
+        /// <summary>
+        /// "ON" shows the periodicity id after its name in the Product tab lists. Read from
+        /// tbl_ApplicationConfig in Form1_Load.
+        /// </summary>
+        private string strPeriodicityIncludesPeriodicityId = "";
+        /// <summary>
+        /// Captions of the Merchant Details name field: strSubMerchantId for IOB, strMerchantName
+        /// for every other bank. tbl_ApplicationConfig can override them in Form1_Load.
+        /// </summary>
+        private string strSubMerchantId = "Sub Merchant Id";
+        private string strMerchantName = "Merchant Name";
+        /// <summary>
+        /// Manager version chosen in the Product Master version list.
+        /// </summary>
+        private string strManagerVersion = "";
+        private string strAccountId = "";
+        private string strAccountNo = "";
+        private System.ServiceProcess.ServiceController objMainCtrl;
+        private System.ServiceProcess.ServiceController[] objserCtl;
+
+        public frmPGConfiguration()
+        {
+            InitializeComponent();
+        }
+
+        private void Form1_Load(object sender, System.EventArgs e)
+        {
+            try
+            {
+                objLogWriter = new LogWriter(FT.GenericBL.PGConfigManager.PG_PGLog);
+
+                // Like the sibling screens, this form keeps its own frmMain for the shared
+                // connection and adapter. The direct ExecuteNonQuery and ExecuteScalar calls on
+                // Main.connPGAdmin need it open; Fill leaves an open connection open.
+                Main = new frmMain();
+                Main.connPGAdmin.Open();
+
+                // The Vendor Banks tab starts in "Update Existing" mode (FillMappedBankDetails
+                // checks optUpdateDetails), so the mapped-bank list is loaded in that mode from the
+                // first visit.
+                strUpdateSelected = "1";
+
+                strPeriodicityIncludesPeriodicityId = GetApplicationConfig("PG_PERIODICITY_INCLUDES_PERIODICITYID");
+                string strCaption = GetApplicationConfig("PG_SUBMERCHANTID_CAPTION");
+                if (strCaption.Trim() != "")
+                {
+                    strSubMerchantId = strCaption;
+                }
+                strCaption = GetApplicationConfig("PG_MERCHANTNAME_CAPTION");
+                if (strCaption.Trim() != "")
+                {
+                    strMerchantName = strCaption;
+                }
+
+                // The tab control starts on its first page and raises no change event for it, so
+                // the handler is called directly to load that page. It reads neither argument.
+                tbcPGAdmin_SelectedIndexChanged(null, null);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                if (objLogWriter != null)
+                {
+                    objLogWriter.WriteLog("frmPGConfiguration.cs", "Form1_Load", ex.ToString());
+                }
+            }
+        }
+
+        /// <summary>
+        /// Binds a manager-version combo to stp_GetListOfManagerVersions. The procedure's first
+        /// row is its placeholder (FillManagerVersion skips it); its sVersionNumber is "" or "0",
+        /// the values the tabs treat as no version chosen.
+        /// </summary>
+        private void FillListOfManagerVersions(ComboBox cmbVersion)
+        {
+            try
+            {
+                DataSet dsVersions = new DataSet();
+                Main.daPGAdmin = new SqlDataAdapter("Exec stp_GetListOfManagerVersions", Main.connPGAdmin);
+                Main.daPGAdmin.Fill(dsVersions);
+
+                // The members are set before the data source, so the SelectedIndexChanged raised by
+                // the binding already reads a version string and not a DataRowView.
+                cmbVersion.DisplayMember = "sVersionNumber";
+                cmbVersion.ValueMember = "sVersionNumber";
+                cmbVersion.DataSource = dsVersions.Tables[0];
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "FillListOfManagerVersions", ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Binds a product combo to stp_GetProducts for a manager version; "" lists every product.
+        /// Row 0 is the "Select Product" entry with sProductId "0".
+        /// </summary>
+        private void FillProductsList(ComboBox cmbProducts, string strVersion)
+        {
+            try
+            {
+                DataSet dsProducts = new DataSet();
+                Main.daPGAdmin = new SqlDataAdapter("EXEC stp_GetProducts @ManagerVersion", Main.connPGAdmin);
+                Main.daPGAdmin.SelectCommand.Parameters.AddWithValue("@ManagerVersion", strVersion ?? string.Empty);
+                Main.daPGAdmin.Fill(dsProducts);
+
+                // Members first, as in FillListOfManagerVersions, so the change handler raised by
+                // the binding reads "0" for the placeholder.
+                cmbProducts.DisplayMember = "sProductName";
+                cmbProducts.ValueMember = "sProductId";
+                cmbProducts.DataSource = dsProducts.Tables[0];
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "FillProductsList", ex.ToString());
+            }
+        }
+
+        private bool IsAlphaNumeric(string strValue)
+        {
+            return Functions.IsAlphaNumeric(strValue);
+        }
+
+        private bool IsNumeric(string strValue)
+        {
+            return Functions.IsNumeric(strValue);
+        }
+
+        /// <summary>
+        /// Product tab: a new manager version reloads the product list for that version and
+        /// clears what was shown for the previous product.
+        /// </summary>
+        private void cmbManagerVersion2_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            try
+            {
+                string strVersion = Convert.ToString(cmbManagerVersion2.SelectedValue);
+                if (strVersion == "0")
+                {
+                    strVersion = "";
+                }
+
+                // The product handler is detached while the list is rebound, so the binding
+                // neither loads the placeholder product nor asks for a version.
+                cmbExchangeSelection.SelectedIndexChanged -= new System.EventHandler(this.cmbExchangeSelection_SelectedIndexChanged);
+                FillProductsList(cmbExchangeSelection, strVersion);
+                cmbExchangeSelection.SelectedIndexChanged += new System.EventHandler(this.cmbExchangeSelection_SelectedIndexChanged);
+
+                txtDisplayName.Text = string.Empty;
+                txtDisplayName.Enabled = false;
+                lvPGPeriodicity.Items.Clear();
+                lvPGMappedPeriodicity.Items.Clear();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmbManagerVersion2_SelectedIndexChanged", ex.ToString());
+            }
+        }
+
+        //------------- Periodicity --------------------------/
+        /// <summary>
+        /// Periodicity tab: loads the periodicities of the chosen manager version. Active ones
+        /// ("1") are the PG periodicities and go to lvSelectedPeriodicity, the rest to
+        /// lbPeriodicity. Each item's Tag holds nPGPeriodicityId.
+        /// </summary>
+        private void cmbManagerVersion1_SelectedIndexChanged(object sender, System.EventArgs e)
+        {
+            try
+            {
+                lbPeriodicity.Items.Clear();
+                lvSelectedPeriodicity.Items.Clear();
+
+                string strVersion = Convert.ToString(cmbManagerVersion1.SelectedValue);
+                if (strVersion == "" || strVersion == "0")
+                {
+                    return;
+                }
+
+                DataSet dsPeriodicity = new DataSet();
+                Main.daPGAdmin = new SqlDataAdapter("EXEC stp_GetPGPeriodicityForManagerVersion @ManagerVersion", Main.connPGAdmin);
+                Main.daPGAdmin.SelectCommand.Parameters.AddWithValue("@ManagerVersion", strVersion);
+                Main.daPGAdmin.Fill(dsPeriodicity);
+                if (dsPeriodicity.Tables.Count > 0)
+                {
+                    foreach (DataRow drPeriodicity in dsPeriodicity.Tables[0].Rows)
+                    {
+                        ListViewItem lvi = new ListViewItem();
+                        lvi.Text = Convert.ToString(drPeriodicity["sPGPeriodicityName"]);
+                        lvi.Tag = Convert.ToString(drPeriodicity["nPGPeriodicityId"]);
+                        if (Convert.ToString(drPeriodicity["sActive"]).Trim() == "1")
+                        {
+                            lvSelectedPeriodicity.Items.Add(lvi);
+                        }
+                        else
+                        {
+                            lbPeriodicity.Items.Add(lvi);
+                        }
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmbManagerVersion1_SelectedIndexChanged", ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Moves the selected items, or all items, from one periodicity list to the other.
+        /// </summary>
+        private void MovePeriodicityItems(ListView lvSource, ListView lvTarget, bool blnAll)
+        {
+            ListViewItem[] arrItems;
+            // The items are copied out first, because removing them changes the collection
+            // being read.
+            if (blnAll)
+            {
+                arrItems = new ListViewItem[lvSource.Items.Count];
+                lvSource.Items.CopyTo(arrItems, 0);
+            }
+            else
+            {
+                arrItems = new ListViewItem[lvSource.SelectedItems.Count];
+                lvSource.SelectedItems.CopyTo(arrItems, 0);
+            }
+            foreach (ListViewItem lvi in arrItems)
+            {
+                lvSource.Items.Remove(lvi);
+                lvTarget.Items.Add(lvi);
+            }
+        }
+
+        private void cmdSelect_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                if (lbPeriodicity.SelectedItems.Count <= 0)
+                {
+                    MessageBox.Show("Please select atleast one Periodicity", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    lbPeriodicity.Focus();
+                    return;
+                }
+                MovePeriodicityItems(lbPeriodicity, lvSelectedPeriodicity, false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmdSelect_Click", ex.ToString());
+            }
+        }
+
+        private void cmdDeSelect_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                if (lvSelectedPeriodicity.SelectedItems.Count <= 0)
+                {
+                    MessageBox.Show("Please select atleast one PG Periodicity", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    lvSelectedPeriodicity.Focus();
+                    return;
+                }
+                MovePeriodicityItems(lvSelectedPeriodicity, lbPeriodicity, false);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmdDeSelect_Click", ex.ToString());
+            }
+        }
+
+        private void cmdSelectAll_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                if (lbPeriodicity.Items.Count <= 0)
+                {
+                    MessageBox.Show("No items to move!", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                MovePeriodicityItems(lbPeriodicity, lvSelectedPeriodicity, true);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmdSelectAll_Click", ex.ToString());
+            }
+        }
+
+        private void cmdDeSelectAll_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                if (lvSelectedPeriodicity.Items.Count <= 0)
+                {
+                    MessageBox.Show("No items to move!", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
+                }
+                MovePeriodicityItems(lvSelectedPeriodicity, lbPeriodicity, true);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmdDeSelectAll_Click", ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Double-clicking a periodicity selects it, as ">" does.
+        /// </summary>
+        private void lbPeriodicity_DoubleClick(object sender, System.EventArgs e)
+        {
+            if (lbPeriodicity.SelectedItems.Count > 0)
+            {
+                cmdSelect_Click(sender, e);
+            }
+        }
+
+        /// <summary>
+        /// Saves the Periodicity tab: every item of both lists is written for the chosen version,
+        /// those in lvSelectedPeriodicity as active ("1") under the name shown (the list allows
+        /// renaming), the rest as inactive ("0").
+        /// </summary>
+        private void cmdPeriodicityOk_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                string strVersion = Convert.ToString(cmbManagerVersion1.SelectedValue);
+                if (strVersion == "" || strVersion == "0")
+                {
+                    MessageBox.Show("Please select Manager Version", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    cmbManagerVersion1.Focus();
+                    return;
+                }
+
+                if (lvSelectedPeriodicity.Items.Count <= 0)
+                {
+                    MessageBox.Show("Please select atleast one PG Periodicity", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    lbPeriodicity.Focus();
+                    return;
+                }
+
+                foreach (ListViewItem lvi in lvSelectedPeriodicity.Items)
+                {
+                    if (lvi.Text.Trim() == "" || Functions.AllSpecial(lvi.Text.Trim()))
+                    {
+                        MessageBox.Show("PG Periodicity Name cannot be empty or have only special characters", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        lvSelectedPeriodicity.Focus();
+                        lvi.Selected = true;
+                        return;
+                    }
+                }
+
+                SqlCommand cmdPeriodicity = new SqlCommand("EXEC stp_PGSavePeriodicity @PeriodicityId, @PeriodicityName, @Active, @ManagerVersion", Main.connPGAdmin);
+                for (int i = 0; i < lvSelectedPeriodicity.Items.Count; i++)
+                {
+                    cmdPeriodicity.Parameters.Clear();
+                    cmdPeriodicity.Parameters.AddWithValue("@PeriodicityId", lvSelectedPeriodicity.Items[i].Tag.ToString());
+                    cmdPeriodicity.Parameters.AddWithValue("@PeriodicityName", lvSelectedPeriodicity.Items[i].Text.Trim());
+                    cmdPeriodicity.Parameters.AddWithValue("@Active", "1");
+                    cmdPeriodicity.Parameters.AddWithValue("@ManagerVersion", strVersion);
+                    cmdPeriodicity.ExecuteNonQuery();
+                }
+                for (int i = 0; i < lbPeriodicity.Items.Count; i++)
+                {
+                    cmdPeriodicity.Parameters.Clear();
+                    cmdPeriodicity.Parameters.AddWithValue("@PeriodicityId", lbPeriodicity.Items[i].Tag.ToString());
+                    cmdPeriodicity.Parameters.AddWithValue("@PeriodicityName", lbPeriodicity.Items[i].Text.Trim());
+                    cmdPeriodicity.Parameters.AddWithValue("@Active", "0");
+                    cmdPeriodicity.Parameters.AddWithValue("@ManagerVersion", strVersion);
+                    cmdPeriodicity.ExecuteNonQuery();
+                }
+                MessageBox.Show("Periodicity Details saved successfully", "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "PGConfig", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+                objLogWriter.WriteLog("frmPGConfiguration.cs", "cmdPeriodicityOk_Click", ex.ToString());
+            }
+        }
+
         private void cmbExchangeSelection_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             try

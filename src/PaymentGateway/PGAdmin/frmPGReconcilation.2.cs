@@ -7,7 +7,6 @@ using System.Text;
 using System.Windows.Forms;
 using Microsoft.Practices.EnterpriseLibrary.Data;
 using System.Data.Common;
-using NetNetLicenseBL;
 using System.IO;
 using System.ServiceProcess;
 using System.Net;
@@ -537,6 +536,114 @@ namespace PaymentGateway.PGAdmin
             }
 
             return strINBRefNo;
+        }
+
+        /// <summary>
+        /// Returns the bank's addresses from stp_GetBankDetails as "sBankURL|sReturnURL|sReconciliationURL".
+        /// ProcessTransaction splits on '|': part 0 is the payment URL, part 1 the return URL sent
+        /// as RU, and part 2 the verification (reconciliation) URL queried for most banks. An
+        /// unknown bank or a failed lookup gives "||", so every part is empty.
+        /// </summary>
+        private string GetBankURL(string strBankId)
+        {
+            string strBankURL = string.Empty;
+            string strReturnURL = string.Empty;
+            string strReconciliationURL = string.Empty;
+
+            try
+            {
+                Database objPGDB = DatabaseFactory.CreateDatabase(strPGConnString, true);
+                DataSet objDSBank = objPGDB.ExecuteDataSet("stp_GetBankDetails", strBankId);
+
+                if (objDSBank.Tables.Count > 0 && objDSBank.Tables[0].Rows.Count > 0)
+                {
+                    strBankURL = Convert.ToString(objDSBank.Tables[0].Rows[0]["sBankURL"]).Trim();
+                    strReturnURL = Convert.ToString(objDSBank.Tables[0].Rows[0]["sReturnURL"]).Trim();
+                    strReconciliationURL = Convert.ToString(objDSBank.Tables[0].Rows[0]["sReconciliationURL"]).Trim();
+                }
+                else
+                {
+                    objLogWriter.WriteLog(@"frmPGReconciliation.cs", "GetBankURL", "Bank details not found for BankId: " + strBankId);
+                }
+            }
+            catch (Exception e)
+            {
+                objLogWriter.WriteLog(@"frmPGReconciliation.cs", "GetBankURL", e.ToString());
+            }
+
+            return strBankURL + "|" + strReturnURL + "|" + strReconciliationURL;
+        }
+
+        /// <summary>
+        /// Builds the connection string of the manager's ODIN database from its WebAdmin settings
+        /// row (stp_ViewOdinManagerSettings), decrypting the stored password, and keeps the
+        /// manager's write queue path in PGWriteQueuePath for SendToManager. Without a settings
+        /// row every part of the connection string and the queue path are empty.
+        /// </summary>
+        private string GetOdinConnection(string strManagerId)
+        {
+            string strOdinConnection = string.Empty;
+            string strDBIP = "";
+            string strDBName = "";
+            string strDBLoginId = "";
+            string strDBPassword = "";
+            string strDecryptedPassword = "";
+
+            try
+            {
+                PGWriteQueuePath = string.Empty;
+
+                Database objWADB = DatabaseFactory.CreateDatabase(strWAConnString, true);
+                DataSet objDSManager = objWADB.ExecuteDataSet("stp_ViewOdinManagerSettings", strManagerId.Trim());
+
+                if (objDSManager.Tables.Count > 0 && objDSManager.Tables[0].Rows.Count > 0)
+                {
+                    strDBIP = objDSManager.Tables[0].Rows[0]["sDBIP"].ToString().Trim();
+                    strDBName = objDSManager.Tables[0].Rows[0]["sDBName"].ToString().Trim();
+                    strDBLoginId = objDSManager.Tables[0].Rows[0]["sDBLoginId"].ToString().Trim();
+                    strDBPassword = objDSManager.Tables[0].Rows[0]["sDBPassword"].ToString().Trim();
+                    PGWriteQueuePath = objDSManager.Tables[0].Rows[0]["sWriteQueuePath"].ToString().Trim();
+                }
+                else
+                {
+                    objLogWriter.WriteLog(@"frmPGReconciliation.cs", "GetOdinConnection", "Manager settings not found for Manager: " + strManagerId);
+                }
+
+                strDecryptedPassword = FT.iNetNet.CommonMethods.Decrypting(strDBPassword);
+                strOdinConnection = "Server=" + strDBIP + ";DataBase=" + strDBName + ";Uid=" + strDBLoginId + ";Pwd=" + strDecryptedPassword;
+            }
+            catch (Exception e)
+            {
+                objLogWriter.WriteLog(@"frmPGReconciliation.cs", "GetOdinConnection", e.ToString());
+            }
+
+            return strOdinConnection;
+        }
+
+        /// <summary>
+        /// True when the user's WebAdmin row (stp_GetUserDetails) marks him as an ODIN user. An
+        /// empty bODINUser, a missing row or a failed lookup counts as false.
+        /// </summary>
+        private bool IsOdinUser(string strCustId, string strCustGroupId)
+        {
+            bool blnODINUser = false;
+
+            try
+            {
+                Database objWADB = DatabaseFactory.CreateDatabase(strWAConnString, true);
+                DataSet objDSUser = objWADB.ExecuteDataSet("stp_GetUserDetails", strCustId, strCustGroupId);
+
+                if (objDSUser.Tables.Count > 0 && objDSUser.Tables[0].Rows.Count > 0)
+                {
+                    blnODINUser = Convert.ToString(objDSUser.Tables[0].Rows[0]["bODINUser"]) != "" ? Convert.ToBoolean(objDSUser.Tables[0].Rows[0]["bODINUser"]) : false;
+                }
+            }
+            catch (Exception e)
+            {
+                objLogWriter.WriteLog(@"frmPGReconciliation.cs", "IsOdinUser", e.ToString());
+            }
+
+            return blnODINUser;
         }
 
 

@@ -31,7 +31,7 @@ namespace PaymentGateway.PGAdmin
         /// without contacting the bank. Any other status only gets the progress line and the
         /// counter update.
         /// </summary>
-        private void ProcessTransaction(DataRow dr)
+        internal void ProcessTransaction(DataRow dr)
         {
             // The counter is raised before any work and lowered again in the catch block, so the
             // label ends up counting only rows that finished without an exception.

@@ -7,13 +7,10 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using PaymentGateway.PGAdmin.wsPG;
-using PaymentGateway.PGAdmin.wsStateChange;
 using FT.GenericBL;
 using System.Timers;
 using System.ServiceModel;
 using System.Threading;
-using ReconViewer.ReconService;
 using System.ServiceModel.Channels;
 using GenericDBManipulation;
 using Microsoft.Practices.EnterpriseLibrary.Data;
@@ -55,6 +52,18 @@ namespace PaymentGateway.PGAdmin
             // Turned off so the timer callback can write to labels and the message list from a
             // background thread.
             System.Windows.Forms.Control.CheckForIllegalCrossThreadCalls = false;
+        }
+
+        /// <summary>
+        /// Used by frmPGUpdateTransaction to verify and credit the transactions the operator ticks,
+        /// one ProcessTransaction call each, on the caller's thread: the window is not shown, no
+        /// timer starts and the cross-thread check is left as it is. Log lines go to the caller's
+        /// log writer.
+        /// </summary>
+        internal frmPGReconcilation(LogWriter objpLogWriter)
+        {
+            InitializeComponent();
+            objLogWriter = objpLogWriter;
         }
 
         #region UIActions

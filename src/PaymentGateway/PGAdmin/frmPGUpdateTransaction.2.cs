@@ -10,10 +10,7 @@ using System.Net;
 using GenericDBManipulation;
 using System.Runtime.InteropServices;
 using FT.GenericBL;
-using FT.PGGeneric;
 using FT.PG.SendRequest;
-using FT.GenericBL.TransReqBL;
-using FT.GenericBL.EbuzzBL;
 using System.Data.SqlClient;
 using System.Security.Cryptography.X509Certificates;
 using Newtonsoft.Json;
@@ -465,6 +462,32 @@ namespace PaymentGateway.PGAdmin
             return CheckSum;
         }
         #endregion
+
+        #region Controls
+        private System.ComponentModel.IContainer components = null;
+        private System.Windows.Forms.DataGridView dtgrdFailedTransaction;
+        private System.Windows.Forms.GroupBox groupBox1;
+        private System.Windows.Forms.Button btnExport;
+        private System.Windows.Forms.Label lblNote;
+        private System.Windows.Forms.Button btnRollBackTrans;
+        private System.Windows.Forms.Button btnIgnoreTrans;
+        private System.Windows.Forms.ComboBox cmbTransType;
+        private System.Windows.Forms.Label lblTransType;
+        private System.Windows.Forms.TextBox txtUserId;
+        private System.Windows.Forms.Label lblUserId;
+        private System.Windows.Forms.ComboBox cmbBankId;
+        private System.Windows.Forms.Label lblBankId;
+        private System.Windows.Forms.Button btnCompleteTrans;
+        private System.Windows.Forms.CheckBox chkAllUsers;
+        private System.Windows.Forms.Button btnView;
+        private System.Windows.Forms.DateTimePicker dpUptoDate;
+        private System.Windows.Forms.DateTimePicker dpFromDate;
+        private System.Windows.Forms.Label lblUptoDate;
+        private System.Windows.Forms.Label lblFromDate;
+        private System.Windows.Forms.RadioButton rdbtnByDate;
+        private System.Windows.Forms.RadioButton rdbtnAll;
+        private System.Windows.Forms.SaveFileDialog fdSaveFile;
+        #endregion Controls
 
         #region Dispose
         protected override void Dispose(bool disposing)

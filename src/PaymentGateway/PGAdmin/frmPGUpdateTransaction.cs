@@ -8,6 +8,63 @@ namespace PaymentGateway.PGAdmin
 {
     public partial class frmPGUpdateTransaction : System.Windows.Forms.Form
     {
+        private LogWriter objLogWriter;
+        private GenericDBManipulation.DataFetcher df = new GenericDBManipulation.DataFetcher(FT.GenericBL.GenericConfigManager.PG_CONN_STRING);
+        private string strPGConnection = FT.GenericBL.GenericConfigManager.PG_CONN_STRING;
+        private string strWAConnection = FT.GenericBL.GenericConfigManager.WEBADMIN_CONN_STRING;
+        private string strOdinConnection = "";
+        private string PGWriteQueuePath = "";
+        private string strErrMsg = "";
+        private int intRetVal = 0;
+        private int iNoOfUsers;
+        private int iFailedCount;
+        private int intGenerateAllFlag = 0;
+        private string strFromDate = "";
+        private string strToDate = "";
+        public DataTable dtFailedTransaction;
+        string PGAuthURL_ApplnConfig = string.Empty;
+        string PGGrantType_ApplnConfig = string.Empty;
+        string PGClientId_ApplnConfig = string.Empty;
+        string PGClientSecret_ApplnConfig = string.Empty;
+
+        /// <summary>
+        /// Grid columns after the "Select" checkbox (column 0), each with the column of
+        /// stp_GetPGIncompleteTransactions it holds. The handlers read the grid by these names, and
+        /// Complete hands each ticked row back under the procedure's names to
+        /// frmPGReconcilation.ProcessTransaction. The last seven are hidden.
+        /// </summary>
+        private static readonly string[,] arrTransactionColumns = new string[,] {
+            { "TransType", "sTransType" },
+            { "User Id", "sFromCustId" },
+            { "Transaction Ref no", "nTxnRefNo" },
+            { "Amount", "nAmount" },
+            { "Currency", "sCurrency" },
+            { "BankId", "sBankId" },
+            { "Product", "sProductType" },
+            { "Status", "sStatus" },
+            { "Date Time", "sDateTime" },
+            { "Manager IP", "sManagerId" },
+            { "Merchant Id", "sMerchantId" },
+            { "From Account No", "sFromAccNo" },
+            { "Acc Cust Id", "sAccCustId" },
+            { "ProductId", "sProductId" },
+            { "Group Id", "sGroupId" },
+            { "Sub Merchant Id", "sSubMerchantId" },
+            { "IOB Token Id", "sIOBTokenId" },
+            { "Bank Ref No", "sBankRefNo" } };
+        private const int iFirstHiddenColumn = 11;
+
+        public string CheckSum
+        {
+            get;
+            set;
+        }
+
+        public frmPGUpdateTransaction()
+        {
+            InitializeComponent();
+        }
+
         /// <summary>
         /// Sends the fund change for one transaction to the manager's queue, and for non-rollback
         /// actions updates the allocation records as well. strActionType "R" means rollback.
@@ -647,6 +704,416 @@ namespace PaymentGateway.PGAdmin
             catch (Exception Exc)
             {
                 objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "UpdateBankRequestFlag", Exc.ToString());
+            }
+        }
+
+        private void frmPGUpdateTransaction_Load(object sender, System.EventArgs e)
+        {
+            try
+            {
+                objLogWriter = new LogWriter(FT.GenericBL.PGConfigManager.PG_PGLog);
+
+                if (rdbtnAll.Checked == true)
+                {
+                    dpFromDate.Enabled = false;
+                    dpUptoDate.Enabled = false;
+                    intGenerateAllFlag = 1;
+                }
+
+                FillBank();
+                // Raises cmbTransType_SelectedIndexChanged, so the rollback button starts hidden
+                // with FUND TRANSFER selected.
+                cmbTransType.SelectedIndex = 0;
+            }
+            catch (Exception exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "frmPGUpdateTransaction_Load", exc.ToString());
+            }
+        }
+
+        private void rdbtnAll_CheckedChanged(object sender, System.EventArgs e)
+        {
+            try
+            {
+                SelectOption();
+            }
+            catch (Exception exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "rdbtnAll_CheckedChanged", exc.ToString());
+            }
+        }
+
+        private void rdbtnByDate_CheckedChanged(object sender, System.EventArgs e)
+        {
+            try
+            {
+                SelectOption();
+            }
+            catch (Exception exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "rdbtnByDate_CheckedChanged", exc.ToString());
+            }
+        }
+
+        /// <summary>
+        /// All disables the date pickers and lists every date; Date lists the chosen range.
+        /// </summary>
+        private void SelectOption()
+        {
+            if (rdbtnAll.Checked == true)
+            {
+                dpFromDate.Enabled = false;
+                dpUptoDate.Enabled = false;
+                intGenerateAllFlag = 1;
+            }
+            else if (rdbtnByDate.Checked == true)
+            {
+                dpFromDate.Enabled = true;
+                dpUptoDate.Enabled = true;
+                intGenerateAllFlag = 0;
+            }
+        }
+
+        /// <summary>
+        /// Checks the dates (only for Date) and lists the failed and incomplete transactions for
+        /// the filters. A wrong date resets the pickers and lists nothing.
+        /// </summary>
+        private void btnView_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                DateTime newDateTime = System.DateTime.Now;
+
+                if (rdbtnByDate.Checked == true)
+                {
+                    if (DateTime.Compare(dpFromDate.Value, newDateTime) == 1)
+                    {
+                        MessageBox.Show("From Date should not be greater than Current Date", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        dpFromDate.Value = newDateTime;
+                        dpUptoDate.Value = newDateTime;
+                        return;
+                    }
+                    if (dpFromDate.Value > dpUptoDate.Value)
+                    {
+                        MessageBox.Show("From Date should not be greater than To Date", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        dpFromDate.Value = newDateTime;
+                        dpUptoDate.Value = newDateTime;
+                        return;
+                    }
+                    if (DateTime.Compare(dpUptoDate.Value, newDateTime) == 1)
+                    {
+                        MessageBox.Show("To Date should not be greater than Current Date", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        dpUptoDate.Value = newDateTime;
+                        return;
+                    }
+                }
+
+                // Whole days, in the form the reconciliation screen sends to the same procedure.
+                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+
+                GetFailedTransaction();
+            }
+            catch (Exception exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "btnView_Click", exc.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Lists the FAILED and INCOMPLETE transactions from stp_GetPGIncompleteTransactions (the
+        /// procedure the reconciliation screen reads) for All or the date range, the bank (the
+        /// first entry of the bank list means every bank), the transaction type and the user,
+        /// with an unticked "Select" column first. Export is enabled only while rows are listed.
+        /// </summary>
+        private void GetFailedTransaction()
+        {
+            try
+            {
+                string strTransType = Convert.ToString(cmbTransType.SelectedItem);
+                string strBankId = cmbBankId.SelectedIndex > 0 ? Convert.ToString(cmbBankId.SelectedValue) : string.Empty;
+                string strUserId = txtUserId.Text.Trim();
+
+                DataSet dsFailedTransaction = new DataSet();
+                Database objPGDB = DatabaseFactory.CreateDatabase(strPGConnection, true);
+
+                // The last value is the age in seconds a transaction must reach to be listed; the
+                // operator sees every transaction, however recent.
+                if (intGenerateAllFlag == 0) /// By Date is selected
+                {
+                    dsFailedTransaction = objPGDB.ExecuteDataSet("stp_GetPGIncompleteTransactions", strFromDate, strToDate, "", strTransType, strBankId, strUserId, 0);
+                }
+                else
+                {
+                    dsFailedTransaction = objPGDB.ExecuteDataSet("stp_GetPGIncompleteTransactions", "", "", "", strTransType, strBankId, strUserId, 0);
+                }
+
+                dtFailedTransaction = new DataTable("FailedTransaction");
+                dtFailedTransaction.Columns.Add(new DataColumn("Select", typeof(bool)));
+                for (int i = 0; i < arrTransactionColumns.GetLength(0); i++)
+                {
+                    dtFailedTransaction.Columns.Add(new DataColumn(arrTransactionColumns[i, 0], typeof(string)));
+                }
+
+                if (dsFailedTransaction.Tables.Count > 0 && dsFailedTransaction.Tables[0].Rows.Count > 0)
+                {
+                    foreach (DataRow drTransaction in dsFailedTransaction.Tables[0].Rows)
+                    {
+                        DataRow drFailedTransaction = dtFailedTransaction.NewRow();
+                        drFailedTransaction[0] = false;
+                        for (int i = 0; i < arrTransactionColumns.GetLength(0); i++)
+                        {
+                            drFailedTransaction[arrTransactionColumns[i, 0]] = Convert.ToString(drTransaction[arrTransactionColumns[i, 1]]);
+                        }
+                        dtFailedTransaction.Rows.Add(drFailedTransaction);
+                    }
+                    btnExport.Enabled = true;
+                }
+                else
+                {
+                    MessageBox.Show("No records found", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    btnExport.Enabled = false;
+                }
+
+                dtgrdFailedTransaction.DataSource = dtFailedTransaction.DefaultView;
+                for (int i = 0; i < arrTransactionColumns.GetLength(0); i++)
+                {
+                    dtgrdFailedTransaction.Columns[arrTransactionColumns[i, 0]].ReadOnly = true;
+                    if (i >= iFirstHiddenColumn)
+                    {
+                        dtgrdFailedTransaction.Columns[arrTransactionColumns[i, 0]].Visible = false;
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "GetFailedTransaction", exc.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Ticks or unticks every listed transaction.
+        /// </summary>
+        private void chkAllUsers_CheckedChanged(object sender, System.EventArgs e)
+        {
+            try
+            {
+                if (dtgrdFailedTransaction.Rows.Count > 0)
+                {
+                    dtgrdFailedTransaction.EndEdit();
+                    foreach (DataRow dr in dtFailedTransaction.Rows)
+                    {
+                        dr[0] = chkAllUsers.Checked;
+                    }
+                }
+                else
+                {
+                    MessageBox.Show("No records to select", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                }
+            }
+            catch (Exception exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "chkAllUsers_CheckedChanged", exc.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Verifies each ticked transaction with its bank and credits it, through the
+        /// reconciliation screen's ProcessTransaction, which also writes each result to the
+        /// update transaction log. A ticked transaction that is still listed as failed or
+        /// incomplete afterwards counts as not completed. The success message appears when at
+        /// least one ticked transaction was completed; the list is reloaded either way.
+        /// </summary>
+        private void btnCompleteTrans_Click(object sender, System.EventArgs e)
+        {
+            try
+            {
+                dtgrdFailedTransaction.EndEdit();
+
+                if (ValidateTrans("Complete"))
+                {
+                    string strTransactionRefNo = "";
+                    string strUserId = "";
+                    string strProductId = "";
+                    string strManagerIPAdd = "";
+                    string strBankId = string.Empty;
+                    string strMerchantId = "";
+                    string strTransType = "";
+                    double dblTransAmt = 0;
+                    string strCurrency = "";
+
+                    try
+                    {
+                        iFailedCount = 0;
+                        iNoOfUsers = 0;
+                        System.Collections.Generic.List<string> lstTransRefNo = new System.Collections.Generic.List<string>();
+
+                        // The rows are handed over under the column names of
+                        // stp_GetPGIncompleteTransactions, the rows ProcessTransaction reads.
+                        DataTable dtReconcile = new DataTable("PendingTransaction");
+                        for (int i = 0; i < arrTransactionColumns.GetLength(0); i++)
+                        {
+                            dtReconcile.Columns.Add(new DataColumn(arrTransactionColumns[i, 1], typeof(string)));
+                        }
+
+                        using (frmPGReconcilation objReconcilation = new frmPGReconcilation(objLogWriter))
+                        {
+                            foreach (DataRow dr in dtFailedTransaction.Rows)
+                            {
+                                if (Convert.ToBoolean(dr[0]))
+                                {
+                                    iNoOfUsers += 1;
+
+                                    strUserId = Convert.ToString(dr["User Id"]).Trim();
+                                    strProductId = Convert.ToString(dr["Product"]).Trim();
+                                    strManagerIPAdd = Convert.ToString(dr["Manager IP"]).Trim();
+                                    strTransactionRefNo = Convert.ToString(dr["Transaction Ref no"]).Trim();
+                                    strBankId = Convert.ToString(dr["BankId"]).Trim();
+                                    strMerchantId = Convert.ToString(dr["Merchant Id"]).Trim();
+                                    strTransType = Convert.ToString(dr["TransType"]).Trim();
+                                    strCurrency = Convert.ToString(dr["Currency"]).Trim();
+                                    dblTransAmt = 0;
+
+                                    try
+                                    {
+                                        dblTransAmt = Convert.ToDouble((Convert.ToString(dr["Amount"]).Trim() != "") ? Convert.ToString(dr["Amount"]).Trim() : "0");
+
+                                        DataRow drReconcile = dtReconcile.NewRow();
+                                        for (int i = 0; i < arrTransactionColumns.GetLength(0); i++)
+                                        {
+                                            drReconcile[arrTransactionColumns[i, 1]] = dr[arrTransactionColumns[i, 0]];
+                                        }
+                                        dtReconcile.Rows.Add(drReconcile);
+
+                                        objReconcilation.ProcessTransaction(drReconcile);
+                                        lstTransRefNo.Add(strTransactionRefNo);
+                                    }
+                                    catch (Exception exc)
+                                    {
+                                        iFailedCount += 1;
+                                        objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "btnCompleteTrans_Click", exc.ToString());
+                                        InsertErrorMsg(strUserId, strTransactionRefNo, dblTransAmt, strCurrency, strBankId, strProductId, strManagerIPAdd, strMerchantId, exc.Message, "F", strTransType);
+                                    }
+                                }
+                            }
+                        }
+
+                        iFailedCount += GetPendingTransactionCount(lstTransRefNo);
+
+                        if (iFailedCount < iNoOfUsers)
+                        {
+                            MessageBox.Show("Transaction completed Successfully", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else
+                        {
+                            MessageBox.Show("Error Occured While Updating Transaction", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        MessageBox.Show("Error Occured While Updating Transaction", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                        objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "btnCompleteTrans_Click", ex.ToString());
+                    }
+
+                    GetFailedTransaction();
+                }
+            }
+            catch (Exception Exc)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "btnCompleteTrans_Click", Exc.ToString());
+            }
+        }
+
+        /// <summary>
+        /// How many of the given transactions stp_GetPGIncompleteTransactions still lists as
+        /// failed or incomplete, over all dates, banks, types and users.
+        /// </summary>
+        private int GetPendingTransactionCount(System.Collections.Generic.List<string> lstTransRefNo)
+        {
+            int iPendingCount = 0;
+
+            if (lstTransRefNo.Count > 0)
+            {
+                Database objPGDB = DatabaseFactory.CreateDatabase(strPGConnection, true);
+                DataSet dsPending = objPGDB.ExecuteDataSet("stp_GetPGIncompleteTransactions", "", "", "", "", "", "", 0);
+
+                if (dsPending.Tables.Count > 0)
+                {
+                    foreach (DataRow drPending in dsPending.Tables[0].Rows)
+                    {
+                        if (lstTransRefNo.Contains(Convert.ToString(drPending["nTxnRefNo"]).Trim()))
+                        {
+                            iPendingCount += 1;
+                        }
+                    }
+                }
+            }
+
+            return iPendingCount;
+        }
+
+        /// <summary>
+        /// Writes one row to the update transaction log (stp_InsertPGTransactionUpdateLog). The
+        /// type text is stored as its code: "HOLD" as "H", "FUND TRANSFER" as "FT", "RELEASE" as
+        /// "R"; any other value unchanged. Failures are only logged.
+        /// </summary>
+        private void InsertErrorMsg(string sUserId, string sTxnRefNo, double nAmount, string strCurrency, string strBankId, string Product, string strManagerId, string strPID, string strError, string strStatus, string strTransacType)
+        {
+            try
+            {
+                string sTransType = string.Empty;
+
+                if (strTransacType == "HOLD")
+                {
+                    sTransType = "H";
+                }
+                else if (strTransacType == "FUND TRANSFER")
+                {
+                    sTransType = "FT";
+                }
+                else if (strTransacType == "RELEASE")
+                {
+                    sTransType = "R";
+                }
+                else
+                {
+                    sTransType = strTransacType;
+                }
+
+                Database objPGDB = DatabaseFactory.CreateDatabase(strPGConnection, true);
+                objPGDB.ExecuteNonQuery("stp_InsertPGTransactionUpdateLog", sUserId, sTxnRefNo, nAmount, strCurrency, strBankId, strManagerId, Product, strPID, strError, strStatus, sTransType);
+            }
+            catch (Exception ex)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "InsertErrorMsg", ex.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Fills the bank list from stp_GetActiveBankDetails (shows sBankName, gives sBankId).
+        /// </summary>
+        private void FillBank()
+        {
+            DataTable dtBank = df.ExecuteTable("Exec stp_GetActiveBankDetails", ref intRetVal, ref strErrMsg, 0);
+            df.CloseConnection();
+
+            if (intRetVal != 0 || dtBank == null)
+            {
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "FillBank", strErrMsg);
+                return;
+            }
+
+            cmbBankId.DisplayMember = "sBankName";
+            cmbBankId.ValueMember = "sBankId";
+            cmbBankId.DataSource = dtBank;
+        }
+
+        private void frmPGUpdateTransaction_KeyPress(object sender, KeyPressEventArgs e)
+        {
+            //Checks whether Esc Key Is Pressed
+            if (e.KeyChar == (char)27)
+            {
+                this.Close();
             }
         }
     }

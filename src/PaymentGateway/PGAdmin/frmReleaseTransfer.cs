@@ -8,8 +8,8 @@ using System.Messaging;
 using System.Net;
 using System.Windows.Forms;
 
-using LORVETRO.GenericBL;
-using LORVETRO.eBuzzBL;
+using FT.GenericBL;
+using eBuzzBL;
 
 namespace PaymentGateway.PGAdmin
 {
