@@ -11,6 +11,26 @@ namespace PGAdmin.Tests
     {
         private const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
+        /// <summary>
+        /// Starts the program's main window and chooses a menu item through its click handler;
+        /// returns the screen it opened.
+        /// </summary>
+        public static T Open<T>(out PaymentGateway.PGAdmin.frmMain objMain, string strMenuHandler) where T : Form
+        {
+            objMain = new PaymentGateway.PGAdmin.frmMain();
+            objMain.Show();
+            Call(objMain, strMenuHandler);
+            Application.DoEvents();
+            foreach (Form frmChild in objMain.MdiChildren)
+            {
+                if (frmChild is T)
+                {
+                    return (T)frmChild;
+                }
+            }
+            throw new InvalidOperationException(strMenuHandler + " opened no " + typeof(T).Name);
+        }
+
         public static T Get<T>(object objTarget, string strName)
         {
             for (Type type = objTarget.GetType(); type != null; type = type.BaseType)

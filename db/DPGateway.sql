@@ -1,0 +1,1 @@
+-- DPGateway database (DPGATEWAY_CONN_STRING): tables and stored procedures called by PGAdmin's DP screens.

@@ -1,0 +1,1 @@
+-- WebAdmin database (WEBADMIN_CONN_STRING): tables and stored procedures called by PGAdmin's screens.
