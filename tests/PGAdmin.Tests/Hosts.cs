@@ -33,6 +33,10 @@ namespace PGAdmin.Tests
 
         private static Process Start(string strStandIn, string strArguments, int iPort)
         {
+            if (IsListening(iPort))
+            {
+                throw new InvalidOperationException("port " + iPort + " is already in use; stop what listens there");
+            }
             string strProgram = Path.Combine(RepositoryRoot, "stubs", strStandIn, "bin", "Debug", "net10.0", strStandIn + ".dll");
             ProcessStartInfo psi = new ProcessStartInfo("dotnet", "\"" + strProgram + "\" " + strArguments);
             psi.UseShellExecute = false;
@@ -45,19 +49,28 @@ namespace PGAdmin.Tests
             prcStandIn.BeginErrorReadLine();
             for (int i = 0; i < 300; i++)
             {
-                try
+                if (IsListening(iPort))
                 {
-                    using (TcpClient tcpClient = new TcpClient("127.0.0.1", iPort))
-                    {
-                        return prcStandIn;
-                    }
+                    return prcStandIn;
                 }
-                catch (SocketException)
-                {
-                    System.Threading.Thread.Sleep(100);
-                }
+                System.Threading.Thread.Sleep(100);
             }
             throw new InvalidOperationException(strStandIn + " did not start on port " + iPort);
+        }
+
+        private static bool IsListening(int iPort)
+        {
+            try
+            {
+                using (new TcpClient("127.0.0.1", iPort))
+                {
+                    return true;
+                }
+            }
+            catch (SocketException)
+            {
+                return false;
+            }
         }
 
         public void Dispose()
