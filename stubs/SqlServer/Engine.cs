@@ -128,7 +128,10 @@ namespace SqlServerStandIn
         // ---- batches and statements ----
         public void RunBatch(string sql, Scope sc)
         {
-            var stmts = TSql.Parse(TSql.Lex(sql));
+            var toks = TSql.Lex(sql);
+            // A batch that starts with a bare procedure name runs it, as "EXEC name ..." would.
+            if (toks.Count > 0 && toks[0].IsName && !TSql.IsStatementWord(toks[0].T)) toks.Insert(0, new Tok(K.Word, "EXEC"));
+            var stmts = TSql.Parse(toks);
             string saved = BatchText; BatchText = sql;
             try { foreach (var s in stmts) Exec(s, sc); }
             catch (ReturnSig) { }

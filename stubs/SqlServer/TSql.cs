@@ -29,6 +29,8 @@ namespace SqlServerStandIn
 
     static class TSql
     {
+        public static bool IsStatementWord(string word) { return StmtWords.Contains(word); }
+
         static readonly HashSet<string> StmtWords = new HashSet<string>(StringComparer.OrdinalIgnoreCase) {
             "SELECT", "INSERT", "UPDATE", "DELETE", "DECLARE", "SET", "IF", "ELSE", "BEGIN", "END", "RETURN", "EXEC", "EXECUTE",
             "CREATE", "DROP", "ALTER", "WHILE", "PRINT", "TRUNCATE", "RAISERROR", "THROW", "COMMIT", "ROLLBACK", "WITH", "USE",
@@ -273,7 +275,7 @@ namespace SqlServerStandIn
                     else if (u == "SET") cont = k == "UPDATE" && !sawSet;
                     else if (u == "WITH") cont = i + 1 < t.Count && t[i + 1].IsSym("(");
                     else if (u == "EXEC" || u == "EXECUTE") cont = k == "INSERT" && !sawValues && !sawSelect;
-                    else if (u == "DELETE" || u == "UPDATE") cont = prev == "ON";
+                    else if (u == "DELETE" || u == "UPDATE") cont = prev == "ON" && k != "SET";
                     else if (u == "IF") cont = prev == "TABLE" || prev == "PROCEDURE" || prev == "PROC" || prev == "VIEW" || prev == "INDEX";
                     if (!cont) break;
                     if (u == "SELECT") sawSelect = true;
