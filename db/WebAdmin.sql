@@ -156,3 +156,14 @@ BEGIN
     SELECT sUserId, sGroupId, bODINUser FROM tbl_UserMaster WHERE sUserId = @sUserId AND sGroupId = @sGroupId
 END
 GO
+
+-- DP Update Transaction (clsDPOMSRequest.DPAllocDeallocRequest): the manager's dealer id, which
+-- goes into the allocation message.
+CREATE PROCEDURE stp_GetManagerDealerID
+    @sManagerIP VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sDealerId FROM tbl_OdinManagerSettings WHERE sManagerIP = @sManagerIP
+END
+GO

@@ -787,7 +787,7 @@ public class AllDPResponse
             {
                 strQuery = "Exec stp_InsertDPBankResponse '" + EscapeSql(strAppId) + "', '" + objDPResponse.MessageValue + "', ";
             }
-            else if (objDPResponse.DPBankId == "BOM" || objDPResponse.DPBankId.Trim() == "ING" || objDPResponse.DPBankId.Trim() == "SIB" || objDPResponse.DPBankId.Trim() == "CBI" || objDPResponse.DPBankId.Trim() == "HDFC" || objDPResponse.DPBankId == "ANDHRA" || objDPResponse.DPBankId.Trim() == "UBI" || objDPResponse.DPBankId.Trim() == "BOB")
+            else if (objDPResponse.DPBankId == "BOM" || objDPResponse.DPBankId.Trim() == "ING" || objDPResponse.DPBankId.Trim() == "SIB" || objDPResponse.DPBankId.Trim() == "CBI" || objDPResponse.DPBankId.Trim() == "OBC" || objDPResponse.DPBankId.Trim() == "HDFC" || objDPResponse.DPBankId == "ANDHRA" || objDPResponse.DPBankId.Trim() == "UBI" || objDPResponse.DPBankId.Trim() == "BOB")
             {
                 if (objDPResponse.MessageType.Trim().Equals("HARP"))
                     DPMessageType = "1";

@@ -44,6 +44,8 @@ namespace BankHost
 			new Dictionary<string, Func<IncomingRequest, Reply>>(StringComparer.OrdinalIgnoreCase)
 			{
 				["POST /fcr"] = FcrService.Handle,   // HDFC S2S FCR host: fund transfer, hold, hold release
+				["GET /hdfcdp/AddHolding"] = DPHoldingService.AddHolding,         // HDFC DP: hold shares
+				["GET /hdfcdp/ReleaseHolding"] = DPHoldingService.ReleaseHolding, // HDFC DP: release shares
 			};
 
 		public static async Task<int> Main(string[] args)

@@ -620,11 +620,11 @@ namespace PaymentGateway.PGAdmin
                                         strErrMsgTmp = "Error occured while updating Holding View";
                                         if (strDPView == "ON")
                                         {
-                                            InsertErrorMsg(strUserIdTmp, strGroupId, strScripName, dtHoldings.Rows[idr]["ISIN"].ToString().Trim(), Convert.ToInt32(dtHoldings.Rows[idr]["QtyReceived"].ToString().Trim()), objDPResponse.DPClientId, strErrMsgTmp, "F", "HOLD", objDPResponse.DPBankId);
+                                            InsertErrorMsg(strUserIdTmp, strGroupId, strScripName, dtHoldings.Rows[idr]["ISIN"].ToString().Trim(), Convert.ToInt32(dtHoldings.Rows[idr]["QtyReceived"].ToString().Trim()), objDPResponse.DPClientId, strErrMsgTmp, "F", "RELEASE", objDPResponse.DPBankId);
                                         }
                                         else
                                         {
-                                            InsertErrorMsg(strUserIdTmp, strGroupId, strScripName, dtHoldings.Rows[idr]["ISIN"].ToString().Trim(), Convert.ToInt32(dtHoldings.Rows[idr]["QtyReceived"].ToString().Trim()), objDPResponse.DPBenificiaryId, strErrMsgTmp, "F", "HOLD", objDPResponse.DPBankId);
+                                            InsertErrorMsg(strUserIdTmp, strGroupId, strScripName, dtHoldings.Rows[idr]["ISIN"].ToString().Trim(), Convert.ToInt32(dtHoldings.Rows[idr]["QtyReceived"].ToString().Trim()), objDPResponse.DPBenificiaryId, strErrMsgTmp, "F", "RELEASE", objDPResponse.DPBankId);
                                         }
                                         iFailedCount++;
                                         return;
@@ -1803,6 +1803,8 @@ namespace PaymentGateway.PGAdmin
                                 return;
                             }
 
+                            intRetVal = 0;
+                            strErrMsg = "";
 
                             //Get Odin details
                             strQuery = "Exec stp_ViewOdinManagerSettings @p0";
