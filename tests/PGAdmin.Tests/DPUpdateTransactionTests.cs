@@ -52,6 +52,14 @@ namespace PGAdmin.Tests
                 Assert.False(FormDriver.Get<Button>(frmScreen, "btnCompleteTrans").Enabled);
 
                 FormDriver.Get<RadioButton>(frmScreen, "rdbtnByDate").Checked = true;
+                FormDriver.Get<TextBox>(frmScreen, "txtUserId").Text = "DPLIST1";
+                FormDriver.Call(frmScreen, "btnView_Click");
+                Assert.Equal(2, Rows(frmScreen).Count);
+                FormDriver.Get<DateTimePicker>(frmScreen, "dpFromDate").Value = DateTime.Now.AddDays(-2);
+                FormDriver.Get<DateTimePicker>(frmScreen, "dpUptoDate").Value = DateTime.Now.AddDays(-1);
+                FormDriver.Call(frmScreen, "btnView_Click");
+                Assert.Empty(Rows(frmScreen));
+
                 FormDriver.Get<DateTimePicker>(frmScreen, "dpFromDate").Value = DateTime.Now.AddDays(1);
                 FormDriver.Call(frmScreen, "btnView_Click");
                 Assert.Equal("From Date should not be greater than Current Date", objBoxes.Last);
