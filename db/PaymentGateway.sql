@@ -31,3 +31,772 @@ BEGIN
         INSERT INTO tbl_Disclaimer (sDisclaimer) VALUES (@sDisclaimer)
 END
 GO
+
+-- PG Config (frmPGConfiguration): periodicities, products and their market segments and periodicities,
+-- banks and their credentials, vendor banks, bank mappings, members, merchant details, S2S accounts.
+
+-- Periodicities of each ODIN manager version, in the columns frmLoadPeriodicity's bulk copy writes;
+-- sActive "1" marks a PG periodicity (Periodicity tab).
+CREATE TABLE tbl_PeriodicityMaster (
+    nPeriodicityId BIGINT NOT NULL,
+    sPeriodicityName VARCHAR(100) NOT NULL DEFAULT (''),
+    nMarketSegmentId INT NOT NULL DEFAULT (0),
+    sActive VARCHAR(1) NOT NULL DEFAULT ('1'),
+    sVersionNumber VARCHAR(20) NOT NULL,
+    PRIMARY KEY (nPeriodicityId, sVersionNumber)
+)
+GO
+
+-- Market segments of each manager version (Product Master tab).
+CREATE TABLE tbl_MarketSegmentMaster (
+    nMarketSegmentId INT NOT NULL,
+    sMktSegName VARCHAR(100) NOT NULL DEFAULT (''),
+    sVersionNumber VARCHAR(20) NOT NULL,
+    PRIMARY KEY (nMarketSegmentId, sVersionNumber)
+)
+GO
+
+-- Products, one row per manager version they are offered in (Product Master tab).
+CREATE TABLE tbl_ProductMaster (
+    sProductId VARCHAR(20) NOT NULL,
+    sProductName VARCHAR(100) NOT NULL,
+    sVersionNumber VARCHAR(20) NOT NULL,
+    PRIMARY KEY (sProductId, sVersionNumber)
+)
+GO
+
+-- A product's market segments per version, in the order set with Up/Down (Product Master tab).
+CREATE TABLE tbl_PGMappedMarketSegment (
+    sProductId VARCHAR(20) NOT NULL,
+    nMarketSegmentId INT NOT NULL,
+    sVersionNumber VARCHAR(20) NOT NULL,
+    nSequence INT NOT NULL DEFAULT (0)
+)
+GO
+
+-- A product's display name and bank display mode per version (Product tab; 0 = all banks, 1 = mapped
+-- banks). Kept apart from tbl_ProductMaster, which the Product Master tab rewrites on every save.
+CREATE TABLE tbl_ProductDisplayDetails (
+    sProductId VARCHAR(20) NOT NULL,
+    sVersionNumber VARCHAR(20) NOT NULL,
+    sDisplayName VARCHAR(100) NOT NULL DEFAULT (''),
+    nBankMapping INT NOT NULL DEFAULT (0),
+    PRIMARY KEY (sProductId, sVersionNumber)
+)
+GO
+
+-- A product's periodicities per version; sActive "1" = sent to the ODIN manager (Product tab).
+CREATE TABLE tbl_PGMappedPeriodicity (
+    sProductId VARCHAR(20) NOT NULL,
+    nPGPeriodicityId BIGINT NOT NULL,
+    sActive VARCHAR(1) NOT NULL DEFAULT ('1'),
+    sVersionNumber VARCHAR(20) NOT NULL
+)
+GO
+
+-- The gateway's banks (Bank Details tab); bS2SBank marks the server-to-server bank (S2S Details tab).
+CREATE TABLE tbl_BankMaster (
+    sBankId VARCHAR(20) NOT NULL PRIMARY KEY,
+    sBankName VARCHAR(100) NOT NULL DEFAULT (''),
+    sBankURL VARCHAR(500) NOT NULL DEFAULT (''),
+    sReturnURL VARCHAR(500) NOT NULL DEFAULT (''),
+    bReconciliation BIT NOT NULL DEFAULT (0),
+    sReconciliationURL VARCHAR(500) NOT NULL DEFAULT (''),
+    sActive VARCHAR(1) NOT NULL DEFAULT ('1'),
+    nBlockThirdParty INT NOT NULL DEFAULT (0),
+    bS2SBank BIT NOT NULL DEFAULT (0)
+)
+GO
+
+-- A bank's web-service login; the password is stored encrypted (Functions.Encrypting).
+CREATE TABLE tbl_BankCredentials (
+    sBankId VARCHAR(20) NOT NULL PRIMARY KEY,
+    sUserName VARCHAR(100) NOT NULL DEFAULT (''),
+    sPassword VARCHAR(200) NOT NULL DEFAULT ('')
+)
+GO
+
+-- Aggregators ("mapping banks") and the vendor banks each one offers (Vendor Banks Details tab).
+CREATE TABLE tbl_PGMappingBankMaster (
+    sMappingBankId VARCHAR(20) NOT NULL PRIMARY KEY,
+    sMappingBankName VARCHAR(100) NOT NULL DEFAULT ('')
+)
+GO
+
+CREATE TABLE tbl_PGMappedBanks (
+    sMappingBankId VARCHAR(20) NOT NULL,
+    sMappedBankId VARCHAR(20) NOT NULL,
+    sMappedBankName VARCHAR(100) NOT NULL DEFAULT (''),
+    sActive VARCHAR(1) NOT NULL DEFAULT ('1'),
+    PRIMARY KEY (sMappingBankId, sMappedBankId)
+)
+GO
+
+-- Which vendor bank serves a bank through each aggregator ('' = the bank directly), on or off
+-- (Bank Mapping tab). cNewMappedBank "Y" = added on the screen, "N" = system defined.
+CREATE TABLE tbl_PGBankMapping (
+    sBankId VARCHAR(20) NOT NULL,
+    sMappedBankId VARCHAR(20) NOT NULL,
+    sMappedBankName VARCHAR(100) NOT NULL DEFAULT (''),
+    sAggregatorBankId VARCHAR(20) NOT NULL DEFAULT (''),
+    nStatus INT NOT NULL DEFAULT (1),
+    cNewMappedBank VARCHAR(1) NOT NULL DEFAULT ('Y'),
+    PRIMARY KEY (sBankId, sAggregatorBankId)
+)
+GO
+
+-- Members (Member Details tab); the password is stored encrypted.
+CREATE TABLE tbl_MemberMaster (
+    sMemberId VARCHAR(20) NOT NULL PRIMARY KEY,
+    sMemberName VARCHAR(100) NOT NULL DEFAULT (''),
+    sMemberPassword VARCHAR(200) NOT NULL DEFAULT ('')
+)
+GO
+
+-- A merchant's settings for bank + product (+ member) (Merchant Details tab); password encrypted.
+CREATE TABLE tbl_BankProductMapping (
+    sBankId VARCHAR(20) NOT NULL,
+    sProductId VARCHAR(20) NOT NULL,
+    sMemberId VARCHAR(20) NOT NULL DEFAULT (''),
+    sMerchantId VARCHAR(100) NOT NULL DEFAULT (''),
+    sMerchantName VARCHAR(200) NOT NULL DEFAULT (''),
+    sActive VARCHAR(1) NOT NULL DEFAULT ('0'),
+    nBlockThirdParty INT NOT NULL DEFAULT (0),
+    sMemberLoginId VARCHAR(200) NOT NULL DEFAULT (''),
+    sMemberPassword VARCHAR(500) NOT NULL DEFAULT (''),
+    sATOMRequestHASHKey VARCHAR(500) NOT NULL DEFAULT (''),
+    sATOMResponseHASHKey VARCHAR(500) NOT NULL DEFAULT (''),
+    PRIMARY KEY (sBankId, sProductId, sMemberId)
+)
+GO
+
+-- The vendor banks an aggregator may use for a product, on ("1") or off (Merchant Details tab).
+CREATE TABLE tbl_PGAggregatorBankMapping (
+    sProductId VARCHAR(20) NOT NULL,
+    sBankId VARCHAR(20) NOT NULL,
+    sAggregatorMappedBankId VARCHAR(20) NOT NULL,
+    sStatus VARCHAR(1) NOT NULL DEFAULT ('1'),
+    PRIMARY KEY (sProductId, sBankId, sAggregatorMappedBankId)
+)
+GO
+
+-- A merchant's account for a server-to-server product (S2S Details tab).
+CREATE TABLE tbl_MerchantAccountDetails (
+    sMerchantId VARCHAR(100) NOT NULL,
+    sProductId VARCHAR(20) NOT NULL,
+    sAccountId VARCHAR(50) NOT NULL DEFAULT (''),
+    sAccountNo VARCHAR(50) NOT NULL DEFAULT (''),
+    PRIMARY KEY (sMerchantId, sProductId)
+)
+GO
+
+-- The local ODIN manager's version (10.0.0.0) with two market segments, their periodicities, and two
+-- products; the banks the settings allow, the aggregators and a few vendor banks, and the direct and
+-- aggregator mappings of two banks; the S2S bank's merchant for EQUITY.
+INSERT INTO tbl_PeriodicityMaster (nPeriodicityId, sPeriodicityName, nMarketSegmentId, sActive, sVersionNumber) VALUES (101, 'NSE Cash Daily', 1, '1', '10.0.0.0')
+INSERT INTO tbl_PeriodicityMaster (nPeriodicityId, sPeriodicityName, nMarketSegmentId, sActive, sVersionNumber) VALUES (102, 'NSE Cash Expiry', 1, '1', '10.0.0.0')
+INSERT INTO tbl_PeriodicityMaster (nPeriodicityId, sPeriodicityName, nMarketSegmentId, sActive, sVersionNumber) VALUES (201, 'NSE Derivatives Daily', 2, '1', '10.0.0.0')
+INSERT INTO tbl_PeriodicityMaster (nPeriodicityId, sPeriodicityName, nMarketSegmentId, sActive, sVersionNumber) VALUES (202, 'NSE Derivatives Expiry', 2, '0', '10.0.0.0')
+INSERT INTO tbl_MarketSegmentMaster (nMarketSegmentId, sMktSegName, sVersionNumber) VALUES (1, 'NSE Cash', '10.0.0.0')
+INSERT INTO tbl_MarketSegmentMaster (nMarketSegmentId, sMktSegName, sVersionNumber) VALUES (2, 'NSE Derivatives', '10.0.0.0')
+INSERT INTO tbl_ProductMaster (sProductId, sProductName, sVersionNumber) VALUES ('1', 'EQUITY', '10.0.0.0')
+INSERT INTO tbl_ProductMaster (sProductId, sProductName, sVersionNumber) VALUES ('2', 'DERIVATIVES', '10.0.0.0')
+INSERT INTO tbl_PGMappedMarketSegment (sProductId, nMarketSegmentId, sVersionNumber, nSequence) VALUES ('1', 1, '10.0.0.0', 1)
+INSERT INTO tbl_PGMappedMarketSegment (sProductId, nMarketSegmentId, sVersionNumber, nSequence) VALUES ('2', 2, '10.0.0.0', 1)
+INSERT INTO tbl_ProductDisplayDetails (sProductId, sVersionNumber, sDisplayName, nBankMapping) VALUES ('1', '10.0.0.0', 'Equity', 0)
+INSERT INTO tbl_PGMappedPeriodicity (sProductId, nPGPeriodicityId, sActive, sVersionNumber) VALUES ('1', 101, '1', '10.0.0.0')
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive, nBlockThirdParty, bS2SBank)
+    VALUES ('HDFC', 'HDFC Bank', 'http://127.0.0.1:8089/hdfc', 'http://127.0.0.1:8089/return', 1, 'http://127.0.0.1:8089/hdfc/recon', '1', 0, 0)
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive, nBlockThirdParty, bS2SBank)
+    VALUES ('ICI', 'ICICI Bank', 'http://127.0.0.1:8089/ici', 'http://127.0.0.1:8089/return', 0, '', '1', 0, 0)
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive, nBlockThirdParty, bS2SBank)
+    VALUES ('ATOMPG', 'ATOM', 'http://127.0.0.1:8089/atom', 'http://127.0.0.1:8089/return', 0, '', '1', 0, 0)
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive, nBlockThirdParty, bS2SBank)
+    VALUES ('RAZORPAY', 'RazorPay', 'http://127.0.0.1:8089/razorpay', 'http://127.0.0.1:8089/return', 0, '', '1', 0, 0)
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive, nBlockThirdParty, bS2SBank)
+    VALUES ('HDFCS2S', 'HDFC S2S', 'http://127.0.0.1:8089/hdfcs2s', 'http://127.0.0.1:8089/return', 0, '', '1', 0, 1)
+INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('ATOMPG', 'ATOM')
+INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('TechView1', 'TechProcess')
+INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('BILL', 'BillDesk')
+INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('RAZORPAY', 'RazorPay')
+INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('PAYTM', 'Paytm')
+INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('PAYU', 'PayU')
+INSERT INTO tbl_PGMappedBanks (sMappingBankId, sMappedBankId, sMappedBankName, sActive) VALUES ('ATOMPG', '1001', 'ATOM HDFC Bank', '1')
+INSERT INTO tbl_PGMappedBanks (sMappingBankId, sMappedBankId, sMappedBankName, sActive) VALUES ('ATOMPG', '1002', 'ATOM ICICI Bank', '1')
+INSERT INTO tbl_PGMappedBanks (sMappingBankId, sMappedBankId, sMappedBankName, sActive) VALUES ('RAZORPAY', 'HDFC', 'RazorPay HDFC Bank', '1')
+INSERT INTO tbl_PGBankMapping (sBankId, sMappedBankId, sMappedBankName, sAggregatorBankId, nStatus, cNewMappedBank) VALUES ('HDFC', 'HDFC', 'HDFC Bank', '', 1, 'N')
+INSERT INTO tbl_PGBankMapping (sBankId, sMappedBankId, sMappedBankName, sAggregatorBankId, nStatus, cNewMappedBank) VALUES ('HDFC', '1001', 'HDFC Bank', 'ATOMPG', 1, 'Y')
+INSERT INTO tbl_PGBankMapping (sBankId, sMappedBankId, sMappedBankName, sAggregatorBankId, nStatus, cNewMappedBank) VALUES ('ICI', 'ICI', 'ICICI Bank', '', 1, 'N')
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMemberId, sMerchantId, sMerchantName, sActive) VALUES ('HDFCS2S', '1', '', 'S2SMERCHANT1', 'Equity S2S', '1')
+GO
+
+-- Manager versions known to the gateway, after the placeholder row ''.
+CREATE PROCEDURE stp_GetListOfManagerVersions
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sVersionNumber FROM (
+        SELECT '' AS sVersionNumber, 0 AS nOrder
+        UNION SELECT sVersionNumber, 1 FROM tbl_PeriodicityMaster
+        UNION SELECT sVersionNumber, 1 FROM tbl_MarketSegmentMaster
+    ) v ORDER BY nOrder, sVersionNumber
+END
+GO
+
+CREATE PROCEDURE stp_GetPGPeriodicityForManagerVersion
+    @ManagerVersion VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT nPeriodicityId AS nPGPeriodicityId, sPeriodicityName AS sPGPeriodicityName, sActive
+    FROM tbl_PeriodicityMaster WHERE sVersionNumber = @ManagerVersion ORDER BY nPeriodicityId
+END
+GO
+
+CREATE PROCEDURE stp_PGSavePeriodicity
+    @PeriodicityId BIGINT, @PeriodicityName VARCHAR(100), @Active VARCHAR(1), @ManagerVersion VARCHAR(20)
+AS
+BEGIN
+    UPDATE tbl_PeriodicityMaster SET sPeriodicityName = @PeriodicityName, sActive = @Active
+    WHERE nPeriodicityId = @PeriodicityId AND sVersionNumber = @ManagerVersion
+END
+GO
+
+-- Products of a version ('' = all), after the placeholder row "SELECT PRODUCT" / "0".
+CREATE PROCEDURE stp_GetProducts
+    @ManagerVersion VARCHAR(20) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sProductId, sProductName FROM (
+        SELECT '0' AS sProductId, 'SELECT PRODUCT' AS sProductName, 0 AS nOrder
+        UNION SELECT sProductId, sProductName, 1 FROM tbl_ProductMaster WHERE @ManagerVersion = '' OR sVersionNumber = @ManagerVersion
+    ) p ORDER BY nOrder, sProductName
+END
+GO
+
+CREATE PROCEDURE stp_GetPGMarketSegmentProducts
+    @sManagerVersion VARCHAR(20) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sProductName, sProductId FROM (
+        SELECT 'SELECT PRODUCT' AS sProductName, '0' AS sProductId, 0 AS nOrder
+        UNION SELECT sProductName, sProductId, 1 FROM tbl_ProductMaster WHERE @sManagerVersion = '' OR sVersionNumber = @sManagerVersion
+    ) p ORDER BY nOrder, sProductName
+END
+GO
+
+CREATE PROCEDURE stp_GetProductId
+    @sProductName VARCHAR(100)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT TOP 1 sProductId FROM tbl_ProductMaster WHERE sProductName = @sProductName
+END
+GO
+
+-- With '' the product list; with a product id its name, display name and bank display mode in a
+-- version ('' = any).
+CREATE PROCEDURE stp_GetProductName
+    @ProductId VARCHAR(20) = '', @ManagerVersion VARCHAR(20) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF @ProductId = ''
+        SELECT DISTINCT sProductId, sProductName FROM tbl_ProductMaster ORDER BY sProductName
+    ELSE
+        SELECT p.sProductId, p.sProductName, ISNULL(d.sDisplayName, '') AS sDisplayName, ISNULL(d.nBankMapping, 0) AS nBankMapping
+        FROM tbl_ProductMaster p LEFT JOIN tbl_ProductDisplayDetails d ON d.sProductId = p.sProductId AND d.sVersionNumber = p.sVersionNumber
+        WHERE p.sProductId = @ProductId AND (@ManagerVersion = '' OR p.sVersionNumber = @ManagerVersion)
+END
+GO
+
+-- Adds a product to a version; a product without an id takes the id of the product of that name, or
+-- the next free number. @sMsg tells why nothing was added.
+CREATE PROCEDURE stp_InsertNewProduct
+    @sVersionNumber VARCHAR(20), @sProductName VARCHAR(100), @sMsg VARCHAR(100) OUTPUT, @sProductId VARCHAR(20)
+AS
+BEGIN
+    SET @sMsg = ''
+    IF @sProductId = ''
+        SELECT @sProductId = sProductId FROM tbl_ProductMaster WHERE sProductName = @sProductName
+    ELSE IF EXISTS (SELECT 1 FROM tbl_ProductMaster WHERE sProductName = @sProductName AND sProductId <> @sProductId)
+    BEGIN
+        SET @sMsg = 'Product already exists'
+        RETURN
+    END
+    IF EXISTS (SELECT 1 FROM tbl_ProductMaster WHERE sProductId = @sProductId AND sVersionNumber = @sVersionNumber)
+    BEGIN
+        SET @sMsg = 'Product already exists'
+        RETURN
+    END
+    IF @sProductId = ''
+        SELECT @sProductId = CONVERT(VARCHAR(20), ISNULL(MAX(CASE WHEN ISNUMERIC(sProductId) = 1 THEN CONVERT(INT, sProductId) ELSE 0 END), 0) + 1)
+        FROM tbl_ProductMaster
+    INSERT INTO tbl_ProductMaster (sProductId, sProductName, sVersionNumber) VALUES (@sProductId, @sProductName, @sVersionNumber)
+END
+GO
+
+CREATE PROCEDURE stp_DeleteNewProduct
+    @sProductId VARCHAR(20), @sMsg VARCHAR(200) OUTPUT
+AS
+BEGIN
+    DELETE FROM tbl_PGMappedMarketSegment WHERE sProductId = @sProductId
+    DELETE FROM tbl_ProductMaster WHERE sProductId = @sProductId
+    IF @@ROWCOUNT > 0
+        SET @sMsg = 'Product deleted successfully'
+    ELSE
+        SET @sMsg = 'Product does not exist'
+END
+GO
+
+CREATE PROCEDURE stp_GetPGMarketSegmentForManagerVersion
+    @sProductId VARCHAR(20), @sManagerVersion VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sMktSegName, nMarketSegmentId FROM tbl_MarketSegmentMaster WHERE sVersionNumber = @sManagerVersion ORDER BY nMarketSegmentId
+END
+GO
+
+-- A product's market segments in a version ('' = every version), in their order.
+CREATE PROCEDURE stp_GetMappedPGMarketSegmentForProduct
+    @sProductId VARCHAR(20), @sManagerVersion VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT m.nMarketSegmentId, ISNULL(s.sMktSegName, '') AS sMktSegName, m.sVersionNumber AS sManagerVersion
+    FROM tbl_PGMappedMarketSegment m
+    LEFT JOIN tbl_MarketSegmentMaster s ON s.nMarketSegmentId = m.nMarketSegmentId AND s.sVersionNumber = m.sVersionNumber
+    WHERE m.sProductId = @sProductId AND (@sManagerVersion = '' OR m.sVersionNumber = @sManagerVersion)
+    ORDER BY m.sVersionNumber, m.nSequence
+END
+GO
+
+CREATE PROCEDURE stp_DeleteMappedPGMarketSegment
+    @ProductId VARCHAR(20), @ManagerVersion VARCHAR(20)
+AS
+BEGIN
+    DELETE FROM tbl_PGMappedMarketSegment WHERE sProductId = @ProductId AND sVersionNumber = @ManagerVersion
+END
+GO
+
+CREATE PROCEDURE stp_InsertMappedPGMarketSegment
+    @ProductId VARCHAR(20), @SegmentId INT, @ManagerVersion VARCHAR(20), @Sequence INT
+AS
+BEGIN
+    INSERT INTO tbl_PGMappedMarketSegment (sProductId, nMarketSegmentId, sVersionNumber, nSequence)
+    VALUES (@ProductId, @SegmentId, @ManagerVersion, @Sequence)
+END
+GO
+
+-- The active PG periodicities of @ManagerVersion in the market segments mapped to the product for
+-- @SegmentVersion (the screen passes the same version twice).
+CREATE PROCEDURE stp_GetPGPeriodicityForProduct
+    @ProductId VARCHAR(20), @ManagerVersion VARCHAR(20), @SegmentVersion VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT nPeriodicityId AS nPGPeriodicityId, sPeriodicityName AS sPGPeriodicityName
+    FROM tbl_PeriodicityMaster
+    WHERE sVersionNumber = @ManagerVersion AND sActive = '1'
+        AND nMarketSegmentId IN (SELECT nMarketSegmentId FROM tbl_PGMappedMarketSegment WHERE sProductId = @ProductId AND sVersionNumber = @SegmentVersion)
+    ORDER BY nPeriodicityId
+END
+GO
+
+-- A product's periodicities in a version: @Active '1' = the active ones only, '-1' = all.
+CREATE PROCEDURE stp_GetMappedPGPeriodicity
+    @ProductId VARCHAR(20), @Active VARCHAR(2), @ManagerVersion VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT m.nPGPeriodicityId, ISNULL(p.sPeriodicityName, '') AS sPGPeriodicityName, m.sActive
+    FROM tbl_PGMappedPeriodicity m
+    LEFT JOIN tbl_PeriodicityMaster p ON p.nPeriodicityId = m.nPGPeriodicityId AND p.sVersionNumber = m.sVersionNumber
+    WHERE m.sProductId = @ProductId AND m.sVersionNumber = @ManagerVersion AND (@Active = '-1' OR m.sActive = @Active)
+    ORDER BY m.nPGPeriodicityId
+END
+GO
+
+-- Selects 1 when another product of the version has the display name, else saves and selects 0.
+CREATE PROCEDURE stp_PGSaveProductMaster
+    @ProductId VARCHAR(20), @ManagerVersion VARCHAR(20), @DisplayName VARCHAR(100), @BankMapping INT
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF @DisplayName <> '' AND EXISTS (SELECT 1 FROM tbl_ProductDisplayDetails d
+        INNER JOIN tbl_ProductMaster p ON p.sProductId = d.sProductId AND p.sVersionNumber = d.sVersionNumber
+        WHERE d.sVersionNumber = @ManagerVersion AND d.sDisplayName = @DisplayName AND d.sProductId <> @ProductId)
+    BEGIN
+        SELECT 1
+        RETURN
+    END
+    UPDATE tbl_ProductDisplayDetails SET sDisplayName = @DisplayName, nBankMapping = @BankMapping
+    WHERE sProductId = @ProductId AND sVersionNumber = @ManagerVersion
+    IF @@ROWCOUNT = 0
+        INSERT INTO tbl_ProductDisplayDetails (sProductId, sVersionNumber, sDisplayName, nBankMapping)
+        VALUES (@ProductId, @ManagerVersion, @DisplayName, @BankMapping)
+    SELECT 0
+END
+GO
+
+CREATE PROCEDURE stp_ClearMappedPGPeriodicity
+    @ProductId VARCHAR(20), @ManagerVersion VARCHAR(20)
+AS
+BEGIN
+    DELETE FROM tbl_PGMappedPeriodicity WHERE sProductId = @ProductId AND sVersionNumber = @ManagerVersion
+END
+GO
+
+CREATE PROCEDURE stp_InsertMappedPGPeriodicity
+    @ProductId VARCHAR(20), @PeriodicityId BIGINT, @Active VARCHAR(1), @ManagerVersion VARCHAR(20)
+AS
+BEGIN
+    INSERT INTO tbl_PGMappedPeriodicity (sProductId, nPGPeriodicityId, sActive, sVersionNumber)
+    VALUES (@ProductId, @PeriodicityId, @Active, @ManagerVersion)
+END
+GO
+
+-- With '' the bank list after the placeholder row '-'; with a bank id its addresses and flags.
+CREATE PROCEDURE stp_GetBankDetails
+    @BankId VARCHAR(20) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF @BankId = ''
+        SELECT sBankId, sBankName FROM (
+            SELECT '-' AS sBankId, 'Select Bank' AS sBankName, 0 AS nOrder
+            UNION SELECT sBankId, sBankName, 1 FROM tbl_BankMaster
+        ) b ORDER BY nOrder, sBankName
+    ELSE
+        SELECT sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive,
+            nBlockThirdParty AS BlockThirdParty
+        FROM tbl_BankMaster WHERE sBankId = @BankId
+END
+GO
+
+CREATE PROCEDURE stp_GetBankCredentials
+    @BankId VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sBankId, sUserName, sPassword FROM tbl_BankCredentials WHERE sBankId = @BankId
+END
+GO
+
+CREATE PROCEDURE stp_UpdateBankDetails
+    @BankId VARCHAR(20), @BankName VARCHAR(100), @BankURL VARCHAR(500), @ReturnURL VARCHAR(500), @Active VARCHAR(1),
+    @BlockThirdParty INT, @Reconciliation BIT, @ReconciliationURL VARCHAR(500)
+AS
+BEGIN
+    UPDATE tbl_BankMaster SET sBankName = @BankName, sBankURL = @BankURL, sReturnURL = @ReturnURL, sActive = @Active,
+        nBlockThirdParty = @BlockThirdParty, bReconciliation = @Reconciliation, sReconciliationURL = @ReconciliationURL
+    WHERE sBankId = @BankId
+END
+GO
+
+CREATE PROCEDURE stp_PGSaveBankAuthDetails
+    @BankId VARCHAR(20), @UserName VARCHAR(100), @Password VARCHAR(200)
+AS
+BEGIN
+    UPDATE tbl_BankCredentials SET sUserName = @UserName, sPassword = @Password WHERE sBankId = @BankId
+    IF @@ROWCOUNT = 0
+        INSERT INTO tbl_BankCredentials (sBankId, sUserName, sPassword) VALUES (@BankId, @UserName, @Password)
+END
+GO
+
+CREATE PROCEDURE stp_DeleteBankDetails
+    @BankId VARCHAR(20)
+AS
+BEGIN
+    DELETE FROM tbl_BankMaster WHERE sBankId = @BankId
+    DELETE FROM tbl_BankCredentials WHERE sBankId = @BankId
+END
+GO
+
+CREATE PROCEDURE stp_PGGetActiveMasterBanks
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sBankId, sBankName FROM tbl_BankMaster WHERE sActive = '1' ORDER BY sBankId
+END
+GO
+
+-- Aggregators after the placeholder row '-1'.
+CREATE PROCEDURE stp_GetPGMappingBanks
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sMappingBankId, sMappingBankName FROM (
+        SELECT '-1' AS sMappingBankId, 'Select Mapping Bank' AS sMappingBankName, 0 AS nOrder
+        UNION SELECT sMappingBankId, sMappingBankName, 1 FROM tbl_PGMappingBankMaster
+    ) b ORDER BY nOrder, sMappingBankName
+END
+GO
+
+-- With an aggregator, its vendor banks; without, every active vendor bank keyed
+-- "vendorBankId|aggregatorId". Both after the placeholder row '-1'.
+CREATE PROCEDURE stp_GetPGMappedBanks
+    @MappingBankId VARCHAR(20) = NULL
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF @MappingBankId IS NULL
+        SELECT sMappingId, sMappedBankName FROM (
+            SELECT '-1' AS sMappingId, 'Select Vendor Bank' AS sMappedBankName, 0 AS nOrder
+            UNION SELECT sMappedBankId + '|' + sMappingBankId, sMappedBankName, 1 FROM tbl_PGMappedBanks WHERE sActive = '1'
+        ) b ORDER BY nOrder, sMappedBankName
+    ELSE
+        SELECT sMappedBankId, sMappedBankName FROM (
+            SELECT '-1' AS sMappedBankId, 'Select Vendor Bank' AS sMappedBankName, 0 AS nOrder
+            UNION SELECT sMappedBankId, sMappedBankName, 1 FROM tbl_PGMappedBanks WHERE sMappingBankId = @MappingBankId
+        ) b ORDER BY nOrder, sMappedBankName
+END
+GO
+
+-- sAvailibility '0' = the vendor bank exists under the aggregator (its details follow), '1' = free.
+CREATE PROCEDURE stp_GetPGMappedBankDetails
+    @MappingBankId VARCHAR(20), @MappedBankId VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF EXISTS (SELECT 1 FROM tbl_PGMappedBanks WHERE sMappingBankId = @MappingBankId AND sMappedBankId = @MappedBankId)
+        SELECT '0' AS sAvailibility, sMappedBankId, sMappedBankName, sActive
+        FROM tbl_PGMappedBanks WHERE sMappingBankId = @MappingBankId AND sMappedBankId = @MappedBankId
+    ELSE
+        SELECT '1' AS sAvailibility, @MappedBankId AS sMappedBankId, '' AS sMappedBankName, '0' AS sActive
+END
+GO
+
+-- Adds or updates a vendor bank; ErrorMessage is '' or "title|detail".
+CREATE PROCEDURE stp_SetMappedBankDetails
+    @MappingBankId VARCHAR(20), @MappedBankId VARCHAR(20), @MappedBankName VARCHAR(100), @Active VARCHAR(1)
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF EXISTS (SELECT 1 FROM tbl_PGMappedBanks WHERE sMappingBankId = @MappingBankId AND sMappedBankName = @MappedBankName AND sMappedBankId <> @MappedBankId)
+    BEGIN
+        SELECT 'Vendor Bank Display Name already exists|Please enter another display name for the Vendor Bank' AS ErrorMessage
+        RETURN
+    END
+    UPDATE tbl_PGMappedBanks SET sMappedBankName = @MappedBankName, sActive = @Active
+    WHERE sMappingBankId = @MappingBankId AND sMappedBankId = @MappedBankId
+    IF @@ROWCOUNT = 0
+        INSERT INTO tbl_PGMappedBanks (sMappingBankId, sMappedBankId, sMappedBankName, sActive)
+        VALUES (@MappingBankId, @MappedBankId, @MappedBankName, @Active)
+    SELECT '' AS ErrorMessage
+END
+GO
+
+CREATE PROCEDURE stp_DeleteMappedBankDetails
+    @MappingBankId VARCHAR(20), @MappedBankId VARCHAR(20)
+AS
+BEGIN
+    DELETE FROM tbl_PGMappedBanks WHERE sMappingBankId = @MappingBankId AND sMappedBankId = @MappedBankId
+END
+GO
+
+-- The bank mapping tree: each mapped bank (cMainBank 'Y') followed by its mappings ('N'), optionally
+-- of one aggregator only.
+CREATE PROCEDURE stp_PGGetMasterBanks
+    @AggregatorBankId VARCHAR(20) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT cMainBank, sBankId, sBankName, sMappedBankId, sAggregatorBankId, cNewMappedBank, nStatus FROM (
+        SELECT DISTINCT 'Y' AS cMainBank, m.sBankId, ISNULL(b.sBankName, m.sBankId) AS sBankName, '' AS sMappedBankId,
+            '' AS sAggregatorBankId, 'N' AS cNewMappedBank, 1 AS nStatus
+        FROM tbl_PGBankMapping m LEFT JOIN tbl_BankMaster b ON b.sBankId = m.sBankId
+        UNION ALL
+        SELECT 'N', sBankId, sMappedBankName, sMappedBankId, sAggregatorBankId, cNewMappedBank, nStatus
+        FROM tbl_PGBankMapping WHERE @AggregatorBankId = '' OR sAggregatorBankId = @AggregatorBankId
+    ) t ORDER BY sBankId, cMainBank DESC, sAggregatorBankId
+END
+GO
+
+-- @BankStatusXML: <BankStatus><Bank sBankId="" sMappedBankName="" sMappedBankId="" nStatus=""
+-- sAggregatorBankId="" />...</BankStatus>, read element by element with string functions.
+-- @OpType 'A' adds the one mapping (selects 1, or 0 when the bank already has one through that
+-- aggregator); 'U' sets nStatus of every mapping listed and selects how many were listed.
+CREATE PROCEDURE stp_PGSaveBankStatus
+    @BankStatusXML NVARCHAR(MAX), @OpType VARCHAR(1)
+AS
+BEGIN
+    SET NOCOUNT ON
+    DECLARE @nPos INT, @nEnd INT, @nAt INT, @nCount INT, @nStatus INT
+    DECLARE @sBank NVARCHAR(4000), @sBankId VARCHAR(20), @sMappedBankId VARCHAR(20), @sMappedBankName VARCHAR(100), @sAggregatorBankId VARCHAR(20)
+    SET @nCount = 0
+    SET @nPos = CHARINDEX('<Bank ', @BankStatusXML)
+    WHILE @nPos > 0
+    BEGIN
+        SET @nEnd = CHARINDEX('/>', @BankStatusXML, @nPos)
+        SET @sBank = SUBSTRING(@BankStatusXML, @nPos, @nEnd - @nPos)
+        SET @nAt = CHARINDEX(' sBankId="', @sBank) + 10
+        SET @sBankId = SUBSTRING(@sBank, @nAt, CHARINDEX('"', @sBank, @nAt) - @nAt)
+        SET @nAt = CHARINDEX(' sMappedBankId="', @sBank) + 16
+        SET @sMappedBankId = SUBSTRING(@sBank, @nAt, CHARINDEX('"', @sBank, @nAt) - @nAt)
+        SET @nAt = CHARINDEX(' sMappedBankName="', @sBank) + 18
+        SET @sMappedBankName = SUBSTRING(@sBank, @nAt, CHARINDEX('"', @sBank, @nAt) - @nAt)
+        SET @sMappedBankName = REPLACE(REPLACE(REPLACE(REPLACE(REPLACE(@sMappedBankName, '&quot;', '"'), '&apos;', ''''), '&lt;', '<'), '&gt;', '>'), '&amp;', '&')
+        SET @nAt = CHARINDEX(' sAggregatorBankId="', @sBank) + 20
+        SET @sAggregatorBankId = SUBSTRING(@sBank, @nAt, CHARINDEX('"', @sBank, @nAt) - @nAt)
+        SET @nAt = CHARINDEX(' nStatus="', @sBank) + 10
+        SET @nStatus = CONVERT(INT, SUBSTRING(@sBank, @nAt, CHARINDEX('"', @sBank, @nAt) - @nAt))
+        IF @OpType = 'A'
+        BEGIN
+            IF EXISTS (SELECT 1 FROM tbl_PGBankMapping WHERE sBankId = @sBankId AND sAggregatorBankId = @sAggregatorBankId)
+            BEGIN
+                SELECT 0
+                RETURN
+            END
+            INSERT INTO tbl_PGBankMapping (sBankId, sMappedBankId, sMappedBankName, sAggregatorBankId, nStatus, cNewMappedBank)
+            VALUES (@sBankId, @sMappedBankId, @sMappedBankName, @sAggregatorBankId, @nStatus, 'Y')
+        END
+        ELSE
+            UPDATE tbl_PGBankMapping SET nStatus = @nStatus
+            WHERE sBankId = @sBankId AND sMappedBankId = @sMappedBankId AND sAggregatorBankId = @sAggregatorBankId
+        SET @nCount = @nCount + 1
+        SET @nPos = CHARINDEX('<Bank ', @BankStatusXML, @nEnd)
+    END
+    SELECT @nCount
+END
+GO
+
+-- Removes a mapping added on the screen.
+CREATE PROCEDURE stp_PGDeleteBankMapping
+    @sBankId VARCHAR(20), @sMappedBankId VARCHAR(20)
+AS
+BEGIN
+    DELETE FROM tbl_PGBankMapping WHERE sBankId = @sBankId AND sMappedBankId = @sMappedBankId AND cNewMappedBank = 'Y'
+END
+GO
+
+-- @cOption 'A' = every member, 'C' = the one member.
+CREATE PROCEDURE stp_GetMemberDetails
+    @sMemberId VARCHAR(20), @cOption VARCHAR(1)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sMemberId, sMemberName, sMemberPassword FROM tbl_MemberMaster
+    WHERE @cOption = 'A' OR sMemberId = @sMemberId ORDER BY sMemberId
+END
+GO
+
+-- @cOption 'A' add (selects 1 when the member exists), 'M' modify, 'D' delete; selects 0 when done.
+CREATE PROCEDURE stp_InsertMemberDetails
+    @sMemberId VARCHAR(20), @sMemberName VARCHAR(100), @sMemberPassword VARCHAR(200), @cOption VARCHAR(1)
+AS
+BEGIN
+    SET NOCOUNT ON
+    IF @cOption = 'A'
+    BEGIN
+        IF EXISTS (SELECT 1 FROM tbl_MemberMaster WHERE sMemberId = @sMemberId)
+        BEGIN
+            SELECT 1
+            RETURN
+        END
+        INSERT INTO tbl_MemberMaster (sMemberId, sMemberName, sMemberPassword) VALUES (@sMemberId, @sMemberName, @sMemberPassword)
+    END
+    ELSE IF @cOption = 'M'
+        UPDATE tbl_MemberMaster SET sMemberName = @sMemberName, sMemberPassword = @sMemberPassword WHERE sMemberId = @sMemberId
+    ELSE IF @cOption = 'D'
+        DELETE FROM tbl_MemberMaster WHERE sMemberId = @sMemberId
+    SELECT 0
+END
+GO
+
+CREATE PROCEDURE stp_GetPGAggregatorBankMapping
+    @ExchangeId VARCHAR(20), @AgencyBank VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sAggregatorMappedBankId, sStatus FROM tbl_PGAggregatorBankMapping WHERE sProductId = @ExchangeId AND sBankId = @AgencyBank
+END
+GO
+
+CREATE PROCEDURE stp_InsertMappedBankAggregator
+    @ExchangeId VARCHAR(20), @AgencyBank VARCHAR(20), @MappedBankId VARCHAR(20), @Status VARCHAR(1)
+AS
+BEGIN
+    UPDATE tbl_PGAggregatorBankMapping SET sStatus = @Status
+    WHERE sProductId = @ExchangeId AND sBankId = @AgencyBank AND sAggregatorMappedBankId = @MappedBankId
+    IF @@ROWCOUNT = 0
+        INSERT INTO tbl_PGAggregatorBankMapping (sProductId, sBankId, sAggregatorMappedBankId, sStatus)
+        VALUES (@ExchangeId, @AgencyBank, @MappedBankId, @Status)
+END
+GO
+
+CREATE PROCEDURE stp_GetBankProductMappingDetails
+    @AgencyBank VARCHAR(20), @ExchangeId VARCHAR(20), @MemberId VARCHAR(20) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sBankId, sProductId, sMemberId, sMerchantId, sMerchantName, sActive, nBlockThirdParty, sMemberLoginId, sMemberPassword,
+        sATOMRequestHASHKey, sATOMResponseHASHKey
+    FROM tbl_BankProductMapping WHERE sBankId = @AgencyBank AND sProductId = @ExchangeId AND sMemberId = @MemberId
+END
+GO
+
+CREATE PROCEDURE stp_UpdateBankProductMappingDetails
+    @ExchangeId VARCHAR(20), @MerchantId VARCHAR(100), @MerchantName VARCHAR(200), @AgencyBank VARCHAR(20), @Active VARCHAR(1),
+    @MemberLoginId VARCHAR(200), @MemberPassword VARCHAR(500), @MemberId VARCHAR(20), @BlockThirdParty INT,
+    @RequestHASHKey VARCHAR(500), @ResponseHASHKey VARCHAR(500)
+AS
+BEGIN
+    UPDATE tbl_BankProductMapping SET sMerchantId = @MerchantId, sMerchantName = @MerchantName, sActive = @Active,
+        nBlockThirdParty = @BlockThirdParty, sMemberLoginId = @MemberLoginId, sMemberPassword = @MemberPassword,
+        sATOMRequestHASHKey = @RequestHASHKey, sATOMResponseHASHKey = @ResponseHASHKey
+    WHERE sBankId = @AgencyBank AND sProductId = @ExchangeId AND sMemberId = @MemberId
+    IF @@ROWCOUNT = 0
+        INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMemberId, sMerchantId, sMerchantName, sActive, nBlockThirdParty,
+            sMemberLoginId, sMemberPassword, sATOMRequestHASHKey, sATOMResponseHASHKey)
+        VALUES (@AgencyBank, @ExchangeId, @MemberId, @MerchantId, @MerchantName, @Active, @BlockThirdParty,
+            @MemberLoginId, @MemberPassword, @RequestHASHKey, @ResponseHASHKey)
+END
+GO
+
+-- Products with the merchant id of the S2S bank, keyed "productId$merchantId", after the placeholder
+-- row "0$".
+CREATE PROCEDURE stp_GetProductsForS2SBank
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sProductName, sKey FROM (
+        SELECT 'Select Product' AS sProductName, '0$' AS sKey, 0 AS nOrder
+        UNION SELECT p.sProductName, p.sProductId + '$' + ISNULL(m.sMerchantId, ''), 1
+        FROM tbl_ProductMaster p LEFT JOIN tbl_BankProductMapping m ON m.sProductId = p.sProductId
+            AND m.sBankId IN (SELECT sBankId FROM tbl_BankMaster WHERE bS2SBank = 1)
+    ) s ORDER BY nOrder, sProductName
+END
+GO
+
+CREATE PROCEDURE stp_GetMerchantAccountDetails
+    @BrokerId VARCHAR(100), @ExchangeId VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sAccountId, sAccountNo FROM tbl_MerchantAccountDetails WHERE sMerchantId = @BrokerId AND sProductId = @ExchangeId
+END
+GO
+
+CREATE PROCEDURE stp_InsertMerchantAccountDetails
+    @BrokerId VARCHAR(100), @Exchange VARCHAR(20), @AccountId VARCHAR(50), @AccountNo VARCHAR(50)
+AS
+BEGIN
+    UPDATE tbl_MerchantAccountDetails SET sAccountId = @AccountId, sAccountNo = @AccountNo
+    WHERE sMerchantId = @BrokerId AND sProductId = @Exchange
+    IF @@ROWCOUNT = 0
+        INSERT INTO tbl_MerchantAccountDetails (sMerchantId, sProductId, sAccountId, sAccountNo) VALUES (@BrokerId, @Exchange, @AccountId, @AccountNo)
+END
+GO
+
+CREATE PROCEDURE stp_DeleteMerchantAccountDetails
+    @BrokerId VARCHAR(100), @Exchange VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    DELETE FROM tbl_MerchantAccountDetails WHERE sMerchantId = @BrokerId AND sProductId = @Exchange
+END
+GO

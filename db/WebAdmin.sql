@@ -156,3 +156,30 @@ BEGIN
     SELECT sUserId, sGroupId, bODINUser FROM tbl_UserMaster WHERE sUserId = @sUserId AND sGroupId = @sGroupId
 END
 GO
+
+-- PG Config (frmPGConfiguration): its captions and periodicity display setting, and the web admin's
+-- bank master that the Bank Mapping tab looks banks up in.
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_PERIODICITY_INCLUDES_PERIODICITYID', 'ON')
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_SUBMERCHANTID_CAPTION', 'Sub Merchant Id')
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_MERCHANTNAME_CAPTION', 'Merchant Name')
+GO
+
+CREATE TABLE tbl_BankMaster (
+    sBankId VARCHAR(20) NOT NULL PRIMARY KEY,
+    sBankName VARCHAR(100) NOT NULL DEFAULT ('')
+)
+GO
+
+INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('HDFC', 'HDFC Bank')
+INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('ICI', 'ICICI Bank')
+INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('SBI', 'State Bank of India')
+GO
+
+CREATE PROCEDURE stp_WAGetBankMaster
+    @sBankId VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sBankId, sBankName FROM tbl_BankMaster WHERE sBankId = @sBankId
+END
+GO

@@ -274,7 +274,7 @@ namespace PaymentGateway.PGAdmin
                                 txtMemberPwd.Visible = true;
 
                             }
-                            if (cmbAgencyBank.SelectedValue.ToString().Trim() == "PAYTM" || cmbAgencyBank.SelectedValue.ToString().Trim() == "UPIPAYTM")
+                            if (cmbAgencyBank.SelectedValue.ToString().Trim() == "PAYU" || cmbAgencyBank.SelectedValue.ToString().Trim() == "UPIPAYU")
                             {
                                 lblMemberLogin.Visible = true;
                                 lblMemberLogin.Text = "Secret Key";

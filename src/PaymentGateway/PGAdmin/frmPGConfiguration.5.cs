@@ -13,9 +13,8 @@ namespace PaymentGateway.PGAdmin
     {
         /// <summary>
         /// Runs stp_PGDeleteBankMapping on the shared Main.connPGAdmin connection, which this
-        /// method neither opens nor closes. Returns true when ExecuteNonQuery reports zero or fewer
-        /// rows, which includes the -1 returned when the procedure suppresses row counts. Errors
-        /// are logged and rethrown, so callers must handle them.
+        /// method neither opens nor closes. Returns true when ExecuteNonQuery reports a deleted
+        /// row. Errors are logged and rethrown, so callers must handle them.
         /// </summary>
         private bool DeleteBankMapping(string strBankId, string strMappedBankId)
         {
@@ -32,7 +31,7 @@ namespace PaymentGateway.PGAdmin
                 objCommand.Parameters.AddWithValue("@sMappedBankId", strMappedBankId ?? string.Empty);
                 objCommand.Connection = Main.connPGAdmin;
 
-                if (objCommand.ExecuteNonQuery() <= 0)
+                if (objCommand.ExecuteNonQuery() > 0)
                 {
                     bReturn = true;
                 }

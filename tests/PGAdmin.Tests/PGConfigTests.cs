@@ -1,0 +1,79 @@
+using System;
+using System.Data.SqlClient;
+using System.Windows.Forms;
+using FT.GenericBL;
+using PaymentGateway.PGAdmin;
+using Xunit;
+
+namespace PGAdmin.Tests
+{
+    [Collection("Hosts")]
+    public class PGConfigTests
+    {
+        private static object Scalar(string strSql)
+        {
+            using (SqlConnection con = new SqlConnection(GenericConfigManager.PG_CONN_STRING))
+            {
+                con.Open();
+                return new SqlCommand(strSql, con).ExecuteScalar();
+            }
+        }
+
+        /// <summary>File > PG Config, then the named tab.</summary>
+        private static frmPGConfiguration Open(out frmMain objMain, string strTab)
+        {
+            frmPGConfiguration frm = FormDriver.Open<frmPGConfiguration>(out objMain, "menuPGConfig_Click");
+            FormDriver.Get<TabControl>(frm, "tbcPGAdmin").SelectedTab = FormDriver.Get<TabPage>(frm, strTab);
+            Application.DoEvents();
+            return frm;
+        }
+
+        private static T Get<T>(Form frm, string strName)
+        {
+            return FormDriver.Get<T>(frm, strName);
+        }
+
+        [Fact]
+        public void PeriodicityTabSavesThePGPeriodicitiesOfAVersion()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbPeriodicity");
+                Get<ComboBox>(frm, "cmbManagerVersion1").SelectedValue = "10.0.0.0";
+                ListView lvAll = Get<ListView>(frm, "lbPeriodicity"), lvPG = Get<ListView>(frm, "lvSelectedPeriodicity");
+                Assert.Equal("NSE Derivatives Expiry", lvAll.Items[0].Text);
+                Assert.Equal(3, lvPG.Items.Count);
+
+                lvAll.Items[0].Selected = true;
+                FormDriver.Call(frm, "lbPeriodicity_DoubleClick");
+                lvPG.SelectedItems.Clear();
+                lvPG.Items[2].Selected = true;
+                Assert.Equal("NSE Derivatives Daily", lvPG.Items[2].Text);
+                FormDriver.Call(frm, "cmdDeSelect_Click");
+                FormDriver.Call(frm, "cmdPeriodicityOk_Click");
+                Assert.Equal("Periodicity Details saved successfully", objBoxes.Last);
+                Assert.Equal("0", Scalar("SELECT sActive FROM tbl_PeriodicityMaster WHERE nPeriodicityId = 201"));
+                Assert.Equal("1", Scalar("SELECT sActive FROM tbl_PeriodicityMaster WHERE nPeriodicityId = 202"));
+                objMain.Close();
+            }
+        }
+
+        [Fact]
+        public void ServiceTabReportsThatNoServiceManagerAnswers()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                // Mono has no service control manager: ServiceController.GetServices throws, and the
+                // tab shows the error in a box instead of a status; the screen stays usable.
+                frmPGConfiguration frm = Open(out objMain, "tbService");
+                FormDriver.Call(frm, "cmdServiceRefresh_Click");
+                Assert.Equal(new[] { "The method or operation is not implemented.", "The method or operation is not implemented." }, objBoxes.Texts);
+                Assert.Equal("", Get<Label>(frm, "lblServiceStatus").Text);
+                Assert.True(frm.Visible);
+                objMain.Close();
+            }
+        }
+    }
+}
