@@ -60,6 +60,36 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void ProductMasterTabSavesAProductWithItsMarketSegmentsAndDeletesIt()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbProductMaster");
+                ComboBox cmbProduct = Get<ComboBox>(frm, "cmbProductName");
+                ListView lvSegments = Get<ListView>(frm, "lvOdinPeriodicities"), lvMapped = Get<ListView>(frm, "lvMappedOdinPeriodicities");
+                cmbProduct.Text = "COMMODITY";
+                Get<ListView>(frm, "lstManagerVersion").Items[0].Selected = true;
+                Assert.Equal(new[] { "NSE Cash", "NSE Derivatives" }, new[] { lvSegments.Items[0].Text, lvSegments.Items[1].Text });
+                FormDriver.Call(frm, "btnSelectAllOdinPeriodicities_Click");
+                lvMapped.Items[0].Selected = true;
+                FormDriver.Call(frm, "btnDown_Click");
+                Assert.Equal("NSE Derivatives # 10.0.0.0", lvMapped.Items[0].Text);
+                FormDriver.Call(frm, "cmdMapPeriodicity_Click");
+                Assert.Equal("Product mapped to selected PG Market Segments.", objBoxes.Last);
+                string strId = Convert.ToString(Scalar("SELECT sProductId FROM tbl_ProductMaster WHERE sProductName = 'COMMODITY' AND sVersionNumber = '10.0.0.0'"));
+                Assert.Equal(2L, Convert.ToInt64(Scalar("SELECT nMarketSegmentId FROM tbl_PGMappedMarketSegment WHERE sProductId = '" + strId + "' AND nSequence = 1")));
+
+                cmbProduct.SelectedValue = strId;
+                Assert.Equal(new[] { "NSE Derivatives # 10.0.0.0", "NSE Cash # 10.0.0.0" }, new[] { lvMapped.Items[0].Text, lvMapped.Items[1].Text });
+                FormDriver.Call(frm, "cmdDelete_Click");
+                Assert.Equal("Product deleted successfully", objBoxes.Last);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_ProductMaster WHERE sProductId = '" + strId + "'")));
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;

@@ -124,6 +124,14 @@ namespace PaymentGateway.PGAdmin
                         // AddProduct fails.
                         return;
                     }
+                    // A new product has an id only once stp_InsertNewProduct has added it; the
+                    // segment mapping below is stored under that id.
+                    if (strProductId == "")
+                    {
+                        con.Open();
+                        strProductId = Convert.ToString(myCommand.ExecuteScalar());
+                        con.Close();
+                    }
 
                     int i = 0;
                     int count1 = 0;
