@@ -90,6 +90,42 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void ProductTabSavesDisplayNameBankModeAndPeriodicities()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbExchangeDetails");
+                Get<ComboBox>(frm, "cmbManagerVersion2").SelectedValue = "10.0.0.0";
+                ComboBox cmbProduct = Get<ComboBox>(frm, "cmbExchangeSelection");
+                TextBox txtDisplayName = Get<TextBox>(frm, "txtDisplayName");
+                ListView lvAvailable = Get<ListView>(frm, "lvPGPeriodicity"), lvMapped = Get<ListView>(frm, "lvPGMappedPeriodicity");
+                cmbProduct.SelectedValue = "1";
+                Assert.Equal("Equity", txtDisplayName.Text);
+                Assert.True(Get<RadioButton>(frm, "rdbtnAllBanks").Checked);
+                Assert.Equal(new[] { "NSE Cash Daily - 101", "NSE Cash Expiry - 102" }, new[] { lvAvailable.Items[0].Text, lvAvailable.Items[1].Text });
+                Assert.True(lvMapped.Items[0].Checked);
+
+                lvAvailable.Items[1].Selected = true;
+                FormDriver.Call(frm, "btnAddPGPeriodicity_Click");
+                lvMapped.Items[0].Checked = false;
+                txtDisplayName.Text = "Equity Cash";
+                Get<RadioButton>(frm, "rdbtnMappedBanks").Checked = true;
+                FormDriver.Call(frm, "btnSavePPMapping_Click");
+                Assert.Equal("Mapping Details saved successfully", objBoxes.Last);
+                Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT nBankMapping FROM tbl_ProductDisplayDetails WHERE sProductId = '1' AND sDisplayName = 'Equity Cash'")));
+                Assert.Equal("0", Scalar("SELECT sActive FROM tbl_PGMappedPeriodicity WHERE sProductId = '1' AND nPGPeriodicityId = 101"));
+                Assert.Equal("1", Scalar("SELECT sActive FROM tbl_PGMappedPeriodicity WHERE sProductId = '1' AND nPGPeriodicityId = 102"));
+
+                cmbProduct.SelectedValue = "2";
+                txtDisplayName.Text = "Equity Cash";
+                FormDriver.Call(frm, "btnSavePPMapping_Click");
+                Assert.Equal("Display Name already exists for another product", objBoxes.Last);
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
