@@ -126,6 +126,42 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void BankDetailsTabUpdatesUrlsAndCredentialsAndDeletesTheBank()
+        {
+            Scalar("INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL) VALUES ('TMB', 'TMB Bank', 'http://127.0.0.1:8089/tmb', 'http://127.0.0.1:8089/return')");
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbBank");
+                ComboBox cmbBank = Get<ComboBox>(frm, "cmbBankBankName");
+                TextBox txtPassword = Get<TextBox>(frm, "txtAuthPassword"), txtReconURL = Get<TextBox>(frm, "txtReconURL");
+                cmbBank.SelectedValue = "TMB";
+                Assert.Equal("http://127.0.0.1:8089/tmb", Get<TextBox>(frm, "txtBankBankURL").Text);
+                Assert.True(Get<RadioButton>(frm, "rdReconNo").Checked);
+
+                Get<RadioButton>(frm, "rdReconYes").Checked = true;
+                txtReconURL.Text = "http://127.0.0.1:8089/tmb/recon";
+                Get<TextBox>(frm, "txtAuthUserName").Text = "tmbuser";
+                txtPassword.Text = "Tmb@123";
+                FormDriver.Call(frm, "cmdBankUpdate_Click");
+                Assert.Equal("Bank details updated successfully", objBoxes.Last);
+                string strStored = Convert.ToString(Scalar("SELECT sPassword FROM tbl_BankCredentials WHERE sBankId = 'TMB'"));
+                Assert.NotEqual("Tmb@123", strStored);
+                Assert.Equal("Tmb@123", Functions.Decrypting(strStored));
+
+                txtPassword.Text = txtReconURL.Text = "";
+                cmbBank.SelectedValue = "HDFC";
+                cmbBank.SelectedValue = "TMB";
+                Assert.Equal("Tmb@123", txtPassword.Text);
+                Assert.Equal("http://127.0.0.1:8089/tmb/recon", txtReconURL.Text);
+                FormDriver.Call(frm, "cmdBankDelete_Click");
+                Assert.Equal("Bank details deleted successfully", objBoxes.Last);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_BankMaster WHERE sBankId = 'TMB'")));
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
