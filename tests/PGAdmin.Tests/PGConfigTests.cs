@@ -162,6 +162,48 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void VendorBanksTabAddsUpdatesAndDeletesAVendorBank()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbMappedBanks");
+                ComboBox cmbAggregator = Get<ComboBox>(frm, "cmbMappingBankName"), cmbVendor = Get<ComboBox>(frm, "cmbMappedBankName");
+                TextBox txtDisplayName = Get<TextBox>(frm, "txtMappedBankDisplayName");
+                Get<RadioButton>(frm, "optAddDetails").Checked = true;
+                cmbAggregator.SelectedValue = "ATOMPG";
+                TextBox txtVendorId = Get<TextBox>(frm, "txtMappedBankId");
+                txtVendorId.Text = "1003";
+                FormDriver.Call(frm, "lnkCheckAvailability_LinkClicked", null, null);
+                Assert.Equal("The Vendor Bank Id is available to be Mapped with the PaymentGateway Bank", objBoxes.Last);
+                txtDisplayName.Text = "ATOM SBI";
+                FormDriver.Call(frm, "cmdUpdateMappedBank_Click");
+                Assert.Equal("Vendor Bank added successfully", objBoxes.Last);
+                txtVendorId.Text = "1003";
+                FormDriver.Call(frm, "lnkCheckAvailability_LinkClicked", null, null);
+                Assert.Equal("The Vendor Bank Id is already mapped with the PaymentGateway Bank", objBoxes.Last);
+
+                Get<RadioButton>(frm, "optUpdateDetails").Checked = true;
+                cmbAggregator.SelectedValue = "ATOMPG";
+                cmbVendor.SelectedValue = "1003";
+                Assert.Equal("ATOM SBI", txtDisplayName.Text);
+                txtDisplayName.Text = "ATOM HDFC Bank";
+                FormDriver.Call(frm, "cmdUpdateMappedBank_Click");
+                Assert.Equal("Vendor Bank Display Name already exists\nPlease enter another display name for the Vendor Bank", objBoxes.Last);
+                txtDisplayName.Text = "ATOM State Bank";
+                Get<RadioButton>(frm, "optMappedBankInactive").Checked = true;
+                FormDriver.Call(frm, "cmdUpdateMappedBank_Click");
+                Assert.Equal("Vendor Bank details updated successfully", objBoxes.Last);
+                Assert.Equal("ATOM State Bank|0", Scalar("SELECT sMappedBankName + '|' + sActive FROM tbl_PGMappedBanks WHERE sMappedBankId = '1003'"));
+
+                FormDriver.Call(frm, "cmdDeleteMappedBank_Click");
+                Assert.Equal("Vendor Bank deleted successfully", objBoxes.Last);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_PGMappedBanks WHERE sMappedBankId = '1003'")));
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
