@@ -204,6 +204,48 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void BankMappingTabSavesOnOffStateAndAddsAndRemovesAMapping()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbBankStatus");
+                TreeView tvBanks = Get<TreeView>(frm, "tvMappedBanks");
+                TextBox txtBankId = Get<TextBox>(frm, "txtWABankId");
+                ComboBox cmbVendor = Get<ComboBox>(frm, "cmbVendorBanks");
+                CheckBox chkDirect = Get<CheckBox>(frm, "chkDirectBank");
+                Assert.Equal(new[] { "HDFC|HDFC||N", "HDFC|1001|ATOMPG|Y" }, new[] { tvBanks.Nodes[0].Nodes[0].Name, tvBanks.Nodes[0].Nodes[1].Name });
+                chkDirect.Checked = true;
+                chkDirect.Checked = false;
+                Assert.True(tvBanks.Nodes[0].Nodes[1].Checked);
+                FormDriver.Call(frm, "btnUpdateMapping_Click");
+                Assert.Equal("Details updated successfully", objBoxes.Last);
+                Assert.Equal("0|1", Scalar("SELECT MAX(nStatus) FROM tbl_PGBankMapping WHERE sAggregatorBankId = ''") + "|" + Scalar("SELECT nStatus FROM tbl_PGBankMapping WHERE sMappedBankId = '1001'"));
+                chkDirect.Checked = true;
+                FormDriver.Call(frm, "btnUpdateMapping_Click");
+
+                for (int i = 0; i < 2; i++)
+                {
+                    txtBankId.Text = "SBI";
+                    cmbVendor.SelectedValue = "1002|ATOMPG";
+                    FormDriver.Call(frm, "btnSaveBankStatus_Click");
+                }
+                Assert.Equal(new[] { "Mapping added successfully", "ATOMPG bank already exist for State Bank of India" }, objBoxes.Texts.GetRange(objBoxes.Texts.Count - 2, 2));
+                tvBanks.SelectedNode = tvBanks.Nodes.Find("SBI|1002|ATOMPG|Y", true)[0];
+                FormDriver.Call(frm, "tvMappedBanks_NodeMouseDoubleClick", null, null);
+                Assert.Equal("SBI", txtBankId.Text);
+                FormDriver.Call(frm, "btnRemoveMapping_Click");
+                Assert.Equal("Mapping removed successfully", objBoxes.Last);
+                Assert.Empty(tvBanks.Nodes.Find("SBI|1002|ATOMPG|Y", true));
+
+                tvBanks.SelectedNode = tvBanks.Nodes[0].Nodes[0];
+                FormDriver.Call(frm, "tvMappedBanks_NodeMouseDoubleClick", null, null);
+                Assert.Equal("System defined bank mapping cannot be remapped/removed", objBoxes.Last);
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
