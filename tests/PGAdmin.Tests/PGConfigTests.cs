@@ -246,6 +246,39 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void MemberDetailsTabAddsModifiesAndDeletesAMember()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbMemberDetails");
+                ComboBox cmbMember = Get<ComboBox>(frm, "cmbMember");
+                TextBox txtName = Get<TextBox>(frm, "txtMemberName"), txtPassword = Get<TextBox>(frm, "txtMemberPwd");
+                for (int i = 0; i < 2; i++)
+                {
+                    cmbMember.SelectedValue = "-1";
+                    Get<TextBox>(frm, "txtMemberId").Text = "M100";
+                    txtName.Text = "Member Hundred";
+                    txtPassword.Text = "Mem@100";
+                    FormDriver.Call(frm, "btnMemberSubmit_Click");
+                }
+                Assert.Equal(new[] { "Member details updated successfully", "Member details already exists, please re-enter" }, objBoxes.Texts.GetRange(objBoxes.Texts.Count - 2, 2));
+                Assert.Equal("Mem@100", Functions.Decrypting(Convert.ToString(Scalar("SELECT sMemberPassword FROM tbl_MemberMaster WHERE sMemberId = 'M100'"))));
+
+                cmbMember.SelectedValue = "M100";
+                Assert.Equal("Mem@100", txtPassword.Text);
+                txtName.Text = "Member One Hundred";
+                FormDriver.Call(frm, "btnMemberSubmit_Click");
+                Assert.Equal("Member One Hundred", Scalar("SELECT sMemberName FROM tbl_MemberMaster WHERE sMemberId = 'M100'"));
+                cmbMember.SelectedValue = "M100";
+                FormDriver.Call(frm, "btnMemberDelete_Click");
+                Assert.Equal("Member details deleted successfully", objBoxes.Last);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_MemberMaster WHERE sMemberId = 'M100'")));
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
