@@ -279,6 +279,43 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void MerchantDetailsTabSavesSettingsWithAggregatorBanks()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbAgencyDetails");
+                ComboBox cmbBank = Get<ComboBox>(frm, "cmbAgencyBank");
+                TextBox txtPassword = Get<TextBox>(frm, "txtMemberPwd");
+                ListView lvAggregator = Get<ListView>(frm, "lvAggregatorBank");
+                Get<ComboBox>(frm, "cmbExchange").SelectedValue = "1";
+                cmbBank.SelectedValue = "ATOMPG";
+                Assert.False(Get<TextBox>(frm, "txtAgencyId").Enabled);
+                Assert.Equal(new[] { "ATOM HDFC Bank", "ATOM ICICI Bank" }, new[] { lvAggregator.Items[0].Text, lvAggregator.Items[1].Text });
+                Assert.True(lvAggregator.Items[0].Checked && lvAggregator.Items[1].Checked);
+
+                Get<TextBox>(frm, "txtMemberLogin").Text = "atomlogin";
+                txtPassword.Text = "Atom@1";
+                Get<TextBox>(frm, "txtRequestHASHKey").Text = "REQKEY";
+                lvAggregator.Items[1].Checked = false;
+                Get<RadioButton>(frm, "optActive").Checked = true;
+                Get<RadioButton>(frm, "rdbtnYes").Checked = true;
+                FormDriver.Call(frm, "cmbAgencyUpdate_Click");
+                Assert.Equal("Merchant details updated successfully", objBoxes.Last);
+                Assert.Equal("Atom@1", Functions.Decrypting(Convert.ToString(Scalar("SELECT sMemberPassword FROM tbl_BankProductMapping WHERE sBankId = 'ATOMPG' AND sProductId = '1' AND nBlockThirdParty = 1"))));
+                Assert.Equal("0", Scalar("SELECT sStatus FROM tbl_PGAggregatorBankMapping WHERE sBankId = 'ATOMPG' AND sProductId = '1' AND sAggregatorMappedBankId = '1002'"));
+
+                cmbBank.SelectedValue = "HDFC";
+                cmbBank.SelectedValue = "ATOMPG";
+                Assert.Equal("Atom@1", txtPassword.Text);
+                Assert.Equal("REQKEY", Get<TextBox>(frm, "txtRequestHASHKey").Text);
+                Assert.True(Get<RadioButton>(frm, "optActive").Checked);
+                Assert.True(lvAggregator.Items[0].Checked && !lvAggregator.Items[1].Checked);
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
