@@ -316,6 +316,33 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void S2SDetailsTabSavesAndDeletesTheAccountOfAProduct()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbS2SDetails");
+                ComboBox cmbProduct = Get<ComboBox>(frm, "cmbexchangeperiodicity");
+                TextBox txtAccountId = Get<TextBox>(frm, "txtAccountid"), txtAccountNo = Get<TextBox>(frm, "txtAccountNo");
+                cmbProduct.SelectedValue = "1$S2SMERCHANT1";
+                FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
+                Assert.Equal("S2SMERCHANT1", Get<TextBox>(frm, "txtBrokerId").Text);
+                txtAccountId.Text = "ACC01";
+                txtAccountNo.Text = "1234567890";
+                FormDriver.Call(frm, "btnS2SSubmit_Click");
+                Assert.Equal("Account details updated successfully", objBoxes.Last);
+
+                FormDriver.Call(frm, "btnS2sClear_Click");
+                FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
+                Assert.Equal("ACC01|1234567890", txtAccountId.Text + "|" + txtAccountNo.Text);
+                FormDriver.Call(frm, "btnDelete_Click");
+                Assert.Equal(0, cmbProduct.SelectedIndex);
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_MerchantAccountDetails")));
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
