@@ -343,6 +343,87 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void TabsRefuseIncompleteInput()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPGConfiguration frm = Open(out objMain, "tbPeriodicity");
+                Action<string> Tab = strTab => FormDriver.Get<TabControl>(frm, "tbcPGAdmin").SelectedTab = Get<TabPage>(frm, strTab);
+                FormDriver.Call(frm, "cmdPeriodicityOk_Click");
+                Get<ComboBox>(frm, "cmbManagerVersion1").SelectedValue = "10.0.0.0";
+                FormDriver.Call(frm, "cmdDeSelectAll_Click");
+                FormDriver.Call(frm, "cmdPeriodicityOk_Click");
+
+                Tab("tbProductMaster");
+                FormDriver.Call(frm, "cmdMapPeriodicity_Click");
+                Get<ComboBox>(frm, "cmbProductName").Text = "--";
+                FormDriver.Call(frm, "cmdMapPeriodicity_Click");
+                Get<ComboBox>(frm, "cmbProductName").SelectedValue = "1";
+                FormDriver.Call(frm, "btnUp_Click");
+
+                Tab("tbExchangeDetails");
+                Get<ComboBox>(frm, "cmbManagerVersion2").SelectedValue = "10.0.0.0";
+                FormDriver.Call(frm, "btnSavePPMapping_Click");
+                Get<ComboBox>(frm, "cmbExchangeSelection").SelectedValue = "2";
+                Get<TextBox>(frm, "txtDisplayName").Text = "@@";
+                FormDriver.Call(frm, "btnSavePPMapping_Click");
+
+                Tab("tbBank");
+                FormDriver.Call(frm, "cmdBankUpdate_Click");
+                Get<ComboBox>(frm, "cmbBankBankName").SelectedValue = "ICI";
+                Get<TextBox>(frm, "txtBankBankURL").Text = "";
+                FormDriver.Call(frm, "cmdBankUpdate_Click");
+
+                Tab("tbMappedBanks");
+                Get<RadioButton>(frm, "optAddDetails").Checked = true;
+                Get<ComboBox>(frm, "cmbMappingBankName").SelectedValue = "ATOMPG";
+                FormDriver.Call(frm, "lnkCheckAvailability_LinkClicked", null, null);
+
+                Tab("tbBankStatus");
+                FormDriver.Call(frm, "btnSaveBankStatus_Click");
+                Get<TextBox>(frm, "txtWABankId").Text = "XYZ";
+                Get<ComboBox>(frm, "cmbVendorBanks").SelectedValue = "1002|ATOMPG";
+                FormDriver.Call(frm, "btnSaveBankStatus_Click");
+
+                Tab("tbMemberDetails");
+                FormDriver.Call(frm, "btnMemberSubmit_Click");
+
+                Tab("tbAgencyDetails");
+                FormDriver.Call(frm, "cmbAgencyUpdate_Click");
+                Get<ComboBox>(frm, "cmbExchange").SelectedValue = "1";
+                Get<ComboBox>(frm, "cmbAgencyBank").SelectedValue = "HDFC";
+                FormDriver.Call(frm, "cmbAgencyUpdate_Click");
+
+                Tab("tbS2SDetails");
+                ComboBox cmbS2S = Get<ComboBox>(frm, "cmbexchangeperiodicity");
+                cmbS2S.SelectedValue = "2$";
+                FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
+                FormDriver.Call(frm, "btnS2SSubmit_Click");
+                cmbS2S.SelectedValue = "1$S2SMERCHANT1";
+                FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
+                Get<TextBox>(frm, "txtAccountid").Text = "AC-1";
+                FormDriver.Call(frm, "btnS2SSubmit_Click");
+                Get<TextBox>(frm, "txtAccountid").Text = "AC1";
+                Get<TextBox>(frm, "txtAccountNo").Text = "12A";
+                FormDriver.Call(frm, "btnS2SSubmit_Click");
+
+                Assert.Equal(new[] {
+                    "Please select Manager Version", "Please select atleast one PG Periodicity",
+                    "Please enter a product name", "Product name should not contain only special characters", "Selected item is already at the top position",
+                    "Please select Product", "Display Name cannot have only special characters",
+                    "Please select Bank Name", "Please enter Bank URL",
+                    "Please enter Bank Id to be Mapped with the selected Bank",
+                    "Please enter Bank Id", "Bank does not exist in system",
+                    "Please select Member Id",
+                    "Please select Product Name", "Please enter Merchant Id",
+                    "Please map the Merchant Id for the selected Product from Merchant details tab", "Please enter valid Account Id",
+                    "Please enter only Numeric characters in Account No" }, objBoxes.Texts);
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void ServiceTabReportsThatNoServiceManagerAnswers()
         {
             frmMain objMain;
