@@ -16,7 +16,7 @@ CREATE TABLE tbl_OdinManagerSettings (
     sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
     sPassword VARCHAR(200) NOT NULL DEFAULT (''),
     sNewpassword VARCHAR(200) NOT NULL DEFAULT (''),
-    sPasswordChangeFlag VARCHAR(1) NOT NULL DEFAULT ('N'),
+    sPasswordChangeFlag VARCHAR(1) NOT NULL DEFAULT ('0'),
     sReconnectAttempt VARCHAR(10) NOT NULL DEFAULT (''),
     sReconnectDelay VARCHAR(10) NOT NULL DEFAULT (''),
     sKeepAliveDelay VARCHAR(10) NOT NULL DEFAULT (''),
@@ -42,7 +42,7 @@ INSERT INTO tbl_OdinManagerSettings (sManagerIP, sMappedManagerIP, sPort, sVersi
     sReadQueuePath, sWriteQueuePath, sErrorLogPath, sConnectionStatus, sReason, sUserType, sLoginCode, sKeepAlive, sPGMessageCode,
     sEncryptionKey1, sEncryptionKey3, sErrorMessage)
 VALUES ('127.0.0.1', '127.0.0.1', '9001', '10.0.0.0', 'Y', '127.0.0.1', 'OdinManager', 'odin', 'enOv6wsZDnI=',
-    'DEALER1', 'GRP1', 'oJ56iruS1hA=', 'oJ56iruS1hA=', 'N', '3', '10', '30',
+    'DEALER1', 'GRP1', 'oJ56iruS1hA=', 'oJ56iruS1hA=', '0', '3', '10', '30',
     'localhost\private$\odinread', 'localhost\private$\odinwrite', 'Logs', 'Connected', '', '1', '1', '-10001', '13000',
     '1', '3', '')
 GO

@@ -48,6 +48,9 @@ namespace PaymentGateway.PGAdmin
             // 
             // dgvOdinManager
             // 
+            // The grid is read-only, so it has no new-row line; Mono's grid keeps one unless told,
+            // and then fails to size the columns added after it (AllCells).
+            this.dgvOdinManager.AllowUserToAddRows = false;
             this.dgvOdinManager.AutoSizeColumnsMode = System.Windows.Forms.DataGridViewAutoSizeColumnsMode.AllCells;
             this.dgvOdinManager.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
             this.dgvOdinManager.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {

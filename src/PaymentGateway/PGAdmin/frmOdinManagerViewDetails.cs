@@ -38,10 +38,11 @@ namespace PaymentGateway.PGAdmin
                 DataTable dt = new DataTable();
                 this.strConnectionString = GenericConfigManager.WEBADMIN_CONN_STRING;
                 this.GetOdinManager = new OdinManagerMaster(this.strConnectionString);
-                // The full manager table is loaded, and the row is then picked by position only.
-                // iSelectedRow must be a zero-based index in the same row order this query
-                // returns.
+                // The full manager table is loaded, and the row of the Manager IP passed in is
+                // picked from it: the grid's row index differs from this table's once the grid is
+                // sorted.
                 dt = this.GetOdinManager.GetOdinManagerMaster();
+                iSelectedRow = dt.Rows.IndexOf(dt.Select("sManagerIP = '" + strOdinManagerIP.Replace("'", "''") + "'")[0]);
 
                 // A NULL column becomes an empty string through DBNull.ToString, so missing values
                 // show as blank fields.

@@ -271,6 +271,11 @@ namespace PaymentGateway.PGAdmin
 				Main.daPGAdmin=new SqlDataAdapter("Select sManagerIp from tbl_OCconnectiondetails",Main.connPGAdmin);
 				Main.daPGAdmin.Fill(dsManagerSelection);
 				Main.daPGAdmin.Dispose();
+				// Index 0 is a "Select" placeholder: Browse, Upload and Submit take only an index
+				// above 0 as a chosen server.
+				DataRow drSelect=dsManagerSelection.Tables[0].NewRow();
+				drSelect["sManagerIp"]="Select";
+				dsManagerSelection.Tables[0].Rows.InsertAt(drSelect,0);
 				cmbMgrSelection.DataSource=dsManagerSelection.Tables[0];
 				// Display and value are both the IP, because ManagerConnection looks up the
 				// connection details by the selected value.
@@ -374,13 +379,13 @@ namespace PaymentGateway.PGAdmin
 							if(groupid=="")
 							{
 								System.Windows.Forms.MessageBox.Show("Please enter Group ID","PGAdmin",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
-								dtUploadRow[1]="";
+								dtUserSubDetails.Rows[i][1]="";
 								return;
 							}
 							if(groupid!=cnt.ToString())
 							{
 								System.Windows.Forms.MessageBox.Show("Your Group ID for "+userid+" is Invalid ","PGAdmin",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Hand);
-								dtUploadRow[1]="";
+								dtUserSubDetails.Rows[i][1]="";
 								return;
 							}
 							#endregion
