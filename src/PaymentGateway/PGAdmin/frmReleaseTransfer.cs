@@ -47,7 +47,7 @@ namespace PaymentGateway.PGAdmin
 		private string strformat;
 		private int strRelTxfrTransactionId = 7005;
 		private int strRelHoldTransactionId = 7003;
-		private string strBankID;
+		private string strBankID = "HDFCS2S";
 		private string strInterfaceType = "S2S";
 		public ArrayList arrRownumberofselected_rows = new ArrayList();
 		private string strDateTime = "";
@@ -1027,7 +1027,6 @@ namespace PaymentGateway.PGAdmin
 				strRespCode = GetAtrribute(Response,"RESPCODE");
 				strRespMsg = GetAtrribute(Response,"RESPMSG");
 
-				// This sets the shared strBankID field, which the request inserts read afterwards.
 				strBankID = "HDFCS2S";
 				// RESPCODE "0" marks success, and its message is stored as "-".
 				if(strRespCode == "0")
@@ -1037,7 +1036,7 @@ namespace PaymentGateway.PGAdmin
 
 				string strInsertResponseMsgQuery = "Exec stp_InsertReleaseResponse ";
 				strInsertResponseMsgQuery = strInsertResponseMsgQuery + "'" + strBankID + "', '" + strInterfaceType + "', ";
-				strInsertResponseMsgQuery = strInsertResponseMsgQuery + "'" + EscapeSql(strHostRefCode) + "', '" + EscapeSql(strRespCode) + "', ' " + EscapeSql(strRespMsg) + "', ";
+				strInsertResponseMsgQuery = strInsertResponseMsgQuery + "'" + EscapeSql(strHostRefCode) + "', '" + EscapeSql(strRespCode) + "', '" + EscapeSql(strRespMsg) + "', ";
 				strInsertResponseMsgQuery = strInsertResponseMsgQuery + "'" + EscapeSql(strFromCustomerId) + "', '" + EscapeSql(strToCustomerId) + "', " + dblAmount + ", ";
 				strInsertResponseMsgQuery = strInsertResponseMsgQuery + "'" + EscapeSql(strCurrency) + "', '" + EscapeSql(strGroupId) + "'";
 				//ExecuteQuery
