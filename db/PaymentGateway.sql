@@ -798,6 +798,9 @@ AS
 BEGIN
     SET NOCOUNT ON
     DELETE FROM tbl_MerchantAccountDetails WHERE sMerchantId = @BrokerId AND sProductId = @Exchange
+END
+GO
+
 -- OdinConnect and S2S user details (frmOdinConnectSettings, frmUserDetails): the OdinConnect
 -- databases registered here (login and password in plain text, as the screens store and read
 -- them), and the S2S users uploaded against one of them.
@@ -856,6 +859,9 @@ BEGIN
         WHERE sUserId = @UserId AND sGroupId = @GroupId
     ELSE
         INSERT INTO tbl_UserDetails (sUserId, sGroupId, sCustomerId, sCustomerAccountNo) VALUES (@UserId, @GroupId, @CustomerId, @CustomerAccountNo)
+END
+GO
+
 -- S2S Release Transfer (frmReleaseTransfer)
 -- Reference numbers by kind: stp_getuniqueidtemp 9 gives the next TXNREFNO of a release request.
 CREATE TABLE tbl_UniqueIdTemp (
@@ -867,17 +873,9 @@ GO
 INSERT INTO tbl_UniqueIdTemp (nIdType, nLastId) VALUES (9, 700000000)
 GO
 
--- The broker's (merchant's) bank account per exchange: the TO side of a release transfer.
-CREATE TABLE tbl_MerchantAccountDetails (
-    sMerchantId VARCHAR(50) NOT NULL,
-    sExchange VARCHAR(50) NOT NULL,
-    sAccountId VARCHAR(50) NOT NULL DEFAULT (''),
-    sAccountNo VARCHAR(50) NOT NULL DEFAULT (''),
-    PRIMARY KEY (sMerchantId, sExchange)
-)
-GO
-
-INSERT INTO tbl_MerchantAccountDetails (sMerchantId, sExchange, sAccountId, sAccountNo) VALUES ('MERCHANT1', 'NSE', 'BRKCUST01', '50100000000001')
+-- The broker's (merchant's) bank account per exchange (tbl_MerchantAccountDetails of the PG Config
+-- S2S tab): the TO side of a release transfer.
+INSERT INTO tbl_MerchantAccountDetails (sMerchantId, sProductId, sAccountId, sAccountNo) VALUES ('MERCHANT1', 'NSE', 'BRKCUST01', '50100000000001')
 GO
 
 -- The client's bank customer id and account: the FROM side (and the held account).
@@ -952,7 +950,7 @@ AS
 BEGIN
     SET NOCOUNT ON
     SELECT sAccountId, sAccountNo FROM tbl_MerchantAccountDetails
-    WHERE sMerchantId = @sMerchantId AND sExchange = @sExchange
+    WHERE sMerchantId = @sMerchantId AND sProductId = @sExchange
 END
 GO
 

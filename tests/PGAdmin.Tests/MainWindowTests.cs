@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Windows.Forms;
 using FT.GenericBL;
 using PaymentGateway.PGAdmin;
@@ -5,8 +6,55 @@ using Xunit;
 
 namespace PGAdmin.Tests
 {
+    [Collection("Hosts")]
     public class MainWindowTests
     {
+        [Theory]
+        [InlineData("mnuPayIn_Click", "frmPayIn")]
+        [InlineData("mnuPayOut_Click", "frmPayOut")]
+        [InlineData("mnuHoldTrnsfrView_Click", "frmHoldTransferView")]
+        [InlineData("mnuPGUpdateTransaction_Click", "frmPGUpdateTransaction")]
+        [InlineData("mnuPGUpdateTransactionLog_Click", "frmPGUpdateTransactionLog")]
+        [InlineData("mnuPGFailedTransReport_Click", "frmPGFailedTransactionLogs")]
+        [InlineData("menuPGConfig_Click", "frmPGConfiguration")]
+        [InlineData("mnuPGUploadFile_Click", "frmPGImportFile")]
+        [InlineData("mnuImportFundRpt_Click", "frmPGImportFundsReport")]
+        [InlineData("mnuPGReconciliation_Click", "frmPGReconcilation")]
+        [InlineData("mnuLoadPeriodicity_Click", "frmLoadPeriodicity")]
+        [InlineData("mnuFWAutoAccept_Click", "frmPGFundWithdrawAutoAcceptance")]
+        [InlineData("mnuDisclaimer_Click", "frmDisclaimer")]
+        [InlineData("menuODINMangSetting_Click", "frmOdinManagerDetails")]
+        [InlineData("mnuOdinConnectSettings_Click", "frmOdinConnectSettings")]
+        [InlineData("mnuhold_Click", "frmHoldView")]
+        [InlineData("mnuRelTxfr_Click", "frmReleaseTransfer")]
+        [InlineData("mnuUserDetails_Click", "frmUserDetails")]
+        [InlineData("mnuReleaseView_Click", "frmReleaseView")]
+        [InlineData("menuDPConfiguration_Click", "frmDPConfiguration")]
+        [InlineData("menuDPHoldView_Click", "frmDPHoldView")]
+        [InlineData("menuDPReleaseView_Click", "frmDPReleaseView")]
+        [InlineData("mnuDPUpdateTransaction_Click", "frmDPUpdateTransaction")]
+        [InlineData("mnuDPUpdateTransactionLog_Click", "frmDPUpdateTransactionLog")]
+        [InlineData("menuDPReport_Click", "frmDPReport")]
+        [InlineData("mnuFailedTransReport_Click", "frmDPFailedTransactionLog")]
+        [InlineData("mnDPImportFile_Click", "frmDPImport")]
+        [InlineData("frmAbout_Click", "frmAbout")]
+        [InlineData("mnuAutoFundHoldRpt_Click", "frmAutoFundHoldReport")]
+        [InlineData("mnuAutoStockHoldReport_Click", "frmAutoStockHoldReport")]
+        public void EachMenuItemOpensItsScreenOnce(string strHandler, string strScreen)
+        {
+            using (new MessageBoxes(DialogResult.No, DialogResult.No))
+            using (frmMain objMain = new frmMain())
+            {
+                objMain.Show();
+                FormDriver.Call(objMain, strHandler);
+                FormDriver.Call(objMain, strHandler);
+                Application.DoEvents();
+
+                Assert.Single(objMain.MdiChildren.Where(f => f.GetType().Name == strScreen));
+                FormDriver.Set(objMain, "onClose", true);
+            }
+        }
+
         [Fact]
         public void MainWindowShowsTitleAndTheMenusTheSettingsAllow()
         {

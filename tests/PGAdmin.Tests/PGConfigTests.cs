@@ -337,7 +337,7 @@ namespace PGAdmin.Tests
                 Assert.Equal("ACC01|1234567890", txtAccountId.Text + "|" + txtAccountNo.Text);
                 FormDriver.Call(frm, "btnDelete_Click");
                 Assert.Equal(0, cmbProduct.SelectedIndex);
-                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_MerchantAccountDetails")));
+                Assert.Equal(0L, Convert.ToInt64(Scalar("SELECT COUNT(*) FROM tbl_MerchantAccountDetails WHERE sMerchantId = 'S2SMERCHANT1'")));
                 objMain.Close();
             }
         }
