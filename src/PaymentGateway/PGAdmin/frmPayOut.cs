@@ -561,6 +561,7 @@ namespace PaymentGateway.PGAdmin
 					if (dpGenerateFrom.Value > dpGenerateTo.Value)
 					{
 						MessageBox.Show("From Date should not be greater than To Date");
+						return;
 					}
 				}
 				else
