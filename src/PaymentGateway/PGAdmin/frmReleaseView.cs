@@ -513,24 +513,38 @@ namespace PaymentGateway.PGAdmin
           long nFrmValue = (dpFromDate.Value.Year*100+dpFromDate.Value.Month)*100+dpFromDate.Value.Day;
           long nToValue = (dpUptoDate.Value.Year*100+dpUptoDate.Value.Month)*100+dpUptoDate.Value.Day;
 
-          // With append set to false, an existing file is truncated before the query runs.
-          StreamWriter objStreamWriter = new StreamWriter(txtFile.Text.Trim(),false);
+          if(iFormatselection == 0) //Release Transfer
+          {
+            if(nGenerateAllFlag == 0)
+            {
+              sqlquery =" Exec stp_GetReleaseTransferDetails '" + nFrmValue + "', '" + nToValue + "' ";
+            }
+            else
+            {
+              sqlquery =" Exec stp_GetReleaseTransferDetails '0','0'";
+            }
+          }
+          else if(iFormatselection == 1) //Release Hold
+          {
+            if(nGenerateAllFlag == 0)
+            {
+              sqlquery =" Exec stp_GetReleaseHoldDetails '" + nFrmValue + "', '" + nToValue + "' ";
+            }
+            else
+            {
+              sqlquery =" Exec stp_GetReleaseHoldDetails '0','0'";
+            }
+          }
+          // The rows are written from Tables[0] as returned, without going through the grid's
+          // table.
+          dsReleaseDetails = dfReleaseView.ExecuteDataSet(sqlquery, ref returncode, ref errormsg);
+          dfReleaseView.CloseConnection();
           if(returncode == 0)
           {
+            // With append set to false, an existing file is truncated before it is written.
+            StreamWriter objStreamWriter = new StreamWriter(txtFile.Text.Trim(),false);
             if(iFormatselection == 0) //Release Transfer
             {
-              if(nGenerateAllFlag == 0)
-              {
-                sqlquery =" Exec stp_GetReleaseTransferDetails '" + nFrmValue + "', '" + nToValue + "' ";
-              }
-              else
-              {
-                sqlquery =" Exec stp_GetReleaseTransferDetails '0','0'";
-              }
-              // The rows are written from Tables[0] as returned, without going through the grid's
-              // table.
-              dsReleaseDetails = dfReleaseView.ExecuteDataSet(sqlquery, ref returncode, ref errormsg);
-              dfReleaseView.CloseConnection();
               //First line in the file is Header..  
               objStreamWriter.WriteLine("DATETIME" + "|" + "FROMCUSTID" + "|"  + "FROMACCTNO" + "|" + "TOCUSTID" + "|" + "TOACCTNO" + "|" + "AMOUNT" + "|" + "STATUS" + "|"  + "RELTXFRREFRENCENO");
               // A null database value prints as an empty field because DBNull.ToString() returns
@@ -543,16 +557,6 @@ namespace PaymentGateway.PGAdmin
             }
             else if(iFormatselection == 1) //Release Hold
             {
-              if(nGenerateAllFlag == 0)
-              {
-                sqlquery =" Exec stp_GetReleaseHoldDetails '" + nFrmValue + "', '" + nToValue + "' ";
-              }
-              else
-              {
-                sqlquery =" Exec stp_GetReleaseHoldDetails '0','0'";
-              }
-              dsReleaseDetails = dfReleaseView.ExecuteDataSet(sqlquery, ref returncode, ref errormsg);
-              dfReleaseView.CloseConnection();
               //First line in the file is Header..
               objStreamWriter.WriteLine("DATETIME" + "|" + "FROMCUSTID" + "|" + "FROMACCTNO" + "|" + "TOCUSTID" + "|" + "TOACCTNO" + "|" + "AMOUNT" + "|" + "STATUS"  + "|"  +  "RELHOLDREFRENCENO");
               for(int iCnt = 0 ; iCnt <dsReleaseDetails.Tables[0].Rows.Count;iCnt++)
