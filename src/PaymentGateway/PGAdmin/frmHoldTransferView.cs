@@ -121,14 +121,14 @@ namespace PaymentGateway.PGAdmin
                     return;
                 }
 
-                String filePath = System.Windows.Forms.Application.StartupPath.ToString() + "\\Logs";
+                String filePath = Path.Combine(System.Windows.Forms.Application.StartupPath.ToString(), "Logs");
                 if (!Directory.Exists(filePath))
                 {
                     Directory.CreateDirectory(filePath);
                 }
                 // The name has one-second precision, and File.CreateText overwrites a file that
                 // already exists.
-                String fileName = filePath + "\\" + sReqTypeDecsp + "-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv";
+                String fileName = Path.Combine(filePath, sReqTypeDecsp + "-" + DateTime.Now.ToString("ddMMyyyyHHmmss") + ".csv");
 
                 StreamWriter wr = File.CreateText(fileName);
                 String[] strSplit = new String[tmpDt.Columns.Count];
