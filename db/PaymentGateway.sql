@@ -33,184 +33,199 @@ END
 GO
 
 -- PG views and exports (frmPayIn, frmPayOut, frmHoldTransferView, frmHoldView, frmReleaseView,
--- frmPGUpdateTransactionLog, frmPGFailedTransactionLogs): the banks, products and periodicities the
--- screens list, the PG requests sent to the banks (pay-ins, holds, releases: successful, failed and
--- incomplete), the payout and withdrawal requests, the funds mapped to periodicities per request,
--- the update log, and the S2S release requests and answers (as frmReleaseTransfer writes them).
--- Sample rows are dated 4 and 5 March 2024.
+-- frmPGUpdateTransactionLog, frmPGFailedTransactionLogs): they read the PG requests sent to the banks
+-- and the banks' answers, the funds credited per periodicity, the update log, the payout and
+-- withdrawal requests and the S2S releases. Sample rows are dated 4 and 5 March 2024.
+-- Shared with other sections, written the same way here: tbl_BankMaster (its two rows),
+-- tbl_BankResponse, tbl_PGTransactionUpdateLog, tbl_PGFundPeriodicityMapping,
+-- tbl_PGFundAllocationRequest, tbl_PGProductPeriodicity (its row), stp_GetBankDetails and
+-- stp_GetActiveBankDetails as in PG Update Transaction's section; tbl_BankRequest as there plus the
+-- column sHoldExpiryDate; tbl_ProductMaster and stp_GetProducts as in PG Config's section;
+-- tbl_PGFundWithdrawalRequest as in Fund Withdrawal's; tbl_ReleaseRequest and tbl_ReleaseResponse as
+-- in S2S Release Transfer's. Keep one copy of each.
 
--- Banks; lists start with the placeholder row ('-', "SELECT BANK") that the combos treat as none.
 CREATE TABLE tbl_BankMaster (
-    sBankId VARCHAR(20) NOT NULL PRIMARY KEY,
-    sBankName VARCHAR(100) NOT NULL,
-    sActive CHAR(1) NOT NULL DEFAULT ('1')
+    sBankId VARCHAR(50) NOT NULL PRIMARY KEY,
+    sBankName VARCHAR(100) NOT NULL DEFAULT (''),
+    sBankURL VARCHAR(500) NOT NULL DEFAULT (''),
+    sReturnURL VARCHAR(500) NOT NULL DEFAULT (''),
+    bReconciliation BIT NOT NULL DEFAULT (0),
+    sReconciliationURL VARCHAR(500) NOT NULL DEFAULT (''),
+    sInterfaceType VARCHAR(10) NOT NULL DEFAULT ('EPI'),
+    BlockThirdParty INT NOT NULL DEFAULT (0),
+    nGroupId INT NOT NULL DEFAULT (0),
+    sActive VARCHAR(1) NOT NULL DEFAULT ('Y')
 )
 GO
 
-INSERT INTO tbl_BankMaster (sBankId, sBankName, sActive) VALUES ('HDFC', 'HDFC BANK', '1')
-INSERT INTO tbl_BankMaster (sBankId, sBankName, sActive) VALUES ('ICI', 'ICICI BANK', '1')
-INSERT INTO tbl_BankMaster (sBankId, sBankName, sActive) VALUES ('KOTAK', 'KOTAK MAHINDRA BANK', '1')
-INSERT INTO tbl_BankMaster (sBankId, sBankName, sActive) VALUES ('INGHOLD', 'ING VYSYA BANK LIEN', '1')
-INSERT INTO tbl_BankMaster (sBankId, sBankName, sActive) VALUES ('CITI', 'CITI BANK', '0')
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId)
+VALUES ('HDFCS2S', 'HDFC Bank S2S', 'http://127.0.0.1:8089/fcr', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/fcr', 'S2S', 3)
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId)
+VALUES ('HDFC', 'HDFC Bank', 'http://127.0.0.1:8089/pay/hdfc', 'http://127.0.0.1/pg/response', 1, '', 'EPI', 0)
 GO
 
--- Products (exchange segments); sProductId '0' is the "SELECT PRODUCT" row of stp_GetProducts.
-CREATE TABLE tbl_ProductMaster (
-    sProductId VARCHAR(10) NOT NULL PRIMARY KEY,
-    sProductName VARCHAR(50) NOT NULL,
-    sDisplayName VARCHAR(50) NOT NULL DEFAULT (''),
-    nBankMapping INT NOT NULL DEFAULT (0)
-)
+-- The other banks of the sample requests (INGHOLD marks liens that expire).
+INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('ICI', 'ICICI Bank')
+INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('KOTAK', 'Kotak Mahindra Bank')
+INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('INGHOLD', 'ING Vysya Bank Lien')
 GO
 
-INSERT INTO tbl_ProductMaster (sProductId, sProductName, sDisplayName) VALUES ('1', 'NSE CASH', 'NSE Cash')
-INSERT INTO tbl_ProductMaster (sProductId, sProductName, sDisplayName) VALUES ('2', 'NSE FNO', 'NSE Derivatives')
-INSERT INTO tbl_ProductMaster (sProductId, sProductName, sDisplayName) VALUES ('3', 'BSE CASH', 'BSE Cash')
-GO
-
-CREATE TABLE tbl_PGPeriodicityMaster (
-    nPGPeriodicityId INT NOT NULL PRIMARY KEY,
-    sPGPeriodicityName VARCHAR(50) NOT NULL
-)
-GO
-
-INSERT INTO tbl_PGPeriodicityMaster (nPGPeriodicityId, sPGPeriodicityName) VALUES (1, 'NSECM DAILY')
-INSERT INTO tbl_PGPeriodicityMaster (nPGPeriodicityId, sPGPeriodicityName) VALUES (2, 'NSEFO DAILY')
-INSERT INTO tbl_PGPeriodicityMaster (nPGPeriodicityId, sPGPeriodicityName) VALUES (3, 'BSECM DAILY')
-GO
-
--- One row per PG request to a bank. sTransType: FUND TRANSFER (pay-in), HOLD (lien marked),
--- RELEASE. sStatus: SUCCESS (nResponseCode 0), FAILED (the bank's code), INCOMPLETE (no answer,
--- -1). cRequestFlag: N as received, Y completed later by an update, I ignored.
+-- One row per payment (FUND TRANSFER), hold or release request sent to a bank. sFlag: N pending,
+-- Y completed, I ignored, P waiting for the fund intimation answer. sToAccNo is the broker's account;
+-- sHoldExpiryDate (dd-MM-yyyy) the day a lien expires, for the banks that give one.
 CREATE TABLE tbl_BankRequest (
-    nTxnRefNo BIGINT NOT NULL PRIMARY KEY,
-    sTransType VARCHAR(20) NOT NULL,
-    sFromCustId VARCHAR(25) NOT NULL,
-    sGroupId VARCHAR(25) NOT NULL,
-    sFromAccNo VARCHAR(30) NOT NULL DEFAULT (''),
-    sMerchantId VARCHAR(25) NOT NULL,
-    sBrokerAccNo VARCHAR(30) NOT NULL DEFAULT (''),
-    sBankId VARCHAR(20) NOT NULL,
-    sBankRefNo VARCHAR(50) NOT NULL DEFAULT (''),
-    sINBRefNo VARCHAR(50) NOT NULL DEFAULT (''),
-    sProductId VARCHAR(10) NOT NULL,
-    sProductType VARCHAR(20) NOT NULL,
-    nPGPeriodicityId INT NOT NULL,
+    nTxnRefNo VARCHAR(50) NOT NULL PRIMARY KEY,
+    sInterfaceType VARCHAR(10) NOT NULL DEFAULT ('EPI'),
+    sTransType VARCHAR(20) NOT NULL DEFAULT ('FUND TRANSFER'),
+    sBankId VARCHAR(50) NOT NULL,
+    sMerchantId VARCHAR(50) NOT NULL DEFAULT (''),
+    sSubMerchantId VARCHAR(50) NOT NULL DEFAULT (''),
+    sFromCustId VARCHAR(50) NOT NULL,
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    sFromAccNo VARCHAR(50) NOT NULL DEFAULT (''),
+    sAccCustId VARCHAR(50) NOT NULL DEFAULT (''),
+    sToAccNo VARCHAR(50) NOT NULL DEFAULT (''),
     nAmount DECIMAL(18,2) NOT NULL,
-    nPartialTransActualAmount DECIMAL(18,2) NOT NULL DEFAULT (0),
     sCurrency VARCHAR(10) NOT NULL DEFAULT ('INR'),
-    sManagerId VARCHAR(15) NOT NULL,
-    sDateTime DATETIME NOT NULL,
-    sHoldExpiryDate VARCHAR(10) NOT NULL DEFAULT (''),
-    nResponseCode INT NOT NULL,
-    sResponseMsg VARCHAR(200) NOT NULL DEFAULT (''),
+    sProductId VARCHAR(10) NOT NULL DEFAULT ('1'),
+    sProductType VARCHAR(50) NOT NULL DEFAULT (''),
+    sManagerId VARCHAR(50) NOT NULL DEFAULT (''),
+    dtDateTime DATETIME NOT NULL DEFAULT (GETDATE()),
+    sBankRefNo VARCHAR(100) NOT NULL DEFAULT (''),
+    sUPIOrderID VARCHAR(100) NOT NULL DEFAULT (''),
+    sUPIID VARCHAR(100) NOT NULL DEFAULT (''),
+    sIOBTokenId VARCHAR(200) NOT NULL DEFAULT (''),
     sDescription VARCHAR(200) NOT NULL DEFAULT (''),
-    sStatus VARCHAR(20) NOT NULL,
-    cRequestFlag CHAR(1) NOT NULL DEFAULT ('N')
+    sFlag VARCHAR(1) NOT NULL DEFAULT ('N'),
+    sHoldExpiryDate VARCHAR(10) NOT NULL DEFAULT ('')
 )
 GO
 
-INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sFromCustId, sGroupId, sFromAccNo, sMerchantId, sBrokerAccNo, sBankId, sBankRefNo, sINBRefNo, sProductId, sProductType, nPGPeriodicityId, nAmount, sManagerId, sDateTime, nResponseCode, sResponseMsg, sDescription, sStatus)
-VALUES (1001, 'FUND TRANSFER', 'CLIENT1', 'GRP1', '50100000001234', 'MERCHANT1', '50100000000001', 'HDFC', 'HDFC0001001', 'PAY1001', '1', 'ODIN', 1, 1500.00, '127.0.0.1', '2024-03-05 09:05:07', 0, 'SUCCESS', 'Pay in', 'SUCCESS')
-INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sFromCustId, sGroupId, sFromAccNo, sMerchantId, sBrokerAccNo, sBankId, sBankRefNo, sINBRefNo, sProductId, sProductType, nPGPeriodicityId, nAmount, sManagerId, sDateTime, nResponseCode, sResponseMsg, sDescription, sStatus)
-VALUES (1002, 'FUND TRANSFER', 'CLIENT2', 'GRP1', '', 'MERCHANT1', '50100000000001', 'ICI', 'ICI0001002', 'PAY1002', '2', 'WEB', 2, 2500.00, '127.0.0.1', '2024-03-05 14:30:00', 1, 'Insufficient funds', 'Pay in', 'FAILED')
-INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sFromCustId, sGroupId, sFromAccNo, sMerchantId, sBrokerAccNo, sBankId, sBankRefNo, sINBRefNo, sProductId, sProductType, nPGPeriodicityId, nAmount, sManagerId, sDateTime, sHoldExpiryDate, nResponseCode, sResponseMsg, sDescription, sStatus)
-VALUES (1003, 'HOLD', 'CLIENT1', 'GRP1', '50100000001234', 'MERCHANT1', '50100000000001', 'HDFC', 'HDFC0001003', 'PAY1003', '1', 'ODIN', 1, 3000.00, '127.0.0.1', '2024-03-04 11:00:00', '31-03-2024', 0, 'SUCCESS', 'Lien marked', 'SUCCESS')
-INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sFromCustId, sGroupId, sFromAccNo, sMerchantId, sBrokerAccNo, sBankId, sBankRefNo, sINBRefNo, sProductId, sProductType, nPGPeriodicityId, nAmount, sManagerId, sDateTime, sHoldExpiryDate, nResponseCode, sResponseMsg, sDescription, sStatus)
-VALUES (1004, 'HOLD', 'CLIENT2', 'GRP1', '60200000005678', 'MERCHANT1', '60200000000002', 'INGHOLD', 'ING0001004', 'PAY1004', '2', 'WEB', 2, 4000.00, '127.0.0.1', '2024-03-05 10:00:00', '30-04-2024', 0, 'SUCCESS', 'Lien marked', 'SUCCESS')
-INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sFromCustId, sGroupId, sFromAccNo, sMerchantId, sBrokerAccNo, sBankId, sBankRefNo, sINBRefNo, sProductId, sProductType, nPGPeriodicityId, nAmount, sManagerId, sDateTime, nResponseCode, sResponseMsg, sDescription, sStatus)
-VALUES (1005, 'RELEASE', 'CLIENT1', 'GRP1', '50100000001234', 'MERCHANT1', '50100000000001', 'HDFC', 'HDFC0001005', 'PAY1005', '1', 'ODIN', 1, 1000.00, '127.0.0.1', '2024-03-05 15:00:00', 2, 'Hold not found', 'Lien release', 'FAILED')
-INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sFromCustId, sGroupId, sFromAccNo, sMerchantId, sBrokerAccNo, sBankId, sBankRefNo, sINBRefNo, sProductId, sProductType, nPGPeriodicityId, nAmount, sManagerId, sDateTime, nResponseCode, sResponseMsg, sDescription, sStatus)
-VALUES (1006, 'FUND TRANSFER', 'CLIENT3', 'GRP2', '70300000009012', 'MERCHANT1', '50100000000001', 'KOTAK', '', 'PAY1006', '1', 'MOBILE', 1, 700.00, '127.0.0.1', '2024-03-05 16:00:00', -1, '', 'Pay in', 'INCOMPLETE')
-GO
-
--- The periodicities a request's funds were mapped to for the ODIN manager (one row each).
-CREATE TABLE tbl_PGFundPeriodicityMapping (
-    nMappingId INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    nTxnRefNo BIGINT NOT NULL,
-    sProductId VARCHAR(10) NOT NULL,
-    nPGPeriodicityId INT NOT NULL,
-    sGroupId VARCHAR(25) NOT NULL,
-    nCashCollateral BIGINT NOT NULL
+-- The banks' answers (stp_InsertBankResponse); nResponseStatus 0 is a confirmed payment.
+CREATE TABLE tbl_BankResponse (
+    nResponseId INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    sInterfaceType VARCHAR(10) NOT NULL DEFAULT (''),
+    nTxnRefNo VARCHAR(50) NOT NULL,
+    nResponseStatus INT NOT NULL DEFAULT (1),
+    sFromCustId VARCHAR(50) NOT NULL DEFAULT (''),
+    sToCustId VARCHAR(50) NOT NULL DEFAULT (''),
+    sCurrency VARCHAR(10) NOT NULL DEFAULT (''),
+    nOrderAmount DECIMAL(18,2) NOT NULL DEFAULT (0),
+    nPGCharge DECIMAL(18,2) NOT NULL DEFAULT (0),
+    sSuccessFlag VARCHAR(1) NOT NULL DEFAULT (''),
+    sFailureFlag VARCHAR(1) NOT NULL DEFAULT (''),
+    sDateTime VARCHAR(30) NOT NULL DEFAULT (''),
+    sBankRefNo VARCHAR(100) NOT NULL DEFAULT (''),
+    sResponseDescription VARCHAR(500) NOT NULL DEFAULT (''),
+    sBankId VARCHAR(50) NOT NULL DEFAULT (''),
+    sFromAccNo VARCHAR(50) NOT NULL DEFAULT (''),
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    sINBRefNo VARCHAR(100) NOT NULL DEFAULT (''),
+    dtCreatedOn DATETIME NOT NULL DEFAULT (GETDATE())
 )
 GO
 
-INSERT INTO tbl_PGFundPeriodicityMapping (nTxnRefNo, sProductId, nPGPeriodicityId, sGroupId, nCashCollateral) VALUES (1003, '1', 1, 'GRP1', 200000)
-INSERT INTO tbl_PGFundPeriodicityMapping (nTxnRefNo, sProductId, nPGPeriodicityId, sGroupId, nCashCollateral) VALUES (1003, '1', 2, 'GRP1', 100000)
-INSERT INTO tbl_PGFundPeriodicityMapping (nTxnRefNo, sProductId, nPGPeriodicityId, sGroupId, nCashCollateral) VALUES (1004, '2', 2, 'GRP1', 400000)
-GO
-
--- Payout (funds transfer to the client's bank) requests.
-CREATE TABLE tbl_TransferRequest (
-    sReferenceNo VARCHAR(30) NOT NULL PRIMARY KEY,
-    sAccountNo VARCHAR(30) NOT NULL DEFAULT (''),
-    sLoginId VARCHAR(25) NOT NULL,
-    sGroupId VARCHAR(25) NOT NULL,
-    nAmount DECIMAL(18,2) NOT NULL,
-    sProductId VARCHAR(10) NOT NULL,
-    dUTCDatetime DATETIME NOT NULL,
-    sDescription VARCHAR(200) NOT NULL DEFAULT (''),
-    sBankId VARCHAR(20) NOT NULL DEFAULT (''),
-    sBankAccountNo VARCHAR(30) NOT NULL DEFAULT ('')
-)
-GO
-
-INSERT INTO tbl_TransferRequest (sReferenceNo, sAccountNo, sLoginId, sGroupId, nAmount, sProductId, dUTCDatetime, sDescription, sBankId, sBankAccountNo)
-VALUES ('TR0001', '', 'CLIENT1', 'GRP1', 1200.50, '1', '2024-03-05 10:20:30', 'Payout to bank', 'HDFC', '50100000001234')
-INSERT INTO tbl_TransferRequest (sReferenceNo, sAccountNo, sLoginId, sGroupId, nAmount, sProductId, dUTCDatetime, sDescription, sBankId, sBankAccountNo)
-VALUES ('TR0002', 'ACC77', 'CLIENT2', 'GRP1', 800.00, '2', '2024-03-04 09:00:00', 'Margin payout', 'ICI', '60200000005678')
-GO
-
--- Funds withdrawal requests: sStatus P pending, A accepted (paid out by the bank extract).
-CREATE TABLE tbl_PGFundWithdrawalRequest (
-    sTxnRefNo VARCHAR(30) NOT NULL PRIMARY KEY,
-    sClientId VARCHAR(25) NOT NULL,
-    sGroupId VARCHAR(25) NOT NULL,
-    sProductId VARCHAR(10) NOT NULL,
-    nAmount DECIMAL(18,2) NOT NULL,
-    sPaymentMode VARCHAR(10) NOT NULL DEFAULT ('NEFT'),
-    sBankId VARCHAR(20) NOT NULL,
-    sStatus CHAR(1) NOT NULL DEFAULT ('P'),
-    dtRequestDateTime DATETIME NOT NULL
-)
-GO
-
-INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, sProductId, nAmount, sPaymentMode, sBankId, sStatus, dtRequestDateTime)
-VALUES ('WR0001', 'CLIENT1', 'GRP1', '1', 500.00, 'NEFT', 'HDFC', 'A', '2024-03-05 11:45:00')
-INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, sProductId, nAmount, sPaymentMode, sBankId, sStatus, dtRequestDateTime)
-VALUES ('WR0002', 'CLIENT2', 'GRP1', '2', 300.00, 'RTGS', 'ICI', 'A', '2024-03-04 12:00:00')
-INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, sProductId, nAmount, sPaymentMode, sBankId, sStatus, dtRequestDateTime)
-VALUES ('WR0003', 'CLIENT3', 'GRP2', '1', 250.00, 'NEFT', 'KOTAK', 'P', '2024-03-05 12:30:00')
-GO
-
--- What the update screens and reconciliation did to a request: sStatus S/F, sTransType FT/H/R.
+-- The update transaction log; sTransType FT, H or R.
 CREATE TABLE tbl_PGTransactionUpdateLog (
     nLogId INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
-    sFromCustId VARCHAR(25) NOT NULL,
-    nTxnRefNo BIGINT NOT NULL,
-    nAmount DECIMAL(18,2) NOT NULL,
-    sCurrency VARCHAR(10) NOT NULL,
-    sBankId VARCHAR(20) NOT NULL,
-    sManagerId VARCHAR(15) NOT NULL,
-    sProduct VARCHAR(20) NOT NULL,
-    sPID VARCHAR(25) NOT NULL,
-    sErrorMsg VARCHAR(500) NOT NULL,
-    sStatus CHAR(1) NOT NULL,
-    sTransType VARCHAR(2) NOT NULL,
+    sUserId VARCHAR(50) NOT NULL DEFAULT (''),
+    nTxnRefNo VARCHAR(50) NOT NULL DEFAULT (''),
+    nAmount DECIMAL(18,2) NOT NULL DEFAULT (0),
+    sCurrency VARCHAR(10) NOT NULL DEFAULT (''),
+    sBankId VARCHAR(50) NOT NULL DEFAULT (''),
+    sManagerId VARCHAR(50) NOT NULL DEFAULT (''),
+    sProduct VARCHAR(50) NOT NULL DEFAULT (''),
+    sPID VARCHAR(50) NOT NULL DEFAULT (''),
+    sErrorMsg VARCHAR(1000) NOT NULL DEFAULT (''),
+    sStatus VARCHAR(1) NOT NULL DEFAULT (''),
+    sTransType VARCHAR(5) NOT NULL DEFAULT (''),
     dtDateTime DATETIME NOT NULL DEFAULT (GETDATE())
 )
 GO
 
-INSERT INTO tbl_PGTransactionUpdateLog (sFromCustId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType, dtDateTime)
-VALUES ('CLIENT2', 1002, 2500.00, 'INR', 'ICI', '127.0.0.1', 'WEB', 'MERCHANT1', 'Transaction ignored successfully', 'S', 'FT', '2024-03-05 17:00:00')
-INSERT INTO tbl_PGTransactionUpdateLog (sFromCustId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType, dtDateTime)
-VALUES ('CLIENT1', 1005, 1000.00, 'INR', 'HDFC', '127.0.0.1', 'ODIN', 'MERCHANT1', 'Bank did not confirm the release', 'F', 'R', '2024-03-05 17:10:00')
-INSERT INTO tbl_PGTransactionUpdateLog (sFromCustId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType, dtDateTime)
-VALUES ('CLIENT3', 1006, 700.00, 'INR', 'KOTAK', '127.0.0.1', 'MOBILE', 'MERCHANT1', 'Transaction Updated Successfully', 'S', 'FT', '2024-03-04 18:00:00')
+-- Funds credited to a client: the periodicity mappings sent to the manager and the fund allocation
+-- requests (nTransactionType 1 deposit, 7 IPO, 8 mutual fund, 2 the withdrawal made when a release is
+-- requested, which a rollback deletes; nAmount in paise).
+CREATE TABLE tbl_PGFundPeriodicityMapping (
+    nMappingId INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    sProductId VARCHAR(10) NOT NULL DEFAULT (''),
+    nPGPeriodicityId BIGINT NOT NULL,
+    sDealerId VARCHAR(50) NOT NULL DEFAULT (''),
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    nCashCollateral BIGINT NOT NULL DEFAULT (0),
+    nTxnRefNo VARCHAR(50) NOT NULL,
+    sFlag VARCHAR(1) NOT NULL DEFAULT ('Y'),
+    sEnteredBy VARCHAR(50) NOT NULL DEFAULT (''),
+    sManagerVersion VARCHAR(20) NOT NULL DEFAULT (''),
+    dtCreatedOn DATETIME NOT NULL DEFAULT (GETDATE())
+)
 GO
 
--- S2S release requests and the banks' answers, as frmReleaseTransfer records them through
--- stp_InsertReleaseRequest / stp_InsertReleaseResponse (sTransactionId 7005 transfer, 7003 hold).
+CREATE TABLE tbl_PGFundAllocationRequest (
+    nAllocationId INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
+    nTransactionType INT NOT NULL,
+    sAccountId VARCHAR(50) NOT NULL DEFAULT (''),
+    nAmount DECIMAL(18,2) NOT NULL DEFAULT (0),
+    nTxnRefNo VARCHAR(50) NOT NULL,
+    sSource VARCHAR(10) NOT NULL DEFAULT (''),
+    sEnteredBy VARCHAR(50) NOT NULL DEFAULT (''),
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    dtCreatedOn DATETIME NOT NULL DEFAULT (GETDATE())
+)
+GO
+
+-- The PG periodicities mapped to a product per manager version (sActive '1').
+CREATE TABLE tbl_PGProductPeriodicity (
+    sProductId VARCHAR(10) NOT NULL,
+    sManagerVersion VARCHAR(20) NOT NULL,
+    nPGPeriodicityId BIGINT NOT NULL,
+    sPGPeriodicityName VARCHAR(50) NOT NULL DEFAULT (''),
+    sActive VARCHAR(1) NOT NULL DEFAULT ('1')
+)
+GO
+
+INSERT INTO tbl_PGProductPeriodicity (sProductId, sManagerVersion, nPGPeriodicityId, sPGPeriodicityName, sActive)
+VALUES ('1', '10.0.0.0', 1, 'Normal', '1')
+GO
+
+INSERT INTO tbl_PGProductPeriodicity (sProductId, sManagerVersion, nPGPeriodicityId, sPGPeriodicityName, sActive) VALUES ('1', '10.0.0.0', 2, 'Expiry', '1')
+INSERT INTO tbl_PGProductPeriodicity (sProductId, sManagerVersion, nPGPeriodicityId, sPGPeriodicityName, sActive) VALUES ('2', '10.0.0.0', 4, 'FO Normal', '1')
+GO
+
+-- Products per manager version.
+CREATE TABLE tbl_ProductMaster (
+    sProductId VARCHAR(20) NOT NULL,
+    sProductName VARCHAR(100) NOT NULL,
+    sVersionNumber VARCHAR(20) NOT NULL,
+    PRIMARY KEY (sProductId, sVersionNumber)
+)
+GO
+
+INSERT INTO tbl_ProductMaster (sProductId, sProductName, sVersionNumber) VALUES ('1', 'NSE CASH', '10.0.0.0')
+INSERT INTO tbl_ProductMaster (sProductId, sProductName, sVersionNumber) VALUES ('2', 'NSE FNO', '10.0.0.0')
+INSERT INTO tbl_ProductMaster (sProductId, sProductName, sVersionNumber) VALUES ('3', 'BSE CASH', '10.0.0.0')
+GO
+
+-- Clients' fund withdrawal (payout) requests: sStatus P pending, A accepted (or another status the
+-- caller sets). nAmount in rupees.
+CREATE TABLE tbl_PGFundWithdrawalRequest (
+    sTxnRefNo VARCHAR(50) NOT NULL PRIMARY KEY,
+    sClientId VARCHAR(50) NOT NULL,
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    nFromProductId INT NOT NULL,
+    nToProductId INT NOT NULL,
+    nAmount DECIMAL(18, 2) NOT NULL,
+    sStatus VARCHAR(1) NOT NULL DEFAULT ('P'),
+    dRequestDateTime DATETIME NOT NULL DEFAULT (GETDATE()),
+    sRequestedBy VARCHAR(50) NOT NULL DEFAULT (''),
+    dStatusDateTime DATETIME NULL,
+    nStatusByAdmin INT NULL
+)
+GO
+
+-- S2S release requests and the banks' answers, as frmReleaseTransfer records them
+-- (sTransactionId 7005 transfer, 7003 hold release).
 CREATE TABLE tbl_ReleaseRequest (
     nReleaseRequestId INT IDENTITY(1,1) NOT NULL PRIMARY KEY,
     sInterfaceType VARCHAR(10) NOT NULL,
@@ -249,6 +264,81 @@ CREATE TABLE tbl_ReleaseResponse (
 )
 GO
 
+-- Payout requests: funds to be transferred to the client's bank account (Pay Out's first two formats).
+CREATE TABLE tbl_TransferRequest (
+    sReferenceNo VARCHAR(50) NOT NULL PRIMARY KEY,
+    sAccountNo VARCHAR(50) NOT NULL DEFAULT (''),
+    sLoginId VARCHAR(50) NOT NULL,
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    nAmount DECIMAL(18,2) NOT NULL,
+    sProductId VARCHAR(10) NOT NULL,
+    dUTCDatetime DATETIME NOT NULL DEFAULT (GETDATE()),
+    sDescription VARCHAR(200) NOT NULL DEFAULT (''),
+    sBankId VARCHAR(50) NOT NULL DEFAULT (''),
+    sBankAccountNo VARCHAR(50) NOT NULL DEFAULT ('')
+)
+GO
+
+-- Sample pay-ins, holds and a release: 1001 paid, 1002 refused by the bank, 1003 and 1004 liens marked
+-- (credited to their periodicities), 1005 a refused release, 1006 unanswered.
+INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sToAccNo, nAmount, sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sDescription)
+VALUES ('1001', 'FUND TRANSFER', 'HDFC', 'MERCHANT1', 'CLIENT1', 'GRP1', '50100000001234', '50100000000001', 1500.00, '1', 'ODIN', '127.0.0.1', '2024-03-05 09:05:07', 'HDFC0001001', 'Pay in')
+INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sToAccNo, nAmount, sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sDescription)
+VALUES ('1002', 'FUND TRANSFER', 'ICI', 'MERCHANT1', 'CLIENT2', 'GRP1', '', '50100000000001', 2500.00, '2', 'WEB', '127.0.0.1', '2024-03-05 14:30:00', 'ICI0001002', 'Pay in')
+INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sToAccNo, nAmount, sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sDescription)
+VALUES ('1003', 'HOLD', 'HDFC', 'MERCHANT1', 'CLIENT1', 'GRP1', '50100000001234', '50100000000001', 3000.00, '1', 'ODIN', '127.0.0.1', '2024-03-04 11:00:00', 'HDFC0001003', 'Lien marked')
+INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sToAccNo, nAmount, sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sDescription, sHoldExpiryDate)
+VALUES ('1004', 'HOLD', 'INGHOLD', 'MERCHANT1', 'CLIENT2', 'GRP1', '60200000005678', '60200000000002', 4000.00, '2', 'WEB', '127.0.0.1', '2024-03-05 10:00:00', 'ING0001004', 'Lien marked', '30-04-2024')
+INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sToAccNo, nAmount, sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sDescription)
+VALUES ('1005', 'RELEASE', 'HDFC', 'MERCHANT1', 'CLIENT1', 'GRP1', '50100000001234', '50100000000001', 1000.00, '1', 'ODIN', '127.0.0.1', '2024-03-05 15:00:00', 'HDFC0001005', 'Lien release')
+INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sToAccNo, nAmount, sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sDescription)
+VALUES ('1006', 'FUND TRANSFER', 'KOTAK', 'MERCHANT1', 'CLIENT3', 'GRP2', '70300000009012', '50100000000001', 700.00, '1', 'MOBILE', '127.0.0.1', '2024-03-05 16:00:00', '', 'Pay in')
+GO
+
+INSERT INTO tbl_BankResponse (sInterfaceType, nTxnRefNo, nResponseStatus, sFromCustId, sCurrency, nOrderAmount, sSuccessFlag, sFailureFlag, sDateTime, sBankRefNo, sResponseDescription, sBankId, sFromAccNo, sGroupId, sINBRefNo, dtCreatedOn)
+VALUES ('EPI', '1001', 0, 'CLIENT1', 'INR', 1500.00, 'Y', 'N', '05/03/2024 09:05:09', 'HDFC0001001', 'SUCCESS', 'HDFC', '50100000001234', 'GRP1', 'PAY1001', '2024-03-05 09:05:09')
+INSERT INTO tbl_BankResponse (sInterfaceType, nTxnRefNo, nResponseStatus, sFromCustId, sCurrency, nOrderAmount, sSuccessFlag, sFailureFlag, sDateTime, sBankRefNo, sResponseDescription, sBankId, sFromAccNo, sGroupId, sINBRefNo, dtCreatedOn)
+VALUES ('EPI', '1002', 1, 'CLIENT2', 'INR', 2500.00, 'N', 'Y', '05/03/2024 14:30:02', 'ICI0001002', 'Insufficient funds', 'ICI', '', 'GRP1', 'PAY1002', '2024-03-05 14:30:02')
+INSERT INTO tbl_BankResponse (sInterfaceType, nTxnRefNo, nResponseStatus, sFromCustId, sCurrency, nOrderAmount, sSuccessFlag, sFailureFlag, sDateTime, sBankRefNo, sResponseDescription, sBankId, sFromAccNo, sGroupId, sINBRefNo, dtCreatedOn)
+VALUES ('EPI', '1003', 0, 'CLIENT1', 'INR', 3000.00, 'Y', 'N', '04/03/2024 11:00:02', 'HDFC0001003', 'SUCCESS', 'HDFC', '50100000001234', 'GRP1', 'PAY1003', '2024-03-04 11:00:02')
+INSERT INTO tbl_BankResponse (sInterfaceType, nTxnRefNo, nResponseStatus, sFromCustId, sCurrency, nOrderAmount, sSuccessFlag, sFailureFlag, sDateTime, sBankRefNo, sResponseDescription, sBankId, sFromAccNo, sGroupId, sINBRefNo, dtCreatedOn)
+VALUES ('EPI', '1004', 0, 'CLIENT2', 'INR', 4000.00, 'Y', 'N', '05/03/2024 10:00:02', 'ING0001004', 'SUCCESS', 'INGHOLD', '60200000005678', 'GRP1', 'PAY1004', '2024-03-05 10:00:02')
+INSERT INTO tbl_BankResponse (sInterfaceType, nTxnRefNo, nResponseStatus, sFromCustId, sCurrency, nOrderAmount, sSuccessFlag, sFailureFlag, sDateTime, sBankRefNo, sResponseDescription, sBankId, sFromAccNo, sGroupId, sINBRefNo, dtCreatedOn)
+VALUES ('EPI', '1005', 2, 'CLIENT1', 'INR', 1000.00, 'N', 'Y', '05/03/2024 15:00:02', 'HDFC0001005', 'Hold not found', 'HDFC', '50100000001234', 'GRP1', 'PAY1005', '2024-03-05 15:00:02')
+GO
+
+INSERT INTO tbl_PGFundPeriodicityMapping (sProductId, nPGPeriodicityId, sDealerId, sGroupId, nCashCollateral, nTxnRefNo, sEnteredBy, sManagerVersion, dtCreatedOn)
+VALUES ('1', 1, 'DEALER1', 'GRP1', 150000, '1001', 'DEALER1', '10.0.0.0', '2024-03-05 09:05:10')
+INSERT INTO tbl_PGFundPeriodicityMapping (sProductId, nPGPeriodicityId, sDealerId, sGroupId, nCashCollateral, nTxnRefNo, sEnteredBy, sManagerVersion, dtCreatedOn)
+VALUES ('1', 1, 'DEALER1', 'GRP1', 200000, '1003', 'DEALER1', '10.0.0.0', '2024-03-04 11:00:03')
+INSERT INTO tbl_PGFundPeriodicityMapping (sProductId, nPGPeriodicityId, sDealerId, sGroupId, nCashCollateral, nTxnRefNo, sEnteredBy, sManagerVersion, dtCreatedOn)
+VALUES ('1', 2, 'DEALER1', 'GRP1', 100000, '1003', 'DEALER1', '10.0.0.0', '2024-03-04 11:00:03')
+INSERT INTO tbl_PGFundPeriodicityMapping (sProductId, nPGPeriodicityId, sDealerId, sGroupId, nCashCollateral, nTxnRefNo, sEnteredBy, sManagerVersion, dtCreatedOn)
+VALUES ('2', 4, 'DEALER1', 'GRP1', 400000, '1004', 'DEALER1', '10.0.0.0', '2024-03-05 10:00:03')
+GO
+
+INSERT INTO tbl_PGTransactionUpdateLog (sUserId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType, dtDateTime)
+VALUES ('CLIENT2', '1002', 2500.00, 'INR', 'ICI', '127.0.0.1', 'WEB', 'MERCHANT1', 'Transaction ignored successfully', 'S', 'FT', '2024-03-05 17:00:00')
+INSERT INTO tbl_PGTransactionUpdateLog (sUserId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType, dtDateTime)
+VALUES ('CLIENT1', '1005', 1000.00, 'INR', 'HDFC', '127.0.0.1', 'ODIN', 'MERCHANT1', 'Bank did not confirm the release', 'F', 'R', '2024-03-05 17:10:00')
+INSERT INTO tbl_PGTransactionUpdateLog (sUserId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType, dtDateTime)
+VALUES ('CLIENT3', '1006', 700.00, 'INR', 'KOTAK', '127.0.0.1', 'MOBILE', 'MERCHANT1', 'Transaction Updated Successfully', 'S', 'FT', '2024-03-04 18:00:00')
+GO
+
+INSERT INTO tbl_TransferRequest (sReferenceNo, sAccountNo, sLoginId, sGroupId, nAmount, sProductId, dUTCDatetime, sDescription, sBankId, sBankAccountNo)
+VALUES ('TR0001', '', 'CLIENT1', 'GRP1', 1200.50, '1', '2024-03-05 10:20:30', 'Payout to bank', 'HDFC', '50100000001234')
+INSERT INTO tbl_TransferRequest (sReferenceNo, sAccountNo, sLoginId, sGroupId, nAmount, sProductId, dUTCDatetime, sDescription, sBankId, sBankAccountNo)
+VALUES ('TR0002', 'ACC77', 'CLIENT2', 'GRP1', 800.00, '2', '2024-03-04 09:00:00', 'Margin payout', 'ICI', '60200000005678')
+GO
+
+INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, nFromProductId, nToProductId, nAmount, sStatus, dRequestDateTime, sRequestedBy)
+VALUES ('WR0001', 'CLIENT1', 'GRP1', 1, 1, 500.00, 'A', '2024-03-05 11:45:00', 'CLIENT1')
+INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, nFromProductId, nToProductId, nAmount, sStatus, dRequestDateTime, sRequestedBy)
+VALUES ('WR0002', 'CLIENT2', 'GRP1', 2, 2, 300.00, 'A', '2024-03-04 12:00:00', 'CLIENT2')
+INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, nFromProductId, nToProductId, nAmount, sStatus, dRequestDateTime, sRequestedBy)
+VALUES ('WR0003', 'CLIENT3', 'GRP2', 1, 1, 250.00, 'P', '2024-03-05 12:30:00', 'CLIENT3')
+GO
+
 INSERT INTO tbl_ReleaseRequest (sInterfaceType, sAppId, sTransactionId, sAgencyId, nTxnRefNo, sFromCustId, sFromAccNo, sToCustId, sToAccNo, sDescription, nAmount, sCurrency, sBankId, sExchange, sDateTime)
 VALUES ('S2S', '7000', '7005', 'MERCHANT1', 700000001, 'CUST0001', '50100000001234', 'BRKCUST01', '50100000000001', 'Release Transfer', 1250.00, 'INR', 'HDFCS2S', 'NSE', '2024-03-05 12:00:00')
 INSERT INTO tbl_ReleaseRequest (sInterfaceType, sAppId, sTransactionId, sAgencyId, nTxnRefNo, sFromCustId, sFromAccNo, sToCustId, sToAccNo, sDescription, nAmount, sCurrency, sBankId, sExchange, sDateTime)
@@ -263,74 +353,80 @@ INSERT INTO tbl_ReleaseResponse (nTxnRefNo, sBankId, sInterfaceType, sBankRefNo,
 VALUES (700000003, 'HDFCS2S', 'S2S', 'FCR000003', 51, ' Insufficient balance', 'CUST0002', 'BRKCUST01', 90.00, 'INR', 'GRP1', '2024-03-04 16:45:02')
 GO
 
--- Lists: every bank (stp_GetBankDetails) or the active ones (stp_GetActiveBankDetails), after the
--- placeholder row; with a bank id, that bank's row.
+-- No bank id: the banks (sBankId, sBankName) after a placeholder row. A bank id: its addresses and settings.
 CREATE PROCEDURE stp_GetBankDetails
-    @BankId VARCHAR(20) = ''
+    @BankId VARCHAR(50) = ''
 AS
 BEGIN
     SET NOCOUNT ON
     IF @BankId = ''
         SELECT sBankId, sBankName FROM (
-            SELECT 0 AS nOrder, '-' AS sBankId, 'SELECT BANK' AS sBankName
-            UNION ALL SELECT 1, sBankId, sBankName FROM tbl_BankMaster) b
-        ORDER BY nOrder, sBankName
+            SELECT '-' AS sBankId, 'SELECT BANK' AS sBankName, 0 AS nSort
+            UNION ALL
+            SELECT sBankId, sBankName, 1 AS nSort FROM tbl_BankMaster) b
+        ORDER BY nSort, sBankName
     ELSE
-        SELECT sBankId, sBankName, sActive FROM tbl_BankMaster WHERE sBankId = @BankId
+        SELECT sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sActive, BlockThirdParty
+        FROM tbl_BankMaster WHERE sBankId = @BankId
 END
 GO
 
+-- No bank id: the active banks after a placeholder row (the bank lists). A bank id: how its replies
+-- are read (AllBankResponse).
 CREATE PROCEDURE stp_GetActiveBankDetails
-    @BankId VARCHAR(20) = ''
+    @sBankId VARCHAR(50) = ''
 AS
 BEGIN
     SET NOCOUNT ON
-    IF @BankId = ''
-        SELECT sBankId, sBankName FROM (
-            SELECT 0 AS nOrder, '-' AS sBankId, 'SELECT BANK' AS sBankName
-            UNION ALL SELECT 1, sBankId, sBankName FROM tbl_BankMaster WHERE sActive = '1') b
-        ORDER BY nOrder, sBankName
+    IF @sBankId = ''
+        SELECT sBankId, sBankName, sInterfaceType, BlockThirdParty, nGroupId FROM (
+            SELECT '' AS sBankId, 'SELECT BANK' AS sBankName, '' AS sInterfaceType, 0 AS BlockThirdParty, 0 AS nGroupId, 0 AS nSort
+            UNION ALL
+            SELECT sBankId, sBankName, sInterfaceType, BlockThirdParty, nGroupId, 1 AS nSort FROM tbl_BankMaster WHERE sActive = 'Y') b
+        ORDER BY nSort, sBankName
     ELSE
-        SELECT sBankId, sBankName, sActive FROM tbl_BankMaster WHERE sBankId = @BankId AND sActive = '1'
+        SELECT sBankId, sBankName, sInterfaceType, BlockThirdParty, nGroupId FROM tbl_BankMaster WHERE sBankId = @sBankId
 END
 GO
 
--- Products after the "SELECT PRODUCT" row (id '0'); the manager version does not narrow the list.
 CREATE PROCEDURE stp_GetProducts
     @ManagerVersion VARCHAR(20) = ''
 AS
 BEGIN
     SET NOCOUNT ON
     SELECT sProductId, sProductName FROM (
-        SELECT 0 AS nOrder, '0' AS sProductId, 'SELECT PRODUCT' AS sProductName
-        UNION ALL SELECT 1, sProductId, sProductName FROM tbl_ProductMaster) p
-    ORDER BY nOrder, sProductId
+        SELECT '0' AS sProductId, 'SELECT PRODUCT' AS sProductName, 0 AS nOrder
+        UNION SELECT sProductId, sProductName, 1 FROM tbl_ProductMaster WHERE @ManagerVersion = '' OR sVersionNumber = @ManagerVersion
+    ) p ORDER BY nOrder, sProductName
 END
 GO
 
--- Every product ('' ) or one.
+-- Every product ('') or one (PG Config reads its display name and bank mapping too).
 CREATE PROCEDURE stp_GetProductName
-    @ProductId VARCHAR(10) = '',
+    @ProductId VARCHAR(20) = '',
     @ManagerVersion VARCHAR(20) = ''
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT sProductId, sProductName, sDisplayName, nBankMapping FROM tbl_ProductMaster
-    WHERE @ProductId = '' OR sProductId = @ProductId
-    ORDER BY sProductId
+    IF @ProductId = ''
+        SELECT DISTINCT sProductId, sProductName FROM tbl_ProductMaster ORDER BY sProductName
+    ELSE
+        SELECT sProductId, sProductName, '' AS sDisplayName, 0 AS nBankMapping FROM tbl_ProductMaster
+        WHERE sProductId = @ProductId AND (@ManagerVersion = '' OR sVersionNumber = @ManagerVersion)
 END
 GO
 
--- Pay-ins (fund transfers and holds). Dates: '' for all, else "MM/dd/yyyy hh:mm:ss tt"; whole days
--- unless @TimeFlag is 'Y'. @Exchanges: "" or product ids joined by '|'. @nBankFormat: 4 and 0
--- every pay-in; 1 successful holds summed per bank, broker account and day; 2 the successful holds
--- of @BankId; 3 the successful pay-ins of @BankId summed per client, product, account and day.
--- @Status 'Y' reports a failed pay-in that an update later completed as a success.
+-- Pay-ins (fund transfers and holds) with the bank's latest answer (nResponseCode -1 while none).
+-- Dates: '' for all, else "MM/dd/yyyy hh:mm:ss tt"; whole days unless @TimeFlag is 'Y'. @Exchanges:
+-- "" or product ids joined by '|'. @nBankFormat: 4 and 0 every pay-in; 1 confirmed holds summed per
+-- bank, broker account and day; 2 the confirmed holds of @BankId; 3 the confirmed pay-ins of @BankId
+-- summed per client, product, account and day. @Status 'Y' reports a pay-in that an update completed
+-- as a success. The periodicity is the first one the funds were credited to, else the product's.
 CREATE PROCEDURE stp_GetTransactionDetails
     @FromDate VARCHAR(30),
     @ToDate VARCHAR(30),
     @nBankFormat INT,
-    @BankId VARCHAR(20),
+    @BankId VARCHAR(50),
     @TimeFlag CHAR(1),
     @Exchanges VARCHAR(500),
     @Status VARCHAR(5)
@@ -351,32 +447,38 @@ BEGIN
     END
 
     IF @nBankFormat = 1
-        SELECT sBankId, sBrokerAccNo, SUM(nAmount) AS nAmount, MIN(sDateTime) AS sDateTime, sProductType, 0 AS nResponseCode
-        FROM tbl_BankRequest
-        WHERE sTransType = 'HOLD' AND sStatus = 'SUCCESS' AND sDateTime >= @dtFrom AND sDateTime < @dtTo
-        GROUP BY sBankId, sBrokerAccNo, CONVERT(VARCHAR(8), sDateTime, 112), sProductType
-        ORDER BY sBankId, sBrokerAccNo, MIN(sDateTime)
+        SELECT r.sBankId, r.sToAccNo AS sBrokerAccNo, SUM(r.nAmount) AS nAmount, MIN(r.dtDateTime) AS sDateTime, r.sProductType, 0 AS nResponseCode
+        FROM tbl_BankRequest r JOIN tbl_BankResponse s ON s.nResponseId = (SELECT MAX(x.nResponseId) FROM tbl_BankResponse x WHERE x.nTxnRefNo = r.nTxnRefNo)
+        WHERE r.sTransType = 'HOLD' AND s.nResponseStatus = 0 AND r.dtDateTime >= @dtFrom AND r.dtDateTime < @dtTo
+        GROUP BY r.sBankId, r.sToAccNo, CONVERT(VARCHAR(8), r.dtDateTime, 112), r.sProductType
+        ORDER BY r.sBankId, r.sToAccNo, MIN(r.dtDateTime)
     ELSE IF @nBankFormat = 3
-        SELECT sFromCustId AS sLoginId, sGroupId, sProductId, SUM(nAmount) AS nAmount, sBankId, sFromAccNo, MIN(sDateTime) AS sDateTime, sProductType, 0 AS nResponseCode
-        FROM tbl_BankRequest
-        WHERE sTransType IN ('FUND TRANSFER', 'HOLD') AND sStatus = 'SUCCESS' AND sBankId = @BankId
-            AND sDateTime >= @dtFrom AND sDateTime < @dtTo
-        GROUP BY sFromCustId, sGroupId, sProductId, sBankId, sFromAccNo, CONVERT(VARCHAR(8), sDateTime, 112), sProductType
-        ORDER BY sFromCustId, MIN(sDateTime)
+        SELECT r.sFromCustId AS sLoginId, r.sGroupId, r.sProductId, SUM(r.nAmount) AS nAmount, r.sBankId, r.sFromAccNo, MIN(r.dtDateTime) AS sDateTime, r.sProductType, 0 AS nResponseCode
+        FROM tbl_BankRequest r JOIN tbl_BankResponse s ON s.nResponseId = (SELECT MAX(x.nResponseId) FROM tbl_BankResponse x WHERE x.nTxnRefNo = r.nTxnRefNo)
+        WHERE r.sTransType IN ('FUND TRANSFER', 'HOLD') AND s.nResponseStatus = 0 AND r.sBankId = @BankId
+            AND r.dtDateTime >= @dtFrom AND r.dtDateTime < @dtTo
+        GROUP BY r.sFromCustId, r.sGroupId, r.sProductId, r.sBankId, r.sFromAccNo, CONVERT(VARCHAR(8), r.dtDateTime, 112), r.sProductType
+        ORDER BY r.sFromCustId, MIN(r.dtDateTime)
     ELSE
-        SELECT r.nTxnRefNo, r.sFromCustId AS sLoginId, r.sGroupId, p.sPGPeriodicityName, r.nPGPeriodicityId, r.nAmount,
-            r.sProductType, r.sProductId, r.sMerchantId, r.sBankRefNo, r.sBankId, r.sFromAccNo, r.sBrokerAccNo, r.sDateTime,
-            CASE WHEN @Status = 'Y' AND r.cRequestFlag = 'Y' THEN 0 ELSE r.nResponseCode END AS nResponseCode,
-            r.sResponseMsg, r.sDescription, r.sINBRefNo, r.nPartialTransActualAmount, r.sHoldExpiryDate
-        FROM tbl_BankRequest r LEFT JOIN tbl_PGPeriodicityMaster p ON p.nPGPeriodicityId = r.nPGPeriodicityId
-        WHERE r.sTransType IN ('FUND TRANSFER', 'HOLD') AND r.sDateTime >= @dtFrom AND r.sDateTime < @dtTo
+        SELECT r.nTxnRefNo, r.sFromCustId AS sLoginId, r.sGroupId, r.nPGPeriodicityId,
+            (SELECT MIN(p.sPGPeriodicityName) FROM tbl_PGProductPeriodicity p WHERE p.sProductId = r.sProductId AND p.nPGPeriodicityId = r.nPGPeriodicityId) AS sPGPeriodicityName,
+            r.nAmount, r.sProductType, r.sProductId, r.sMerchantId, r.sBankRefNo, r.sBankId, r.sFromAccNo, r.sToAccNo AS sBrokerAccNo,
+            r.dtDateTime AS sDateTime,
+            CASE WHEN @Status = 'Y' AND r.sFlag = 'Y' THEN 0 ELSE ISNULL(s.nResponseStatus, -1) END AS nResponseCode,
+            ISNULL(s.sResponseDescription, '') AS sResponseMsg, r.sDescription, ISNULL(s.sINBRefNo, '') AS sINBRefNo,
+            r.nAmount AS nPartialTransActualAmount, r.sHoldExpiryDate
+        FROM (SELECT q.*, ISNULL((SELECT MIN(m.nPGPeriodicityId) FROM tbl_PGFundPeriodicityMapping m WHERE m.nTxnRefNo = q.nTxnRefNo),
+                (SELECT MIN(p.nPGPeriodicityId) FROM tbl_PGProductPeriodicity p WHERE p.sProductId = q.sProductId AND p.sActive = '1')) AS nPGPeriodicityId
+            FROM tbl_BankRequest q) r
+            LEFT JOIN tbl_BankResponse s ON s.nResponseId = (SELECT MAX(x.nResponseId) FROM tbl_BankResponse x WHERE x.nTxnRefNo = r.nTxnRefNo)
+        WHERE r.sTransType IN ('FUND TRANSFER', 'HOLD') AND r.dtDateTime >= @dtFrom AND r.dtDateTime < @dtTo
             AND (@Exchanges = '' OR CHARINDEX('|' + r.sProductId + '|', '|' + @Exchanges + '|') > 0)
-            AND (@nBankFormat <> 2 OR (r.sTransType = 'HOLD' AND r.sStatus = 'SUCCESS' AND r.sBankId = @BankId))
-        ORDER BY r.sDateTime, r.nTxnRefNo
+            AND (@nBankFormat <> 2 OR (r.sTransType = 'HOLD' AND s.nResponseStatus = 0 AND r.sBankId = @BankId))
+        ORDER BY r.dtDateTime, r.nTxnRefNo
 END
 GO
 
--- The GALVINIA accounting extract of the successful pay-ins (receipt vouchers), same date rules.
+-- The GALVINIA accounting extract of the confirmed payments (receipt vouchers); pay-in date rules.
 CREATE PROCEDURE stp_GetTransactionDetailsForGALVINIA
     @FromDate VARCHAR(30),
     @ToDate VARCHAR(30),
@@ -398,18 +500,18 @@ BEGIN
         SET @dtTo = DATEADD(DAY, 1, CONVERT(DATE, @dtTo))
     END
 
-    SELECT CONVERT(VARCHAR(20), r.nTxnRefNo) AS VoucherNumber, CONVERT(VARCHAR(10), r.sDateTime, 103) AS VoucherDate,
-        r.sFromCustId AS AccountCode, p.sProductName AS Exchange, 'HO' AS BranchCode, '' AS Filler, r.nAmount,
-        'D' AS DebitCreditIndicator, r.sBankId AS ContraEntry, r.sFromCustId AS LoginId, r.nAmount AS Depositamount,
-        'C' AS CreditDebitIndicator, 'PG PAYIN' AS Narration1, r.sBankRefNo AS Narration2, r.sGroupId AS Narration3,
-        r.sProductType AS Narration4, 'Y' AS BankReconciliation, '' AS Filler1, r.sBankId AS AccountBankCode, '' AS Filler2,
-        r.sFromAccNo AS AccountNumber, r.sBankRefNo AS ReceiptChequenumber, 'N' AS ChequeBounceStatus, '' AS Filler3,
-        r.sProductId AS ProductCode, 'R' AS EntryIndicator, r.sINBRefNo AS EntryUniqueIdentifier, r.sProductType AS subproduct,
+    SELECT r.nTxnRefNo AS VoucherNumber, CONVERT(VARCHAR(10), r.dtDateTime, 103) AS VoucherDate,
+        r.sFromCustId AS AccountCode, ISNULL((SELECT MIN(p.sProductName) FROM tbl_ProductMaster p WHERE p.sProductId = r.sProductId), '') AS Exchange,
+        'HO' AS BranchCode, '' AS Filler, r.nAmount, 'D' AS DebitCreditIndicator, r.sBankId AS ContraEntry, r.sFromCustId AS LoginId,
+        r.nAmount AS Depositamount, 'C' AS CreditDebitIndicator, 'PG PAYIN' AS Narration1, r.sBankRefNo AS Narration2,
+        r.sGroupId AS Narration3, r.sProductType AS Narration4, 'Y' AS BankReconciliation, '' AS Filler1, r.sBankId AS AccountBankCode,
+        '' AS Filler2, r.sFromAccNo AS AccountNumber, r.sBankRefNo AS ReceiptChequenumber, 'N' AS ChequeBounceStatus, '' AS Filler3,
+        r.sProductId AS ProductCode, 'R' AS EntryIndicator, s.sINBRefNo AS EntryUniqueIdentifier, r.sProductType AS subproduct,
         'PG' AS ACCEPTEDMODE, r.sBankRefNo AS utrno, 'PAYIN' AS purpose, '' AS LastFiller
-    FROM tbl_BankRequest r LEFT JOIN tbl_ProductMaster p ON p.sProductId = r.sProductId
-    WHERE r.sTransType = 'FUND TRANSFER' AND r.sStatus = 'SUCCESS' AND r.sDateTime >= @dtFrom AND r.sDateTime < @dtTo
+    FROM tbl_BankRequest r JOIN tbl_BankResponse s ON s.nResponseId = (SELECT MAX(x.nResponseId) FROM tbl_BankResponse x WHERE x.nTxnRefNo = r.nTxnRefNo)
+    WHERE r.sTransType = 'FUND TRANSFER' AND s.nResponseStatus = 0 AND r.dtDateTime >= @dtFrom AND r.dtDateTime < @dtTo
         AND (@Exchanges = '' OR CHARINDEX('|' + r.sProductId + '|', '|' + @Exchanges + '|') > 0)
-    ORDER BY r.sDateTime, r.nTxnRefNo
+    ORDER BY r.dtDateTime, r.nTxnRefNo
 END
 GO
 
@@ -427,7 +529,8 @@ BEGIN
 END
 GO
 
--- Accepted withdrawal requests for the bank's payout extract; pay-in date rules.
+-- The accepted withdrawal requests for the bank's payout extract (pay-in date rules), paid by NEFT to
+-- the bank of the client's latest payment.
 CREATE PROCEDURE stp_PGGetFundsWithdrawalRequestsForGALVINIA
     @FromDate VARCHAR(30),
     @ToDate VARCHAR(30),
@@ -448,45 +551,48 @@ BEGIN
         SET @dtTo = DATEADD(DAY, 1, CONVERT(DATE, @dtTo))
     END
 
-    SELECT sTxnRefNo, sClientId, sGroupId, nAmount, sPaymentMode AS PaymentMode, sBankId AS BankId, dtRequestDateTime
-    FROM tbl_PGFundWithdrawalRequest
-    WHERE sStatus = 'A' AND dtRequestDateTime >= @dtFrom AND dtRequestDateTime < @dtTo
-    ORDER BY dtRequestDateTime, sTxnRefNo
+    SELECT w.sTxnRefNo, w.sClientId, w.sGroupId, w.nAmount, 'NEFT' AS PaymentMode,
+        ISNULL((SELECT TOP 1 b.sBankId FROM tbl_BankRequest b WHERE b.sFromCustId = w.sClientId AND b.sTransType = 'FUND TRANSFER' ORDER BY b.dtDateTime DESC), '') AS BankId,
+        w.dRequestDateTime
+    FROM tbl_PGFundWithdrawalRequest w
+    WHERE w.sStatus = 'A' AND w.dRequestDateTime >= @dtFrom AND w.dRequestDateTime < @dtTo
+    ORDER BY w.dRequestDateTime, w.sTxnRefNo
 END
 GO
 
--- Holds; dates "yyyyMMdd", or '0','0' for all. The screen reads the columns by position:
--- login, product, amount, bank, date, reference, group, processed flag (1 success, 0 not).
+-- Holds; dates "yyyyMMdd", or '0','0' for all. The screen reads the columns by position: login,
+-- product, amount, bank, date, reference, group, processed flag (1 confirmed by the bank, else 0).
 CREATE PROCEDURE stp_GetHoldDetails
     @FromDate VARCHAR(10),
     @ToDate VARCHAR(10)
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT sFromCustId AS sLoginId, sProductId, nAmount, sBankId, sDateTime, nTxnRefNo, sGroupId,
-        CASE WHEN sStatus = 'SUCCESS' THEN 1 ELSE 0 END AS nProcessFlag
-    FROM tbl_BankRequest
-    WHERE sTransType = 'HOLD'
-        AND (@FromDate = '0' OR (sDateTime >= CONVERT(DATETIME, @FromDate) AND sDateTime < DATEADD(DAY, 1, CONVERT(DATETIME, @ToDate))))
-    ORDER BY sDateTime, nTxnRefNo
+    SELECT r.sFromCustId AS sLoginId, r.sProductId, r.nAmount, r.sBankId, r.dtDateTime AS sDateTime, r.nTxnRefNo, r.sGroupId,
+        CASE WHEN s.nResponseStatus = 0 THEN 1 ELSE 0 END AS nProcessFlag
+    FROM tbl_BankRequest r LEFT JOIN tbl_BankResponse s ON s.nResponseId = (SELECT MAX(x.nResponseId) FROM tbl_BankResponse x WHERE x.nTxnRefNo = r.nTxnRefNo)
+    WHERE r.sTransType = 'HOLD'
+        AND (@FromDate = '0' OR (r.dtDateTime >= CONVERT(DATETIME, @FromDate) AND r.dtDateTime < DATEADD(DAY, 1, CONVERT(DATETIME, @ToDate))))
+    ORDER BY r.dtDateTime, r.nTxnRefNo
 END
 GO
 
--- The periodicities a request's funds were mapped to.
+-- The periodicities a request's funds were credited to.
 CREATE PROCEDURE stp_GetAdminPeriodicityID
-    @sID VARCHAR(30)
+    @sID VARCHAR(50)
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT p.nPGPeriodicityId, p.sPGPeriodicityName
-    FROM tbl_PGFundPeriodicityMapping m JOIN tbl_PGPeriodicityMaster p ON p.nPGPeriodicityId = m.nPGPeriodicityId
-    WHERE m.nTxnRefNo = CONVERT(BIGINT, @sID)
-    ORDER BY p.nPGPeriodicityId
+    SELECT m.nPGPeriodicityId, p.sPGPeriodicityName
+    FROM tbl_PGFundPeriodicityMapping m JOIN tbl_PGProductPeriodicity p
+        ON p.sProductId = m.sProductId AND p.sManagerVersion = m.sManagerVersion AND p.nPGPeriodicityId = m.nPGPeriodicityId
+    WHERE m.nTxnRefNo = @sID
+    ORDER BY m.nPGPeriodicityId
 END
 GO
 
--- Successful holds and fund transfers totalled per client (@ReqType 0), bank (1) or client and
--- bank (2); dates "yyyy/MM/dd", whole days.
+-- Confirmed holds and payments totalled per client (@ReqType 0), bank (1) or client and bank (2);
+-- dates "yyyy/MM/dd", whole days.
 CREATE PROCEDURE stp_GetClientBankWiseTransactionDetails
     @ReqType VARCHAR(1),
     @FromDate VARCHAR(10),
@@ -498,33 +604,35 @@ BEGIN
     SET @dtFrom = CONVERT(DATETIME, @FromDate)
     SET @dtTo = DATEADD(DAY, 1, CONVERT(DATETIME, @ToDate))
 
+    SELECT r.sFromCustId, r.sGroupId, r.sBankId, r.sTransType, r.nAmount INTO #tmpConfirmed
+    FROM tbl_BankRequest r JOIN tbl_BankResponse s ON s.nResponseId = (SELECT MAX(x.nResponseId) FROM tbl_BankResponse x WHERE x.nTxnRefNo = r.nTxnRefNo)
+    WHERE r.sTransType IN ('HOLD', 'FUND TRANSFER') AND s.nResponseStatus = 0 AND r.dtDateTime >= @dtFrom AND r.dtDateTime < @dtTo
+
     IF @ReqType = '1'
-        SELECT r.sBankId AS BankId, b.sBankName AS BankName,
-            SUM(CASE WHEN r.sTransType = 'HOLD' THEN r.nAmount ELSE 0 END) AS HoldAmount,
-            SUM(CASE WHEN r.sTransType = 'FUND TRANSFER' THEN r.nAmount ELSE 0 END) AS TransferAmount,
+        SELECT c.sBankId AS BankId, b.sBankName AS BankName,
+            SUM(CASE WHEN c.sTransType = 'HOLD' THEN c.nAmount ELSE 0 END) AS HoldAmount,
+            SUM(CASE WHEN c.sTransType = 'FUND TRANSFER' THEN c.nAmount ELSE 0 END) AS TransferAmount,
             COUNT(*) AS Transactions
-        FROM tbl_BankRequest r LEFT JOIN tbl_BankMaster b ON b.sBankId = r.sBankId
-        WHERE r.sTransType IN ('HOLD', 'FUND TRANSFER') AND r.sStatus = 'SUCCESS' AND r.sDateTime >= @dtFrom AND r.sDateTime < @dtTo
-        GROUP BY r.sBankId, b.sBankName
-        ORDER BY r.sBankId
+        FROM #tmpConfirmed c LEFT JOIN tbl_BankMaster b ON b.sBankId = c.sBankId
+        GROUP BY c.sBankId, b.sBankName
+        ORDER BY c.sBankId
     ELSE IF @ReqType = '2'
-        SELECT r.sFromCustId AS ClientId, r.sGroupId AS GroupId, r.sBankId AS BankId,
-            SUM(CASE WHEN r.sTransType = 'HOLD' THEN r.nAmount ELSE 0 END) AS HoldAmount,
-            SUM(CASE WHEN r.sTransType = 'FUND TRANSFER' THEN r.nAmount ELSE 0 END) AS TransferAmount,
+        SELECT sFromCustId AS ClientId, sGroupId AS GroupId, sBankId AS BankId,
+            SUM(CASE WHEN sTransType = 'HOLD' THEN nAmount ELSE 0 END) AS HoldAmount,
+            SUM(CASE WHEN sTransType = 'FUND TRANSFER' THEN nAmount ELSE 0 END) AS TransferAmount,
             COUNT(*) AS Transactions
-        FROM tbl_BankRequest r
-        WHERE r.sTransType IN ('HOLD', 'FUND TRANSFER') AND r.sStatus = 'SUCCESS' AND r.sDateTime >= @dtFrom AND r.sDateTime < @dtTo
-        GROUP BY r.sFromCustId, r.sGroupId, r.sBankId
-        ORDER BY r.sFromCustId, r.sBankId
+        FROM #tmpConfirmed
+        GROUP BY sFromCustId, sGroupId, sBankId
+        ORDER BY sFromCustId, sBankId
     ELSE
-        SELECT r.sFromCustId AS ClientId, r.sGroupId AS GroupId,
-            SUM(CASE WHEN r.sTransType = 'HOLD' THEN r.nAmount ELSE 0 END) AS HoldAmount,
-            SUM(CASE WHEN r.sTransType = 'FUND TRANSFER' THEN r.nAmount ELSE 0 END) AS TransferAmount,
+        SELECT sFromCustId AS ClientId, sGroupId AS GroupId,
+            SUM(CASE WHEN sTransType = 'HOLD' THEN nAmount ELSE 0 END) AS HoldAmount,
+            SUM(CASE WHEN sTransType = 'FUND TRANSFER' THEN nAmount ELSE 0 END) AS TransferAmount,
             COUNT(*) AS Transactions
-        FROM tbl_BankRequest r
-        WHERE r.sTransType IN ('HOLD', 'FUND TRANSFER') AND r.sStatus = 'SUCCESS' AND r.sDateTime >= @dtFrom AND r.sDateTime < @dtTo
-        GROUP BY r.sFromCustId, r.sGroupId
-        ORDER BY r.sFromCustId
+        FROM #tmpConfirmed
+        GROUP BY sFromCustId, sGroupId
+        ORDER BY sFromCustId
+    DROP TABLE #tmpConfirmed
 END
 GO
 
@@ -560,16 +668,15 @@ BEGIN
 END
 GO
 
--- The update log: @TransStatus A/S/F, @TransType ''/FT/H/R, pay-in date rules; bank and user
--- when given.
+-- The update log: @TransStatus A/S/F, @TransType ''/FT/H/R, pay-in date rules; bank and user when given.
 CREATE PROCEDURE stp_GetPGUpdateTransactionLogs
     @TransStatus CHAR(1),
     @FromDate VARCHAR(30),
     @ToDate VARCHAR(30),
     @TimeFlag CHAR(1),
-    @BankId VARCHAR(20),
-    @UserId VARCHAR(25),
-    @TransType VARCHAR(2)
+    @BankId VARCHAR(50),
+    @UserId VARCHAR(50),
+    @TransType VARCHAR(5)
 AS
 BEGIN
     SET NOCOUNT ON
@@ -586,7 +693,7 @@ BEGIN
         SET @dtTo = DATEADD(DAY, 1, CONVERT(DATE, @dtTo))
     END
 
-    SELECT l.sFromCustId,
+    SELECT l.sUserId AS sFromCustId,
         CASE l.sTransType WHEN 'H' THEN 'HOLD' WHEN 'R' THEN 'RELEASE' ELSE 'FUND TRANSFER' END AS TransType,
         l.nTxnRefNo, l.nAmount, l.sCurrency, l.sBankId, l.sManagerId, l.sProduct, l.sPID,
         CASE l.sStatus WHEN 'S' THEN 'Success' ELSE 'Failure' END AS Status,
@@ -595,20 +702,21 @@ BEGIN
     WHERE (@TransStatus = 'A' OR l.sStatus = @TransStatus)
         AND l.dtDateTime >= @dtFrom AND l.dtDateTime < @dtTo
         AND (@BankId = '' OR l.sBankId = @BankId)
-        AND (@UserId = '' OR l.sFromCustId = @UserId)
+        AND (@UserId = '' OR l.sUserId = @UserId)
         AND (@TransType = '' OR l.sTransType = @TransType)
     ORDER BY l.dtDateTime, l.nLogId
 END
 GO
 
--- Failed and incomplete requests; @TransType is FUND TRANSFER, HOLD, RELEASE or '' for all.
+-- Failed requests: still pending (not completed, ignored or credited), whatever the bank answered;
+-- @TransType FUND TRANSFER, HOLD, RELEASE or '' for all; pay-in date rules; bank and user when given.
 CREATE PROCEDURE stp_GetPGFailedTransactionLogs
     @FromDate VARCHAR(30),
     @ToDate VARCHAR(30),
     @TimeFlag CHAR(1),
     @TransType VARCHAR(20),
-    @BankId VARCHAR(20),
-    @UserId VARCHAR(25)
+    @BankId VARCHAR(50),
+    @UserId VARCHAR(50)
 AS
 BEGIN
     SET NOCOUNT ON
@@ -625,13 +733,16 @@ BEGIN
         SET @dtTo = DATEADD(DAY, 1, CONVERT(DATE, @dtTo))
     END
 
-    SELECT sFromCustId, sTransType, sFromAccNo, nTxnRefNo, nAmount, sCurrency, sBankId, sProductType, sManagerId,
-        sProductId, sGroupId, sMerchantId, sDateTime
-    FROM tbl_BankRequest
-    WHERE sStatus IN ('FAILED', 'INCOMPLETE') AND sDateTime >= @dtFrom AND sDateTime < @dtTo
-        AND (@TransType = '' OR sTransType = @TransType)
-        AND (@BankId = '' OR sBankId = @BankId)
-        AND (@UserId = '' OR sFromCustId = @UserId)
-    ORDER BY sDateTime, nTxnRefNo
+    SELECT r.sFromCustId, r.sTransType, r.sFromAccNo, r.nTxnRefNo, r.nAmount, r.sCurrency, r.sBankId, r.sProductType, r.sManagerId,
+        r.sProductId, r.sGroupId, r.sMerchantId, r.dtDateTime AS sDateTime
+    FROM tbl_BankRequest r
+    WHERE r.sFlag = 'N'
+        AND NOT EXISTS (SELECT 1 FROM tbl_PGFundPeriodicityMapping m WHERE m.nTxnRefNo = r.nTxnRefNo)
+        AND NOT EXISTS (SELECT 1 FROM tbl_PGFundAllocationRequest a WHERE a.nTxnRefNo = r.nTxnRefNo AND a.nTransactionType <> 2)
+        AND r.dtDateTime >= @dtFrom AND r.dtDateTime < @dtTo
+        AND (@TransType = '' OR r.sTransType = @TransType)
+        AND (@BankId = '' OR r.sBankId = @BankId)
+        AND (@UserId = '' OR r.sFromCustId = @UserId)
+    ORDER BY r.dtDateTime, r.nTxnRefNo
 END
 GO

@@ -30,7 +30,7 @@ namespace PGAdmin.Tests
                 FormDriver.Get<CheckBox>(frmScreen, "chKFailure").Checked = true;
                 CheckedListBox chkProducts = FormDriver.Get<CheckedListBox>(frmScreen, "chklstExchange");
                 chkProducts.SetItemChecked(0, false);
-                chkProducts.SetItemChecked(2, true);
+                chkProducts.SetItemChecked(Enumerable.Range(0, chkProducts.Items.Count).Single(i => (string)((DataRowView)chkProducts.Items[i])["sProductId"] == "2"), true);
                 FormDriver.Call(frmScreen, "btnView_Click");
 
                 DataTable dtGrid = (DataTable)FormDriver.Get<DataGridView>(frmScreen, "gvPayIn").DataSource;
@@ -44,7 +44,7 @@ namespace PGAdmin.Tests
                 Assert.Equal("File generated successfully", objBoxes.Last);
                 Assert.Equal(new[] {
                     "USER|GROUP|EXCHANGE PERIODICITY|DEPOSIT|BROKERID|BANKREFNO|BANKID|CLIENTACCNO|DATE|RESPONSEFLAG|RESPONSEMESSAGE|DESCRIPTION|TRANSACTIONREFNO|PAYMENTID",
-                    "CLIENT2|GRP1|2|2500.00|MERCHANT1|ICI0001002|ICI||05/03/2024 02:30:00 PM|1|Insufficient funds|Pay in|1002|PAY1002" }, File.ReadAllLines(strFile));
+                    "CLIENT2|GRP1|4|2500.00|MERCHANT1|ICI0001002|ICI||05/03/2024 02:30:00 PM|1|Insufficient funds|Pay in|1002|PAY1002" }, File.ReadAllLines(strFile));
 
                 FormDriver.Get<ComboBox>(frmScreen, "cmbFormat").SelectedIndex = 4;
                 ComboBox cmbBank = FormDriver.Get<ComboBox>(frmScreen, "cmbBankId");
@@ -112,8 +112,8 @@ namespace PGAdmin.Tests
             FileInfo fiCsv = new DirectoryInfo(strLogs).GetFiles("BW-*.csv").Single(f => f.LastWriteTime >= dtStart);
             Assert.Equal(new[] {
                 "BankId,BankName,HoldAmount,TransferAmount,Transactions",
-                "HDFC,HDFC BANK,3000.00,1500.00,2",
-                "INGHOLD,ING VYSYA BANK LIEN,4000.00,0.00,1" }, File.ReadAllLines(fiCsv.FullName));
+                "HDFC,HDFC Bank,3000.00,1500.00,2",
+                "INGHOLD,ING Vysya Bank Lien,4000.00,0.00,1" }, File.ReadAllLines(fiCsv.FullName));
             fiCsv.Delete();
             if (!blnHadLogs)
             {
@@ -132,7 +132,7 @@ namespace PGAdmin.Tests
                 FormDriver.Call(frmScreen, "btnView_Click");
                 Assert.Equal("Total No of Records : 3", FormDriver.Get<Label>(frmScreen, "lblTotalRecordNo").Text);
                 DataView dvGrid = (DataView)FormDriver.Get<DataGrid>(frmScreen, "dtgrdView").DataSource;
-                Assert.Equal(new[] { "1003 NSECM DAILY", "1003 NSEFO DAILY", "1004 NSEFO DAILY" },
+                Assert.Equal(new[] { "1003 Normal", "1003 Expiry", "1004 FO Normal" },
                     dvGrid.Cast<DataRowView>().Select(r => r["HoldTxnRefNo"] + " " + r["Exchange Periodicity"]));
 
                 FormDriver.Get<RadioButton>(frmScreen, "rdbtnByDate").Checked = true;
