@@ -242,6 +242,9 @@ namespace PGAdmin.Tests
                 FormDriver.Get<ComboBox>(frmScreen, "cmbBankId").SelectedValue = "HDFC";
                 FormDriver.Call(frmScreen, "btnView_Click");
                 Assert.Equal(new[] { "1005 RELEASE" }, ((DataView)dgFailed.DataSource).Cast<DataRowView>().Select(r => r["Transaction Ref no"] + " " + r["TransType"]));
+
+                FormDriver.Call(frmScreen, "OnKeyPress", new KeyPressEventArgs((char)27));
+                Assert.True(frmScreen.IsDisposed);
                 objMain.Close();
             }
         }

@@ -575,6 +575,7 @@ namespace PaymentGateway.PGAdmin
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "PG Failed Transaction Report";
             this.Load += new System.EventHandler(this.frmPGFailedTransactionLogs_Load);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.frmPGFailedTransactionLogs_KeyPress);
             ((System.ComponentModel.ISupportInitialize)(this.dtgrdFailedTransaction)).EndInit();
             this.groupBox1.ResumeLayout(false);
             this.groupBox1.PerformLayout();
