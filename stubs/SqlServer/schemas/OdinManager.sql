@@ -9,3 +9,52 @@ BEGIN
     SELECT '10.0.0.0'
 END
 GO
+
+-- Load Periodicity (frmLoadPeriodicity) and fund withdrawal (RMSComp.clsPGFundAllocation.FundWithdrawal)
+
+-- Each market segment's daily and expiry periodicity (bit values; 4095 combines twelve of them).
+CREATE TABLE tbl_MarketSegmentPeriodicity (
+    nMarketSegmentId INT NOT NULL PRIMARY KEY,
+    sMarketSegment VARCHAR(50) NOT NULL,
+    nDailyPeriodicity BIGINT NOT NULL,
+    nExpiryPeriodicity BIGINT NOT NULL
+)
+GO
+
+INSERT INTO tbl_MarketSegmentPeriodicity (nMarketSegmentId, sMarketSegment, nDailyPeriodicity, nExpiryPeriodicity) VALUES (1, 'NSE Cash', 1, 2)
+INSERT INTO tbl_MarketSegmentPeriodicity (nMarketSegmentId, sMarketSegment, nDailyPeriodicity, nExpiryPeriodicity) VALUES (2, 'NSE F&O', 4, 8)
+INSERT INTO tbl_MarketSegmentPeriodicity (nMarketSegmentId, sMarketSegment, nDailyPeriodicity, nExpiryPeriodicity) VALUES (3, 'BSE Cash', 16, 32)
+GO
+
+CREATE PROCEDURE stp_GetDynamicPeriodicities
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT nMarketSegmentId, sMarketSegment, nDailyPeriodicity, nExpiryPeriodicity FROM tbl_MarketSegmentPeriodicity ORDER BY nMarketSegmentId
+END
+GO
+
+-- The manager's record of the gateway's fund withdrawals (written with the gateway's record, in the
+-- same call, stp_PGInsertFundWithdrawalRequest; @nAmount in hundredths of a rupee).
+CREATE TABLE tbl_PGFundWithdrawalRequest (
+    sTxnRefNo VARCHAR(50) NOT NULL PRIMARY KEY,
+    sClientId VARCHAR(50) NOT NULL,
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
+    nFromProductId INT NOT NULL,
+    nToProductId INT NOT NULL,
+    nAmount DECIMAL(18, 2) NOT NULL,
+    dRequestDateTime DATETIME NOT NULL DEFAULT (GETDATE()),
+    sRequestedBy VARCHAR(50) NOT NULL DEFAULT ('')
+)
+GO
+
+CREATE PROCEDURE stp_PGInsertFundWithdrawalRequest
+    @nFromProductId INT, @nToProductId INT, @sClientId VARCHAR(50), @nAmount DECIMAL(18, 2), @sTxnRefNo VARCHAR(50),
+    @sRequestedBy VARCHAR(50), @sGroupId VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, nFromProductId, nToProductId, nAmount, dRequestDateTime, sRequestedBy)
+    VALUES (@sTxnRefNo, @sClientId, @sGroupId, @nFromProductId, @nToProductId, @nAmount / 100.0, GETDATE(), @sRequestedBy)
+END
+GO
