@@ -1621,3 +1621,99 @@ BEGIN
     ORDER BY r.dtDateTime, r.nTxnRefNo
 END
 GO
+
+-- Load Periodicity and Fund Withdrawal Auto Acceptance (frmLoadPeriodicity, frmPGFundWithdrawAutoAcceptance,
+-- RMSComp.clsPGFundAllocation)
+
+-- tbl_PeriodicityMaster (PG Config section) holds the gateway's periodicities per ODIN manager version;
+-- frmLoadPeriodicity deletes a version's rows and bulk-copies the new ones.
+-- Called after each version's periodicities are reloaded: a product's mappings to periodicities the
+-- version no longer has are dropped, and the new periodicities of the market segments mapped to the
+-- product are mapped to it, active (the PG Config Product tab changes them afterwards).
+CREATE PROCEDURE stp_PGMapProductsForPeriodicities
+    @sVersionNumber VARCHAR(20)
+AS
+BEGIN
+    SET NOCOUNT ON
+    DELETE FROM tbl_PGMappedPeriodicity
+    WHERE sVersionNumber = @sVersionNumber
+        AND nPGPeriodicityId NOT IN (SELECT nPeriodicityId FROM tbl_PeriodicityMaster WHERE sVersionNumber = @sVersionNumber)
+    INSERT INTO tbl_PGMappedPeriodicity (sProductId, nPGPeriodicityId, sActive, sVersionNumber)
+    SELECT s.sProductId, p.nPeriodicityId, '1', @sVersionNumber
+    FROM tbl_PGMappedMarketSegment s
+    INNER JOIN tbl_PeriodicityMaster p ON p.nMarketSegmentId = s.nMarketSegmentId AND p.sVersionNumber = s.sVersionNumber
+    WHERE s.sVersionNumber = @sVersionNumber
+        AND NOT EXISTS (SELECT 1 FROM tbl_PGMappedPeriodicity m
+            WHERE m.sProductId = s.sProductId AND m.nPGPeriodicityId = p.nPeriodicityId AND m.sVersionNumber = @sVersionNumber)
+END
+GO
+
+-- Product-wise cut-off for the automatic acceptance of fund withdrawals: a request of the product is
+-- accepted once the time of day is past dtCutOffTime (only its hour and minute count).
+CREATE TABLE tbl_FundWithdrawConfig (
+    sProductId VARCHAR(10) NOT NULL PRIMARY KEY,
+    sProductName VARCHAR(100) NOT NULL DEFAULT (''),
+    dtCutOffTime DATETIME NULL
+)
+GO
+
+INSERT INTO tbl_FundWithdrawConfig (sProductId, sProductName, dtCutOffTime) VALUES ('1', 'Equity', '1900-01-01 09:00:00')
+INSERT INTO tbl_FundWithdrawConfig (sProductId, sProductName, dtCutOffTime) VALUES ('7', 'IPO', '1900-01-01 15:30:00')
+INSERT INTO tbl_FundWithdrawConfig (sProductId, sProductName, dtCutOffTime) VALUES ('8', 'Mutual Fund', '1900-01-01 15:30:00')
+GO
+
+CREATE PROCEDURE stp_GetFundWithdrawConfig
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sProductId, sProductName, dtCutOffTime FROM tbl_FundWithdrawConfig ORDER BY sProductId
+END
+GO
+
+-- Clients' fund withdrawal (payout) requests: sStatus P pending, A accepted (or another status the
+-- caller sets). nAmount in rupees. -- shared with issue 6
+-- clsPGFundAllocation.FundWithdrawal: the same call runs here and in the manager's database, each in
+-- its own transaction. @nAmount comes in hundredths of a rupee.
+CREATE PROCEDURE stp_PGInsertFundWithdrawalRequest
+    @nFromProductId INT, @nToProductId INT, @sClientId VARCHAR(50), @nAmount DECIMAL(18, 2), @sTxnRefNo VARCHAR(50),
+    @sRequestedBy VARCHAR(50), @sGroupId VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    INSERT INTO tbl_PGFundWithdrawalRequest (sTxnRefNo, sClientId, sGroupId, nFromProductId, nToProductId, nAmount, sStatus, dRequestDateTime, sRequestedBy)
+    VALUES (@sTxnRefNo, @sClientId, @sGroupId, @nFromProductId, @nToProductId, @nAmount / 100.0, 'P', GETDATE(), @sRequestedBy)
+END
+GO
+
+-- Requests made between two days (yyyyMMdd numbers), of one status ('' for all), of one client and
+-- group ('' for all); a caller that is not an administrator (@bAdminUser 0) sees only @sClientId's.
+CREATE PROCEDURE stp_PGGetFundsWithdrawalRequests
+    @sClientId VARCHAR(50), @sGroupId VARCHAR(50), @nFromDate INT, @nToDate INT, @sStatus VARCHAR(1), @bAdminUser INT
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT r.sTxnRefNo, r.sClientId, r.sGroupId, CONVERT(VARCHAR(10), r.nFromProductId) AS ProductCode,
+        ISNULL(c.sProductName, '') AS Product, r.nAmount, r.sStatus, r.dRequestDateTime
+    FROM tbl_PGFundWithdrawalRequest r
+        LEFT JOIN tbl_FundWithdrawConfig c ON c.sProductId = CONVERT(VARCHAR(10), r.nFromProductId)
+    WHERE CONVERT(INT, CONVERT(VARCHAR(8), r.dRequestDateTime, 112)) BETWEEN @nFromDate AND @nToDate
+        AND (@sStatus = '' OR r.sStatus = @sStatus)
+        AND (@sClientId = '' OR r.sClientId = @sClientId)
+        AND (@sGroupId = '' OR r.sGroupId = @sGroupId)
+        AND (@bAdminUser = 1 OR r.sClientId = @sClientId)
+    ORDER BY r.dRequestDateTime, r.sTxnRefNo
+END
+GO
+
+-- Sets the status of a pending request; raises an error when the client has no such pending request.
+CREATE PROCEDURE stp_PGUpdateFundWithdrawalStatus
+    @sClientId VARCHAR(50), @sTxnRefNo VARCHAR(50), @sStatus VARCHAR(1), @bAdminUser INT
+AS
+BEGIN
+    SET NOCOUNT ON
+    UPDATE tbl_PGFundWithdrawalRequest SET sStatus = @sStatus, dStatusDateTime = GETDATE(), nStatusByAdmin = @bAdminUser
+    WHERE sTxnRefNo = @sTxnRefNo AND sClientId = @sClientId AND sStatus = 'P'
+    IF @@ROWCOUNT = 0
+        RAISERROR('No pending fund withdrawal request %s of client %s', 16, 1, @sTxnRefNo, @sClientId)
+END
+GO
