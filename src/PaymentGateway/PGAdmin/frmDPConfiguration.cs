@@ -889,7 +889,7 @@ namespace PaymentGateway.PGAdmin
                     lblDPReleaseURL.Text = "DP Release URL (CDSL)";
                     lblMultiDPHVURL.Text = "DP Holding View URL (NSDL)";
                     lblMultiDPHoldURL.Text = "DP Hold URL (NSDL)";
-                    lblMultiDPReleaseURL.Text = "DP Release URL (NDSL)";
+                    lblMultiDPReleaseURL.Text = "DP Release URL (NSDL)";
                 }
                 else
                 {

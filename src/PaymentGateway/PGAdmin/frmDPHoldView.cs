@@ -335,6 +335,7 @@ namespace PaymentGateway.PGAdmin
 				}
 				else
 				{
+					strDPView = PGConfigManager.PG_DPReportView;
 					string strphs="";
 					if(optTarnStatusAll.Checked)
 					{
@@ -399,6 +400,8 @@ namespace PaymentGateway.PGAdmin
 							{
 								InitiatedBy = "Self";
 							}
+							string strDate = Convert.ToString(dsHoldDetails.Tables[0].Rows[i]["dtDateTime"]);
+							strDate = string.IsNullOrEmpty(strDate) ? string.Empty : Convert.ToDateTime(dsHoldDetails.Tables[0].Rows[i]["dtDateTime"]).ToString("dd/MM/yyyy hh:mm:ss tt");
 							if(strDPView == "ON")
 							{
 								sw.WriteLine(dsHoldDetails.Tables[0].Rows[i]["sDPTxnRefNo"].ToString()+ "|"+
@@ -408,7 +411,7 @@ namespace PaymentGateway.PGAdmin
 									dsHoldDetails.Tables[0].Rows[i]["sDPClientId"].ToString()           + "|"+
 									dsHoldDetails.Tables[0].Rows[i]["sISINNo"].ToString()                + "|"+
 									dsHoldDetails.Tables[0].Rows[i]["nQuantity"].ToString()              + "|"+
-									Convert.ToDateTime(dsHoldDetails.Tables[0].Rows[i]["dtDateTime"]).ToString("dd/MM/yyyy hh:mm:ss tt")      + "|"+
+									strDate      + "|"+
 									dsHoldDetails.Tables[0].Rows[i]["nResponseCode"].ToString()           + "|"+
 									strStatus + "|" + 
 									InitiatedBy
@@ -423,7 +426,7 @@ namespace PaymentGateway.PGAdmin
 									dsHoldDetails.Tables[0].Rows[i]["sDPBeneficiaryId"].ToString()     + "|"+
 									dsHoldDetails.Tables[0].Rows[i]["sISINNo"].ToString()                + "|"+
 									dsHoldDetails.Tables[0].Rows[i]["nQuantity"].ToString()              + "|"+
-									Convert.ToDateTime(dsHoldDetails.Tables[0].Rows[i]["dtDateTime"]).ToString("dd/MM/yyyy hh:mm:ss tt")      + "|"+
+									strDate      + "|"+
 									dsHoldDetails.Tables[0].Rows[i]["nResponseCode"].ToString()           + "|"+
 									strStatus + "|" +
 									InitiatedBy 
