@@ -265,9 +265,14 @@ namespace PGAdmin.Tests
 
         private static void EmptyManagerQueue()
         {
-            if (MessageQueue.Exists(ManagerQueue))
+            // MessageQueue.Exists does not see a queue another process made, so purge and let a
+            // missing queue (nothing to empty) throw.
+            try
             {
                 new MessageQueue(ManagerQueue).Purge();
+            }
+            catch (Exception)
+            {
             }
         }
 
