@@ -394,7 +394,7 @@ namespace SqlServerStandIn
                     string decl = sr["DataTypeName"] as string ?? "";
                     if (col != null) { m.T = TdsType.FromSql(col.Type); m.Ident = col.Ident; }
                     else if (!string.IsNullOrEmpty(bt) && !new[] { "INT", "REAL", "NUM", "TEXT", "" }.Contains(decl)) m.T = TdsType.FromSql(decl);
-                    else if (hints != null && hints.Count == r.FieldCount && hints[i] != null && rows.All(x => x[i] == null || x[i] is long || x[i] is double)) m.T = TdsType.FromSql(hints[i]);
+                    else if (hints != null && hints.Count == r.FieldCount && hints[i] != null && (IsCharType(hints[i]) || rows.All(x => x[i] == null || x[i] is long || x[i] is double))) m.T = TdsType.FromSql(hints[i]);
                     else m.T = Infer(rows, i, name);
                     if (string.IsNullOrEmpty(bc) && !Regex.IsMatch(name, @"^[A-Za-z_#][\w#$]*$")) m.Name = "";
                     cols.Add(m);

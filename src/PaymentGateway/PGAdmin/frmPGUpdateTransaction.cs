@@ -447,7 +447,7 @@ namespace PaymentGateway.PGAdmin
                         MessageBox.Show("Ignore Transaction Failed", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "btnIgnoreTrans_Click", Exc.ToString());
 
-                        InsertErrorMsg(strUserId, strTransactionRefNo, dblTransAmt, strCurrency, strBankId, strProductId, strManagerIPAdd, strMerchantId, Exc.Message, "S", strTransType);
+                        InsertErrorMsg(strUserId, strTransactionRefNo, dblTransAmt, strCurrency, strBankId, strProductId, strManagerIPAdd, strMerchantId, Exc.Message, "F", strTransType);
                     }
                 }
 

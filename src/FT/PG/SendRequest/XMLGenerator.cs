@@ -60,6 +60,7 @@ namespace FT.PG.SendRequest
 
 					retval+=System.Text.Encoding.ASCII.GetString(buffer);
 				}
+				reader.Close();
 				
 
 				strResponse		= retval.Trim();
