@@ -472,3 +472,94 @@ BEGIN
     FROM tbl_BankProductMapping WHERE sBankId = @sBankId AND sProductId = @sProductId AND (@sMemberId = '' OR sMemberId = @sMemberId)
 END
 GO
+
+-- The banks PG Reconciliation asks for a transaction's status, at their status services on the local
+-- bank stand-in (Razorpay's API address is the Razorpay SDK's setting).
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('ICI', 'ICICI Bank', 'http://127.0.0.1:8089/pay/ici', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/ici')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('ATOMPG', 'ATOM Payment Gateway', 'http://127.0.0.1:8089/pay/atom', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/atom')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('CBIHOLD', 'Central Bank of India Lien', 'http://127.0.0.1:8089/pay/cbi', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/cbi')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('TechView1', 'TechProcess', 'http://127.0.0.1:8089/pay/tpsl', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/tpsl')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('CITI', 'Citibank', 'http://127.0.0.1:8089/pay/citi', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/citi')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('YES', 'YES Bank', 'http://127.0.0.1:8089/pay/yes', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/yes')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('TMB', 'Tamilnad Mercantile Bank', 'http://127.0.0.1:8089/pay/tmb', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/tmb')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('KOTAK', 'Kotak Mahindra Bank', 'http://127.0.0.1:8089/pay/kotak', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/kotak')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('UPIHDFC', 'HDFC Bank UPI', 'http://127.0.0.1:8089/pay/upihdfc', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/upihdfc')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('FED', 'Federal Bank', 'http://127.0.0.1:8089/pay/fed', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/fed')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('RAZORPAY', 'Razorpay', 'http://127.0.0.1:8089/razorpay/', 'http://127.0.0.1/pg/response', 1, '')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('PNBDIRECT', 'Punjab National Bank', 'http://127.0.0.1:8089/pay/pnb', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/pnb')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('PAYTM', 'Paytm', 'http://127.0.0.1:8089/pay/paytm', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/paytm')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('PAYU', 'PayU', 'http://127.0.0.1:8089/pay/payu', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/payu')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('IOB', 'Indian Overseas Bank', 'http://127.0.0.1:8089/pay/iob', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/iob')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('UTI', 'Axis Bank', 'http://127.0.0.1:8089/pay/axis', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/axis')
+GO
+
+-- The local merchant's credentials with the banks that need them for a status request (product 1).
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sMemberLoginId) VALUES ('ATOMPG', '1', 'MER1', 'Local merchant', 'ATOMMER1')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sMemberLoginId, sMemberPassword) VALUES ('TechView1', '1', 'MER1', 'Local merchant', 'TPSLUSER', 'oawQPCVZk96RmQXcH9fMjA==')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sATOMRequestHASHKey, sATOMResponseHASHKey) VALUES ('UPIHDFC', '1', 'MER1', 'Local merchant', 'localupihdfcreq1', 'localupihdfcres1')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sMemberLoginId, sMemberPassword) VALUES ('RAZORPAY', '1', 'MER1', 'Local merchant', 'rzp_test_local', '2Jpo8/G9dM3hRsdj8uSCITu68/jMqgPe')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sMemberPassword) VALUES ('PAYTM', '1', 'MER1', 'Local merchant', 'nBem4BhRIIYuquA0xh0LNqcWnYCdKJHc')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sMemberLoginId, sATOMRequestHASHKey) VALUES ('PAYU', '1', 'MER1', 'Local merchant', 'PAYUKEY1', 'localpayusalt001')
+GO
+
+-- CITI: the trace number sent with the request, kept as the request's bank reference.
+CREATE PROCEDURE stp_PGFetchCITITraceNumber
+    @nTxnRefNo VARCHAR(50),
+    @sBankId VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sBankRefNo FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo AND sBankId = @sBankId
+END
+GO
+
+-- CBI lien: the bank's internet banking reference of the client's latest request that day ("MM/dd/yyyy").
+CREATE PROCEDURE stp_PGGetINBRefNo
+    @sClientId VARCHAR(50),
+    @sGroupId VARCHAR(50),
+    @sBankId VARCHAR(50),
+    @sDate VARCHAR(10)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT TOP 1 sBankRefNo FROM tbl_BankRequest
+    WHERE sFromCustId = @sClientId AND sGroupId = @sGroupId AND sBankId = @sBankId AND CONVERT(VARCHAR(10), dtDateTime, 101) = @sDate
+    ORDER BY dtDateTime DESC
+END
+GO

@@ -156,3 +156,14 @@ BEGIN
     SELECT sUserId, sGroupId, bODINUser FROM tbl_UserMaster WHERE sUserId = @sUserId AND sGroupId = @sGroupId
 END
 GO
+
+-- PG Reconciliation (frmPGReconcilation): Kotak's OAuth service and the local merchant's client
+-- credentials there (the bank stand-in's token service).
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_KOTAK_OAUTH_URL', 'http://127.0.0.1:8089/kotak/token')
+GO
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_KOTAK_GRANT_TYPE', 'client_credentials')
+GO
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_KOTAK_CLIENT_ID', 'pgadmin-local')
+GO
+INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_KOTAK_CLIENT_SECRET', 'kotak-local-secret')
+GO

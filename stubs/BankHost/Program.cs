@@ -4,8 +4,9 @@
 // Usage: dotnet run --project stubs/BankHost -- [--port N]   (default 8089)
 //
 // To add a bank service: write a class with a static `Reply Handle(IncomingRequest request)`
-// (see FcrService.cs) and add its method and path to Routes below. The settings or database
-// rows that hold the bank's URL then point at http://127.0.0.1:PORT/<path>.
+// (see FcrService.cs) and add its method and path to Routes below (a path ending in "/*" also
+// serves the paths below it). The settings or database rows that hold the bank's URL then point
+// at http://127.0.0.1:PORT/<path>.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -44,6 +45,26 @@ namespace BankHost
 			new Dictionary<string, Func<IncomingRequest, Reply>>(StringComparer.OrdinalIgnoreCase)
 			{
 				["POST /fcr"] = FcrService.Handle,   // HDFC S2S FCR host: fund transfer, hold, hold release
+				// Transaction status services PG Reconciliation asks (BankLedger.cs: how they answer)
+				["POST /verify/ici"] = IciciVerifyService.Handle,
+				["GET /verify/ici"] = IciciVerifyService.Handle,
+				["POST /verify/atom"] = AtomVerifyService.Handle,
+				["GET /verify/atom"] = AtomVerifyService.Handle,
+				["POST /verify/cbi"] = CbiLienService.Handle,
+				["POST /verify/citi"] = CitiVerifyService.Handle,
+				["POST /verify/yes"] = YesVerifyService.Handle,
+				["POST /verify/tmb"] = TmbVerifyService.Handle,
+				["POST /kotak/token"] = KotakService.IssueToken,
+				["POST /verify/kotak"] = KotakService.Status,
+				["POST /verify/upihdfc"] = UpiHdfcService.Handle,
+				["POST /verify/fed"] = FederalVerifyService.Handle,
+				["POST /verify/pnb"] = PnbDirectVerifyService.Handle,
+				["POST /verify/paytm"] = PaytmStatusService.Handle,
+				["POST /verify/payu"] = PayuVerifyService.Handle,
+				["POST /verify/iob"] = IobStatusService.Handle,
+				["POST /verify/axis"] = AxisVerifyService.Handle,
+				["POST /tpsl"] = TpslReconService.Handle,
+				["GET /razorpay/orders/*"] = RazorpayService.Handle,   // "/*": the path and anything below it
 			};
 
 		public static async Task<int> Main(string[] args)
@@ -80,7 +101,7 @@ namespace BankHost
 			{
 				request = Read(context.Request);
 				string path = request.Path.Length > 1 ? request.Path.TrimEnd('/') : request.Path;
-				if (Routes.TryGetValue(request.Method + " " + path, out var handler))
+				if (Routes.TryGetValue(request.Method + " " + path, out var handler) || TryPrefix(request.Method + " " + path, out handler))
 					reply = handler(request);
 				else if (HasPath(path))
 					reply = Reply.Text(405, $"method {request.Method} not served on {path}");
@@ -108,6 +129,18 @@ namespace BankHost
 			{
 				Console.WriteLine("  could not send the reply: " + ex.Message);
 			}
+		}
+
+		static bool TryPrefix(string route, out Func<IncomingRequest, Reply> handler)
+		{
+			foreach (var entry in Routes)
+				if (entry.Key.EndsWith("/*") && route.StartsWith(entry.Key.Substring(0, entry.Key.Length - 1), StringComparison.OrdinalIgnoreCase))
+				{
+					handler = entry.Value;
+					return true;
+				}
+			handler = null;
+			return false;
 		}
 
 		static bool HasPath(string path)

@@ -355,9 +355,10 @@ namespace SqlServerStandIn
             if (item[0].Is("SCOPE_IDENTITY") || item[0].Is("IDENT_CURRENT") || item[0].T.Equals("@@IDENTITY", StringComparison.OrdinalIgnoreCase)) return "decimal(38,0)";
             if ((item[0].Is("CAST") || item[0].Is("CONVERT")) && item.Count > 2 && item[1].IsSym("("))
             {
-                int e = TSql.Match(item, 1), j = 2;
+                int e = TSql.Match(item, 1), j = 2, rest = item.Count - 1 - e;
                 if (item[0].Is("CAST")) for (int k = e - 1; k > 1; k--) if (item[k].Is("AS")) { j = k + 1; break; }
-                return TSql.ReadType(item, ref j);
+                // only when the CAST/CONVERT is the whole item (but for its alias)
+                if (rest == 0 || (rest == 1 && item[e + 1].IsName) || (rest == 2 && item[e + 1].Is("AS"))) return TSql.ReadType(item, ref j);
             }
             int scale = -1;
             for (int j = 0; j < item.Count; j++)

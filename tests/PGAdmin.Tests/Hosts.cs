@@ -1,8 +1,10 @@
 using System;
+using System.Configuration;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
+using System.Reflection;
 using FT.GenericBL;
 using Xunit;
 
@@ -23,12 +25,32 @@ namespace PGAdmin.Tests
 
         public Hosts()
         {
+            KeepSettingsAfterSystemWeb();
             string strDataFolder = Path.Combine(Path.GetTempPath(), "pgadmin-tests-" + Guid.NewGuid().ToString("N"));
             int iSqlPort = new SqlConnectionStringBuilder(GenericConfigManager.PG_CONN_STRING).DataSource.Contains(",")
                 ? int.Parse(new SqlConnectionStringBuilder(GenericConfigManager.PG_CONN_STRING).DataSource.Split(',')[1]) : 1433;
             prcSqlServer = Start("SqlServer", "--port " + iSqlPort + " --data \"" + strDataFolder + "\" --db \"" + Path.Combine(RepositoryRoot, "db") + "\"", iSqlPort);
             int iBankPort = new Uri(PGConfigManager.PG_URL).Port;
             prcBankHost = Start("BankHost", "--port " + iBankPort, iBankPort);
+        }
+
+        /// <summary>
+        /// Under Mono the first use of System.Web (HttpUtility, as in some bank requests) replaces
+        /// the configuration system with ASP.NET's, which in the test domain (it has no entry
+        /// assembly) finds none of App.config's settings. Let System.Web do that now and put the
+        /// test domain's configuration back.
+        /// </summary>
+        private static void KeepSettingsAfterSystemWeb()
+        {
+            BindingFlags flags = BindingFlags.Static | BindingFlags.NonPublic;
+            FieldInfo fldSystem = typeof(ConfigurationManager).GetField("configSystem", flags);
+            MethodInfo mthChange = typeof(ConfigurationManager).GetMethod("ChangeConfigurationSystem", flags);
+            if (fldSystem != null && mthChange != null && ConfigurationManager.AppSettings.Count > 0)
+            {
+                object objSystem = fldSystem.GetValue(null);
+                Type.GetType("System.Web.HttpUtility, System.Web, Version=4.0.0.0, Culture=neutral, PublicKeyToken=b03f5f7f11d50a3a").GetMethod("UrlEncode", new[] { typeof(string) }).Invoke(null, new object[] { " " });
+                mthChange.Invoke(null, new[] { objSystem });
+            }
         }
 
         private static Process Start(string strStandIn, string strArguments, int iPort)

@@ -49,13 +49,16 @@ namespace PGAdmin.Tests
             }
         }
 
-        /// <summary>A request sent minutes ago and not confirmed (FAILED), for CLIENT1/GRP1, product 1.</summary>
+        /// <summary>
+        /// A request sent minutes ago (but today) and not confirmed (FAILED), for CLIENT1/GRP1, product 1.
+        /// </summary>
         public static void Request(string strRef, string strTransType, string strBankId, double dblAmount, string strAccNo = "50100001", double dblMinutesAgo = 10, string strBankRefNo = "")
         {
+            DateTime dtSent = DateTime.Now.AddMinutes(-dblMinutesAgo) < DateTime.Today ? DateTime.Today : DateTime.Now.AddMinutes(-dblMinutesAgo);
             Sql("INSERT INTO tbl_BankRequest (nTxnRefNo, sTransType, sBankId, sMerchantId, sFromCustId, sGroupId, sFromAccNo, sAccCustId, nAmount, sCurrency, " +
                 "sProductId, sProductType, sManagerId, dtDateTime, sBankRefNo, sUPIOrderID, sSubMerchantId, sIOBTokenId) " +
                 "VALUES (@p0, @p1, @p2, 'MER1', 'CLIENT1', 'GRP1', @p3, 'CUST1', @p4, 'INR', '1', 'EQUITY', '127.0.0.1', @p5, @p6, @p7, 'SUB1', @p8)",
-                strRef, strTransType, strBankId, strAccNo, dblAmount, DateTime.Now.AddMinutes(-dblMinutesAgo), strBankRefNo, "order_" + strRef, "TOKEN" + strRef);
+                strRef, strTransType, strBankId, strAccNo, dblAmount, dtSent, strBankRefNo, "order_" + strRef, "TOKEN" + strRef);
         }
 
         /// <summary>The bank's confirmation of a request whose funds were not credited yet (INCOMPLETE).</summary>
@@ -116,10 +119,10 @@ namespace PGAdmin.Tests
         }
 
         /// <summary>
-        /// The deposit messages (code 13000, 150 bytes) sent to the manager for a transaction:
-        /// "dealer|group|paise|transaction|flag" each.
+        /// The deposit messages (code 13000, 150 bytes) waiting in the manager's queue, for the
+        /// transactions "UT...": "dealer|group|paise|transaction|flag" each.
         /// </summary>
-        public static List<string> Deposits(string strRef)
+        public static List<string> Deposits()
         {
             List<string> lstDeposits = new List<string>();
             using (MessageQueue mq = new MessageQueue(ManagerQueue))
@@ -137,7 +140,7 @@ namespace PGAdmin.Tests
                         break;
                     }
                     string strDeposit = Text(bytBody, 76, 16) + "|" + Text(bytBody, 92, 16) + "|" + BitConverter.ToInt32(bytBody, 108) + "|" + Text(bytBody, 120, 20) + "|" + Text(bytBody, 140, 10);
-                    if (Text(bytBody, 120, 20) == strRef)
+                    if (Text(bytBody, 120, 20).StartsWith("UT"))
                     {
                         lstDeposits.Add(strDeposit);
                     }
@@ -262,7 +265,7 @@ namespace PGAdmin.Tests
                 Assert.Equal("Y", PGTransactions.Flag("UT1201"));
                 Assert.Equal("FCR7017UT1201", PGTransactions.Sql("SELECT sBankRefNo FROM tbl_BankResponse WHERE nTxnRefNo = 'UT1201' AND nResponseStatus = 0"));
                 Assert.Equal(new[] { "S|H|Transaction Updated Successfully" }, PGTransactions.Log("UT1201"));
-                Assert.Equal(new[] { "CLIENT1|GRP1|150050|UT1201|Y" }, PGTransactions.Deposits("UT1201"));
+                Assert.Equal(new[] { "CLIENT1|GRP1|150050|UT1201|Y" }, PGTransactions.Deposits());
                 foreach (string strDatabase in new[] { "PaymentGateway", "OdinManager" })
                 {
                     Assert.Equal(150050L, Convert.ToInt64(PGTransactions.SqlIn(strDatabase, "SELECT nCashCollateral FROM tbl_PGFundPeriodicityMapping WHERE nTxnRefNo = 'UT1201'")));
@@ -352,7 +355,7 @@ namespace PGAdmin.Tests
                 Assert.Equal("Transaction Rollback successfully", objBoxes.Last);
                 Assert.Equal(0, PGTransactions.Count("PaymentGateway", "tbl_PGFundAllocationRequest", "UT1501"));
                 Assert.Equal(0, PGTransactions.Count("OdinManager", "tbl_PGFundAllocationRequest", "UT1501"));
-                Assert.Equal(new[] { "CLIENT1|GRP1|80000|UT1501|R" }, PGTransactions.Deposits("UT1501"));
+                Assert.Equal(new[] { "CLIENT1|GRP1|80000|UT1501|R" }, PGTransactions.Deposits());
                 Assert.Equal(new[] { "S|R|Transaction rollback successfully" }, PGTransactions.Log("UT1501"));
                 objMain.Close();
                 PGTransactions.Clear();

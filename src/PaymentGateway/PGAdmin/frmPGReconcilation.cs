@@ -517,6 +517,7 @@ namespace PaymentGateway.PGAdmin
                                 }
                                 cbireadMessage += System.Text.Encoding.ASCII.GetString(cbireadBytes);
                             }
+                            cbiresponseReader.Close();
                             if (cbireadMessage.Trim().Length > 0)
                             {
                                 objLogWriter.WriteLog("frmPGReconcilation.cs", "ProcessTransaction", "CBI URL[POST] encrypted response - " + cbireadMessage);
@@ -784,6 +785,7 @@ namespace PaymentGateway.PGAdmin
                                 }
                                 readMessage += System.Text.Encoding.ASCII.GetString(readBytes);
                             }
+                            bagdadiResponseReader.Close();
                             // An empty CITI reply leaves the row pending with no log entry, and
                             // the method carries on rather than returning.
                             if (readMessage.Trim().Length > 0)
@@ -1061,6 +1063,7 @@ namespace PaymentGateway.PGAdmin
                                 }
                                 readMessage += System.Text.Encoding.ASCII.GetString(readBytes);
                             }
+                            kotakresponseReader.Close();
                             if (readMessage.Trim().Length > 0)
                             {
                                 NameValueCollection nameValueCollection = new NameValueCollection();
@@ -1176,6 +1179,7 @@ namespace PaymentGateway.PGAdmin
                                 }
                                 readMessage += System.Text.Encoding.ASCII.GetString(readBytes);
                             }
+                            hdfcReconResponseReader.Close();
                             if (readMessage.Trim().Length > 0)
                             {
                                 NameValueCollection nvcBankResponse = new NameValueCollection();
@@ -1480,7 +1484,7 @@ namespace PaymentGateway.PGAdmin
                             strPnbDirectData += "&AppType=corporate&MD=V&PID=" + merchantId;
                             strPnbDirectData += "&CG=Y&PRN=" + referenceNo + "&ITC=" + custId;
                             strPnbDirectData += "&AMT=" + Convert.ToString(nAmount) + "&CRN=INR";
-                            strPnbDirectData += "&RU=" + returnURI + "BID=" + odinUPIBankRefNo + "&STATFLG=H";
+                            strPnbDirectData += "&RU=" + returnURI + "&BID=" + odinUPIBankRefNo + "&STATFLG=H";
 
                             objLogWriter.WriteLog("frmPGReconcilation.cs", "ProcessTransaction", "PNB Direct Reconcillation Request: " + strPnbDirectData);
                             try
@@ -1716,11 +1720,13 @@ namespace PaymentGateway.PGAdmin
                                     {
                                         break;
                                     }
-                                    // outputString2 holds the last chunk read plus the empty
-                                    // readMessage, and it is logged after every chunk.
-                                    outputString2 = readMessage + System.Text.Encoding.ASCII.GetString(readBytes);
+                                    // outputString2 holds the reply read so far, and it is logged after
+                                    // every chunk.
+                                    readMessage += System.Text.Encoding.ASCII.GetString(readBytes);
+                                    outputString2 = readMessage;
                                     objLogWriter.WriteLog("frmPGReconcilation.cs", "ProcessTransaction", "Payu Reconcillation Response: " + outputString2);
                                 }
+                                responseReader.Close();
                             }
                             catch (System.Exception ex)
                             {
@@ -1884,6 +1890,7 @@ namespace PaymentGateway.PGAdmin
                                 }
                                 readMessage += System.Text.Encoding.ASCII.GetString(readBytes);
                             }
+                            utiResponseReader.Close();
                             if (readMessage.Trim().Length > 0)
                             {
                                 NameValueCollection nameValueCollection = new NameValueCollection();

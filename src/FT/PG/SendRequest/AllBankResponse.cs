@@ -403,7 +403,7 @@ namespace FT.PG.SendRequest
                     // here call the limit allocation code and divert the fund
                     RMSComp.clsPGFundAllocation objFund = new RMSComp.clsPGFundAllocation();
                     string strTrackingNo = objFund.UniqueRefrenceNo(strPGConnection);
-                    objFund.FundWithdrawal(strTrackingNo, strManagerId, strODINConnection, strPGConnection,
+                    objFund.FundWithdrawal(strTrackingNo, strManagerId, strAuthConn, strPGConnection,
                         strWAConnection, strCustomerId, strODINDBName, ProductTypeForInternalTrasfer, ProductTypeForInternalTrasfer, bankresponse.Amount, PGWriteQueuePath, 0, "");
 
                     return "Transaction Completed Successfully \r\n" + bankresponse.ResponseMessage;

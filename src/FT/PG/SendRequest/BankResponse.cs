@@ -455,7 +455,7 @@ namespace FT.PG.SendRequest
 										strResponseMessage="Transaction Failed";
 									}
 									//Get Bank Reference Number
-									strResponseMessage=strTemp[7];
+									strBankRefNo=strTemp[7];
 									
 								}
 								else
