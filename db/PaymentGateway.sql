@@ -159,10 +159,12 @@ CREATE TABLE tbl_MemberMaster (
 GO
 
 -- A merchant's settings for bank + product (+ member) (Merchant Details tab); password encrypted.
+-- sGroupId: the group a member login serves when XPLAZA is on (stp_GetBankMerchantAndGroupId).
 CREATE TABLE tbl_BankProductMapping (
     sBankId VARCHAR(20) NOT NULL,
     sProductId VARCHAR(20) NOT NULL,
     sMemberId VARCHAR(20) NOT NULL DEFAULT (''),
+    sGroupId VARCHAR(50) NOT NULL DEFAULT (''),
     sMerchantId VARCHAR(100) NOT NULL DEFAULT (''),
     sMerchantName VARCHAR(200) NOT NULL DEFAULT (''),
     sActive VARCHAR(1) NOT NULL DEFAULT ('0'),
@@ -196,7 +198,8 @@ CREATE TABLE tbl_MerchantAccountDetails (
 GO
 
 -- The local ODIN manager's version (10.0.0.0) with two market segments, their periodicities, and three
--- products; the banks the settings allow (HDFC and the S2S bank HDFCS2S at their BankHost services),
+-- products; the banks the settings allow (HDFC and the S2S bank HDFCS2S at their BankHost services; ICI,
+-- ATOMPG and RAZORPAY with the status services PG Reconciliation asks),
 -- the aggregators and a few vendor banks, and the direct and aggregator mappings of two banks; the S2S
 -- bank's merchant for NSE CASH.
 INSERT INTO tbl_PeriodicityMaster (nPeriodicityId, sPeriodicityName, nMarketSegmentId, sActive, sVersionNumber) VALUES (101, 'NSE Cash Daily', 1, '1', '10.0.0.0')
@@ -215,11 +218,11 @@ INSERT INTO tbl_PGMappedPeriodicity (sProductId, nPGPeriodicityId, sActive, sVer
 INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId, sActive, nBlockThirdParty, bS2SBank)
     VALUES ('HDFC', 'HDFC Bank', 'http://127.0.0.1:8089/pay/hdfc', 'http://127.0.0.1/pg/response', 1, '', 'EPI', 0, '1', 0, 0)
 INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId, sActive, nBlockThirdParty, bS2SBank)
-    VALUES ('ICI', 'ICICI Bank', 'http://127.0.0.1:8089/ici', 'http://127.0.0.1:8089/return', 0, '', 'EPI', 0, '1', 0, 0)
+    VALUES ('ICI', 'ICICI Bank', 'http://127.0.0.1:8089/pay/ici', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/ici', 'EPI', 0, '1', 0, 0)
 INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId, sActive, nBlockThirdParty, bS2SBank)
-    VALUES ('ATOMPG', 'ATOM', 'http://127.0.0.1:8089/atom', 'http://127.0.0.1:8089/return', 0, '', 'EPI', 0, '1', 0, 0)
+    VALUES ('ATOMPG', 'ATOM', 'http://127.0.0.1:8089/pay/atom', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/atom', 'EPI', 0, '1', 0, 0)
 INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId, sActive, nBlockThirdParty, bS2SBank)
-    VALUES ('RAZORPAY', 'RazorPay', 'http://127.0.0.1:8089/razorpay', 'http://127.0.0.1:8089/return', 0, '', 'EPI', 0, '1', 0, 0)
+    VALUES ('RAZORPAY', 'RazorPay', 'http://127.0.0.1:8089/razorpay/', 'http://127.0.0.1/pg/response', 1, '', 'EPI', 0, '1', 0, 0)
 INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL, sInterfaceType, nGroupId, sActive, nBlockThirdParty, bS2SBank)
     VALUES ('HDFCS2S', 'HDFC Bank S2S', 'http://127.0.0.1:8089/fcr', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/fcr', 'S2S', 3, '1', 0, 1)
 INSERT INTO tbl_PGMappingBankMaster (sMappingBankId, sMappingBankName) VALUES ('ATOMPG', 'ATOM')
@@ -1032,14 +1035,15 @@ GO
 -- Defined in earlier sections and used here: tbl_BankMaster (its rows HDFC, HDFCS2S and ICI),
 -- tbl_ProductMaster (its rows), stp_GetBankDetails, stp_GetProducts and stp_GetProductName in PG
 -- Config's; tbl_ReleaseRequest and tbl_ReleaseResponse in S2S Release Transfer's.
--- Shared with other sections, written the same way here: tbl_BankResponse, tbl_PGTransactionUpdateLog,
--- tbl_PGFundPeriodicityMapping, tbl_PGFundAllocationRequest, tbl_PGProductPeriodicity (its row) and
--- stp_GetActiveBankDetails as in PG Update Transaction's section (stp_GetActiveBankDetails reading PG
--- Config's columns: sActive '1', nBlockThirdParty); tbl_BankRequest as there plus the column
--- sHoldExpiryDate; tbl_PGFundWithdrawalRequest as in Fund Withdrawal's. Keep one copy of each.
+-- Defined here and used by later sections too (PG Update Transaction and PG Reconciliation; Load
+-- Periodicity and Fund Withdrawal): tbl_BankRequest, tbl_BankResponse, tbl_PGTransactionUpdateLog,
+-- tbl_PGFundPeriodicityMapping, tbl_PGFundAllocationRequest, tbl_PGProductPeriodicity,
+-- tbl_PGFundWithdrawalRequest and stp_GetActiveBankDetails (PG Config's columns: sActive '1',
+-- nBlockThirdParty). Keep one copy of each.
 
 -- The other banks of the sample requests (INGHOLD marks liens that expire).
-INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('KOTAK', 'Kotak Mahindra Bank')
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+    VALUES ('KOTAK', 'Kotak Mahindra Bank', 'http://127.0.0.1:8089/pay/kotak', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/kotak')
 INSERT INTO tbl_BankMaster (sBankId, sBankName) VALUES ('INGHOLD', 'ING Vysya Bank Lien')
 GO
 
@@ -1715,5 +1719,307 @@ BEGIN
     WHERE sTxnRefNo = @sTxnRefNo AND sClientId = @sClientId AND sStatus = 'P'
     IF @@ROWCOUNT = 0
         RAISERROR('No pending fund withdrawal request %s of client %s', 16, 1, @sTxnRefNo, @sClientId)
+END
+GO
+
+-- PG Update Transaction and PG Reconciliation (frmPGUpdateTransaction, frmPGReconcilation, and the
+-- shared classes they drive: AllBankResponse, PGCommonMethods, PGDeposit).
+-- Defined in earlier sections and used here: tbl_BankMaster (bReconciliation marks the banks the
+-- reconciliation timer works on; the status services are on the local bank stand-in, stubs/BankHost),
+-- tbl_BankProductMapping (sGroupId for XPLAZA), stp_GetBankDetails, stp_GetBankProductMappingDetails and
+-- stp_GetMappedPGPeriodicity (tbl_PGMappedPeriodicity, as the PG Config Product tab maps them) in PG
+-- Config's; tbl_BankRequest, tbl_BankResponse, tbl_PGTransactionUpdateLog, tbl_PGFundPeriodicityMapping,
+-- tbl_PGFundAllocationRequest and stp_GetActiveBankDetails in PG views'.
+
+-- The banks the reconciliation timer works on, as one quoted list: 'HDFCS2S','ICI'.
+CREATE PROCEDURE stp_GetReconcileBankDetails
+AS
+BEGIN
+    SET NOCOUNT ON
+    DECLARE @sBanks VARCHAR(2000)
+    DECLARE @sBankId VARCHAR(50)
+    SET @sBanks = ''
+    SET @sBankId = ''
+    WHILE EXISTS (SELECT 1 FROM tbl_BankMaster WHERE bReconciliation = 1 AND sActive = '1' AND sBankId > @sBankId)
+    BEGIN
+        SELECT @sBankId = MIN(sBankId) FROM tbl_BankMaster WHERE bReconciliation = 1 AND sActive = '1' AND sBankId > @sBankId
+        SET @sBanks = @sBanks + CASE WHEN @sBanks = '' THEN '' ELSE ',' END + '''' + @sBankId + ''''
+    END
+    SELECT @sBanks
+END
+GO
+
+-- Pending transactions: FAILED when the bank has confirmed nothing yet, INCOMPLETE when it confirmed
+-- the payment but the funds were not credited. A transaction drops out once flagged (Y, I, P) or
+-- credited (a periodicity mapping or an allocation other than a release's withdrawal). Dates "MM/dd/yyyy" (whole days) or '' for all; '' for every type, bank and user; only
+-- transactions at least @EligibleSeconds old. @Flag is not used.
+CREATE PROCEDURE stp_GetPGIncompleteTransactions
+    @FromDate VARCHAR(30),
+    @ToDate VARCHAR(30),
+    @Flag VARCHAR(10),
+    @TransType VARCHAR(20),
+    @BankId VARCHAR(50),
+    @UserId VARCHAR(50),
+    @EligibleSeconds INT
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT r.sTransType, r.sFromCustId, r.nTxnRefNo, r.nAmount, r.sCurrency, r.sBankId, r.sProductType,
+        CAST(CASE WHEN EXISTS (SELECT 1 FROM tbl_BankResponse s WHERE s.nTxnRefNo = r.nTxnRefNo AND s.nResponseStatus = 0)
+            THEN 'INCOMPLETE' ELSE 'FAILED' END AS VARCHAR(10)) AS sStatus,
+        CONVERT(VARCHAR(10), r.dtDateTime, 111) + ' ' + CONVERT(VARCHAR(8), r.dtDateTime, 108) AS sDateTime,
+        r.sManagerId, r.sMerchantId, r.sFromAccNo, r.sAccCustId, r.sProductId, r.sGroupId, r.sSubMerchantId,
+        r.sIOBTokenId, r.sBankRefNo
+    FROM tbl_BankRequest r
+    WHERE r.sFlag = 'N'
+        AND NOT EXISTS (SELECT 1 FROM tbl_PGFundPeriodicityMapping m WHERE m.nTxnRefNo = r.nTxnRefNo)
+        AND NOT EXISTS (SELECT 1 FROM tbl_PGFundAllocationRequest a WHERE a.nTxnRefNo = r.nTxnRefNo AND a.nTransactionType <> 2)
+        AND (@FromDate = '' OR r.dtDateTime >= CONVERT(DATETIME, @FromDate, 101))
+        AND (@ToDate = '' OR r.dtDateTime < DATEADD(DAY, 1, CONVERT(DATETIME, @ToDate, 101)))
+        AND (@TransType = '' OR r.sTransType = @TransType)
+        AND (@BankId = '' OR r.sBankId = @BankId)
+        AND (@UserId = '' OR r.sFromCustId = @UserId)
+        AND DATEDIFF(SECOND, r.dtDateTime, GETDATE()) >= @EligibleSeconds
+    ORDER BY r.dtDateTime, r.nTxnRefNo
+END
+GO
+
+-- One request (AllBankResponse; the Razorpay order id for the reconciliation). @sInterfaceType is not used.
+CREATE PROCEDURE stp_GetBankRequestDetails
+    @sBankId VARCHAR(50),
+    @nTxnRefNo VARCHAR(50),
+    @sInterfaceType VARCHAR(10) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT nTxnRefNo, sFromCustId, sMerchantId, sCurrency, nAmount,
+        CONVERT(VARCHAR(10), dtDateTime, 111) + ' ' + CONVERT(VARCHAR(8), dtDateTime, 108) AS sDateTime,
+        sFromAccNo, sProductId, sGroupId, sUPIID, sUPIOrderID, sToAccNo, sDescription
+    FROM tbl_BankRequest WHERE sBankId = @sBankId AND nTxnRefNo = @nTxnRefNo
+END
+GO
+
+-- The client (login id), product, amount and group of a transaction (shapes read by SendToManager
+-- and AllBankResponse).
+CREATE PROCEDURE stp_PGGetTransactionDetail
+    @nTxnRefNo VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sProductId, sFromCustId AS sLoginId, nAmount, sGroupId FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo
+END
+GO
+
+CREATE PROCEDURE stp_GetTransactionDetail1
+    @nTxnRefNo VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sGroupId, sProductId, sFromCustId AS sLoginId, nAmount FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo
+END
+GO
+
+CREATE PROCEDURE stp_GetManagerIPAndProductType
+    @nTxnRefNo VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sManagerId, sProductType FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo
+END
+GO
+
+CREATE PROCEDURE stp_PGUpdateBankRequestFlag
+    @nTxnRefNo VARCHAR(50),
+    @sFlag VARCHAR(1)
+AS
+BEGIN
+    UPDATE tbl_BankRequest SET sFlag = @sFlag WHERE nTxnRefNo = @nTxnRefNo
+END
+GO
+
+CREATE PROCEDURE stp_InsertBankResponse
+    @sInterfaceType VARCHAR(10),
+    @nTxnRefNo VARCHAR(50),
+    @nResponseStatus INT,
+    @sFromCustId VARCHAR(50),
+    @sToCustId VARCHAR(50),
+    @sCurrency VARCHAR(10),
+    @nOrderAmount DECIMAL(18,2),
+    @nPGCharge DECIMAL(18,2),
+    @sSuccessFlag VARCHAR(1),
+    @sFailureFlag VARCHAR(1),
+    @sDateTime VARCHAR(30),
+    @sBankRefNo VARCHAR(100),
+    @sResponseDescription VARCHAR(500),
+    @sBankId VARCHAR(50),
+    @sFromAccNo VARCHAR(50),
+    @sGroupId VARCHAR(50),
+    @sINBRefNo VARCHAR(100) = ''
+AS
+BEGIN
+    INSERT INTO tbl_BankResponse (sInterfaceType, nTxnRefNo, nResponseStatus, sFromCustId, sToCustId, sCurrency, nOrderAmount,
+        nPGCharge, sSuccessFlag, sFailureFlag, sDateTime, sBankRefNo, sResponseDescription, sBankId, sFromAccNo, sGroupId, sINBRefNo)
+    VALUES (@sInterfaceType, @nTxnRefNo, @nResponseStatus, @sFromCustId, @sToCustId, @sCurrency, @nOrderAmount,
+        @nPGCharge, @sSuccessFlag, @sFailureFlag, @sDateTime, @sBankRefNo, @sResponseDescription, @sBankId, @sFromAccNo, @sGroupId, @sINBRefNo)
+END
+GO
+
+-- shared with issue 6. The screens pass the type as FT, H or R; AllBankResponse passes no type, which
+-- is then taken from the request.
+CREATE PROCEDURE stp_InsertPGTransactionUpdateLog
+    @sUserId VARCHAR(50),
+    @nTxnRefNo VARCHAR(50),
+    @nAmount DECIMAL(18,2),
+    @sCurrency VARCHAR(10),
+    @sBankId VARCHAR(50),
+    @sManagerId VARCHAR(50),
+    @sProduct VARCHAR(50),
+    @sPID VARCHAR(50),
+    @sErrorMsg VARCHAR(1000),
+    @sStatus VARCHAR(1),
+    @sTransType VARCHAR(5) = NULL
+AS
+BEGIN
+    IF @sTransType IS NULL
+        SELECT @sTransType = CASE sTransType WHEN 'HOLD' THEN 'H' WHEN 'RELEASE' THEN 'R' ELSE 'FT' END
+        FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo
+    INSERT INTO tbl_PGTransactionUpdateLog (sUserId, nTxnRefNo, nAmount, sCurrency, sBankId, sManagerId, sProduct, sPID, sErrorMsg, sStatus, sTransType)
+    VALUES (@sUserId, @nTxnRefNo, @nAmount, @sCurrency, @sBankId, @sManagerId, @sProduct, @sPID, @sErrorMsg, @sStatus, ISNULL(@sTransType, ''))
+END
+GO
+
+CREATE PROCEDURE stp_PGInsertFundPeriodicityMapping
+    @sProductId VARCHAR(10),
+    @nPGPeriodicityId BIGINT,
+    @sDealerId VARCHAR(50),
+    @sGroupId VARCHAR(50),
+    @nCashCollateral BIGINT,
+    @nTxnRefNo VARCHAR(50),
+    @sFlag VARCHAR(1),
+    @sEnteredBy VARCHAR(50),
+    @sManagerVersion VARCHAR(20)
+AS
+BEGIN
+    INSERT INTO tbl_PGFundPeriodicityMapping (sProductId, nPGPeriodicityId, sDealerId, sGroupId, nCashCollateral, nTxnRefNo, sFlag, sEnteredBy, sManagerVersion)
+    VALUES (@sProductId, @nPGPeriodicityId, @sDealerId, @sGroupId, @nCashCollateral, @nTxnRefNo, @sFlag, @sEnteredBy, @sManagerVersion)
+END
+GO
+
+CREATE PROCEDURE stp_PGInsertFundAllocationRequest
+    @nTransactionType INT,
+    @sAccountId VARCHAR(50),
+    @nAmount DECIMAL(18,2),
+    @nTxnRefNo VARCHAR(50),
+    @sSource VARCHAR(10),
+    @sEnteredBy VARCHAR(50),
+    @sGroupId VARCHAR(50)
+AS
+BEGIN
+    INSERT INTO tbl_PGFundAllocationRequest (nTransactionType, sAccountId, nAmount, nTxnRefNo, sSource, sEnteredBy, sGroupId)
+    VALUES (@nTransactionType, @sAccountId, @nAmount, @nTxnRefNo, @sSource, @sEnteredBy, @sGroupId)
+END
+GO
+
+-- Rollback: the transaction's fund allocation and periodicity mappings.
+CREATE PROCEDURE stp_PGDeleteFundAllocation
+    @nTxnRefNo VARCHAR(50)
+AS
+BEGIN
+    DELETE FROM tbl_PGFundAllocationRequest WHERE nTxnRefNo = @nTxnRefNo
+    DELETE FROM tbl_PGFundPeriodicityMapping WHERE nTxnRefNo = @nTxnRefNo
+END
+GO
+
+-- shared with issue 8. The member's login and password for a bank and product (@sGroupId only when
+-- XPLAZA is on).
+CREATE PROCEDURE stp_GetBankMerchantAndGroupId
+    @sBankId VARCHAR(50),
+    @sProductId VARCHAR(10),
+    @sGroupId VARCHAR(50) = ''
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sMemberLoginId, sMemberPassword, sMerchantId, sGroupId FROM tbl_BankProductMapping
+    WHERE sBankId = @sBankId AND sProductId = @sProductId AND (@sGroupId = '' OR sGroupId = @sGroupId) AND sActive = '1'
+END
+GO
+
+-- The other banks PG Reconciliation asks for a transaction's status, at their status services on the
+-- local bank stand-in (HDFC, HDFCS2S, ICI, ATOMPG and RAZORPAY are PG Config's rows, KOTAK the PG
+-- views'; Razorpay's API address is the Razorpay SDK's setting).
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('CBIHOLD', 'Central Bank of India Lien', 'http://127.0.0.1:8089/pay/cbi', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/cbi')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('TechView1', 'TechProcess', 'http://127.0.0.1:8089/pay/tpsl', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/tpsl')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('CITI', 'Citibank', 'http://127.0.0.1:8089/pay/citi', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/citi')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('YES', 'YES Bank', 'http://127.0.0.1:8089/pay/yes', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/yes')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('TMB', 'Tamilnad Mercantile Bank', 'http://127.0.0.1:8089/pay/tmb', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/tmb')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('UPIHDFC', 'HDFC Bank UPI', 'http://127.0.0.1:8089/pay/upihdfc', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/upihdfc')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('FED', 'Federal Bank', 'http://127.0.0.1:8089/pay/fed', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/fed')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('PNBDIRECT', 'Punjab National Bank', 'http://127.0.0.1:8089/pay/pnb', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/pnb')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('PAYTM', 'Paytm', 'http://127.0.0.1:8089/pay/paytm', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/paytm')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('PAYU', 'PayU', 'http://127.0.0.1:8089/pay/payu', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/payu')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('IOB', 'Indian Overseas Bank', 'http://127.0.0.1:8089/pay/iob', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/iob')
+GO
+INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
+VALUES ('UTI', 'Axis Bank', 'http://127.0.0.1:8089/pay/axis', 'http://127.0.0.1/pg/response', 1, 'http://127.0.0.1:8089/verify/axis')
+GO
+
+-- The local merchant's credentials with the banks that need them for a status request (product 1).
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sActive, sMemberLoginId) VALUES ('ATOMPG', '1', 'MER1', 'Local merchant', '1', 'ATOMMER1')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sActive, sMemberLoginId, sMemberPassword) VALUES ('TechView1', '1', 'MER1', 'Local merchant', '1', 'TPSLUSER', 'oawQPCVZk96RmQXcH9fMjA==')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sActive, sATOMRequestHASHKey, sATOMResponseHASHKey) VALUES ('UPIHDFC', '1', 'MER1', 'Local merchant', '1', 'localupihdfcreq1', 'localupihdfcres1')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sActive, sMemberLoginId, sMemberPassword) VALUES ('RAZORPAY', '1', 'MER1', 'Local merchant', '1', 'rzp_test_local', '2Jpo8/G9dM3hRsdj8uSCITu68/jMqgPe')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sActive, sMemberPassword) VALUES ('PAYTM', '1', 'MER1', 'Local merchant', '1', 'nBem4BhRIIYuquA0xh0LNqcWnYCdKJHc')
+GO
+INSERT INTO tbl_BankProductMapping (sBankId, sProductId, sMerchantId, sMerchantName, sActive, sMemberLoginId, sATOMRequestHASHKey) VALUES ('PAYU', '1', 'MER1', 'Local merchant', '1', 'PAYUKEY1', 'localpayusalt001')
+GO
+
+-- CITI: the trace number sent with the request, kept as the request's bank reference.
+CREATE PROCEDURE stp_PGFetchCITITraceNumber
+    @nTxnRefNo VARCHAR(50),
+    @sBankId VARCHAR(50)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT sBankRefNo FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo AND sBankId = @sBankId
+END
+GO
+
+-- CBI lien: the bank's internet banking reference of the client's latest request that day ("MM/dd/yyyy").
+CREATE PROCEDURE stp_PGGetINBRefNo
+    @sClientId VARCHAR(50),
+    @sGroupId VARCHAR(50),
+    @sBankId VARCHAR(50),
+    @sDate VARCHAR(10)
+AS
+BEGIN
+    SET NOCOUNT ON
+    SELECT TOP 1 sBankRefNo FROM tbl_BankRequest
+    WHERE sFromCustId = @sClientId AND sGroupId = @sGroupId AND sBankId = @sBankId AND CONVERT(VARCHAR(10), dtDateTime, 101) = @sDate
+    ORDER BY dtDateTime DESC
 END
 GO
