@@ -254,9 +254,13 @@ namespace PaymentGW_Admin
 
                     objResult = df.ExecuteScalar(stSql, ref rowCount, ref stError);
 
-                    // A database whose version query returns null is skipped and gets no
-                    // periodicity list. The key is the connection string, so each database is
-                    // queried at most once here.
+                    // A database whose version query returns null is skipped, with its error in the
+                    // log, and gets no periodicity list. The key is the connection string, so each
+                    // database is queried at most once here.
+                    if (objResult == null)
+                    {
+                        AddLogToList("Cannot connect to " + Convert.ToString(item.Key) + " :: " + stError);
+                    }
                     if (objResult != null && !dicRelatedManagerVersions.Contains(Convert.ToString(item.Value)))
                     {
                         dicRelatedManagerVersions.Add(Convert.ToString(item.Value), objResult.ToString());

@@ -70,8 +70,9 @@ namespace PGAdmin.Tests
                     }
                     Assert.StartsWith("Are you sure you want to load periodicities.", objBoxes.Texts[1]);
                     Assert.Contains("User Manager version for 127.0.0.1@|@OdinManager is 10.0.0.0", txtLog.Text);
-                    // The refused manager reports no version and is left out (the log gives it no line).
+                    // The refused manager reports no version, gets its message and is left out.
                     Assert.DoesNotContain("NoSuchOdinDb is", txtLog.Text);
+                    Assert.Contains("Cannot connect to 127.0.0.1@|@NoSuchOdinDb :: ", txtLog.Text);
                     Assert.Contains("8 Periodicities copied for 10.0.0.0", txtLog.Text);
                     Assert.True(FormDriver.Get<Button>(frmScreen, "cmdLoadPeriodicity").Enabled);
                     Assert.Equal(new[] { "1|NSE Cash Daily|1|1", "2|NSE Cash Expiry|1|1", "4|NSE F&O Daily|2|1", "8|NSE F&O Expiry|2|1",
