@@ -6,6 +6,8 @@ cd "$(dirname "$0")"
 dotnet build -v q PGAdmin.csproj
 dotnet build -v q stubs/SqlServer/SqlServer.csproj
 dotnet build -v q stubs/BankHost/BankHost.csproj
+# The screens are laid out in Tahoma: fontconfig is shown fonts-wine's copy (README's install command).
+if ! fc-list | grep -qi tahoma; then mkdir -p /usr/local/share/fonts && ln -sf /usr/share/wine/fonts/tahoma*.ttf /usr/local/share/fonts/ && fc-cache -f >/dev/null; fi
 export LANG=C.UTF-8
 export MONO_MESSAGING_PROVIDER=Mono.Messaging.RabbitMQ.RabbitMQMessagingProvider,Mono.Messaging.RabbitMQ
 rabbitmqctl -q status >/dev/null 2>&1 || (rabbitmq-server >/tmp/rabbitmq.log 2>&1 &)

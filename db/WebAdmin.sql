@@ -165,6 +165,9 @@ AS
 BEGIN
     SET NOCOUNT ON
     SELECT sDealerId FROM tbl_OdinManagerSettings WHERE sManagerIP = @sManagerIP
+END
+GO
+
 -- PG Config (frmPGConfiguration): its captions and periodicity display setting, and the web admin's
 -- bank master that the Bank Mapping tab looks banks up in.
 INSERT INTO tbl_ApplicationConfig (sParamName, sParamValue) VALUES ('PG_PERIODICITY_INCLUDES_PERIODICITYID', 'ON')

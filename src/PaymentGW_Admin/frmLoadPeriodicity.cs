@@ -124,6 +124,10 @@ namespace PaymentGW_Admin
                 AddLogToList("****************************************************************************************************************************************");
                 AddLogToList("Starting...");
 
+                // Each load starts from empty, so settings and periodicities are read again.
+                dicConnStrings.Clear();
+                dicRelatedManagerVersions.Clear();
+                dsOdinPeriodicities.Tables.Clear();
                 objLogWriter.WriteLog("frmLoadPeriodicity", "bgw_DoWork", "Calling LoadManagerConnectionStringDetails() at " + DateTime.Now.ToString());
                 // Every later step is reached through this call, so the whole load runs on the
                 // worker thread.

@@ -93,6 +93,12 @@ namespace PGAdmin.Tests
             AssertAllocation(dicMessages["INE002A01018"], 9201, "DPHOLD2", "IN301549", 10);
             AssertAllocation(dicMessages["INE009A01021"], 9202, "DPHOLD2", "20000002", 20);
             AssertAllocation(dicMessages["INE040A01034"], 9203, "DPHOLD2", "20000002", 30);
+            // The manager's dealer lookup each message made is only its query: run again, it inserts and fails nothing.
+            using (SqlConnection conWebAdmin = new SqlConnection(GenericConfigManager.WEBADMIN_CONN_STRING))
+            {
+                conWebAdmin.Open();
+                new SqlCommand("EXEC stp_GetManagerDealerID '127.0.0.1'", conWebAdmin).ExecuteNonQuery();
+            }
 
             string strDP = GenericConfigManager.DPGATEWAY_CONN_STRING;
             Assert.Equal("1 0 HDFCDP9201 HOLD RESPONSE SUCCESS 0", Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sBankRefNo + ' ' + sResponseMsg + ' ' + sRespCode FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9201'"));
@@ -104,25 +110,28 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
-        public void CompleteReleasesFailedHdfcReleasesAtTheDPAndLogsUnmappedClients()
+        public void CompleteReleasesFailedReleasesFromTheHoldingsAndLogsUnmappedClients()
         {
             MapClient("DPREL3", "IN301549", 30000003);
             AddTransaction("9301", "R", "DPREL3", "HDFC", "INE467B01029", 5, 1, "30000003");
             AddTransaction("9302", "R", "DPREL3X", "HDFC", "INE467B01029", 6, 1, "30000099");
+            AddTransaction("9303", "R", "DPREL3", "SBI", "INE002A01018", 9, 1, "30000003");
             string strDP = GenericConfigManager.DPGATEWAY_CONN_STRING;
             Exec(strDP, "EXEC stp_UpdateHoldingView 'DPREL3', 'GRP1', 'HDFC', '30000003', 'IN301549', 'INE467B01029', 50");
+            Exec(strDP, "EXEC stp_UpdateHoldingView 'DPREL3', 'GRP1', 'SBI', '30000003', 'IN301549', 'INE002A01018', 100");
             frmMain objMain;
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmDPUpdateTransaction frmScreen = FormDriver.Open<frmDPUpdateTransaction>(out objMain, "mnuDPUpdateTransaction_Click");
                 View(frmScreen, "RELEASE", "");
-                Tick(frmScreen, "9301", "9302");
+                Tick(frmScreen, "9301", "9302", "9303");
                 FormDriver.Call(frmScreen, "btnCompleteTrans_Click");
                 Assert.Contains("Transaction completed Successfully", objBoxes.Texts);
                 objMain.Close();
             }
 
             Assert.Equal(45, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPREL3' AND sISINNo = 'INE467B01029'"));
+            Assert.Equal(91, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPREL3' AND sISINNo = 'INE002A01018'"));
             Assert.Equal("2 0 RELEASE RESPONSE SUCCESS", Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sResponseMsg FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9301'"));
             Assert.Equal("Y N", Scalar(strDP, "SELECT MAX(CASE WHEN sDPTxnRefNo = '9301' THEN sResponseStatus END) + ' ' + MAX(CASE WHEN sDPTxnRefNo = '9302' THEN sResponseStatus END) FROM tbl_DPTransaction"));
             Assert.Equal("Transaction completed successfully S R", LastLog("DPREL3"));

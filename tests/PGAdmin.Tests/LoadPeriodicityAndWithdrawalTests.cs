@@ -81,6 +81,19 @@ namespace PGAdmin.Tests
                     Assert.Equal(new[] { "999" }, Query(strPGConn, "SELECT nPeriodicityId FROM tbl_PeriodicityMaster WHERE sVersionNumber = '9.1.0.5'"));
                     // Product 1's segment (1) maps it to that segment's new periodicities; its old one is gone.
                     Assert.Equal(new[] { "1", "2" }, Query(strPGConn, "SELECT nPGPeriodicityId FROM tbl_PGMappedPeriodicity WHERE sProductId = '1' AND sVersionNumber = '10.0.0.0' ORDER BY nPGPeriodicityId"));
+
+                    // A second load on the same screen reads the settings and the manager's list again.
+                    Query(strOdinConn, "DELETE FROM tbl_MarketSegmentPeriodicity WHERE nMarketSegmentId = 5");
+                    txtLog.Text = "";
+                    FormDriver.Call(frmScreen, "cmdLoadPeriodicity_Click");
+                    dtUntil = DateTime.Now.AddSeconds(60);
+                    while (!txtLog.Text.Contains("Loading of periodicities completed") && DateTime.Now < dtUntil)
+                    {
+                        Application.DoEvents();
+                        Thread.Sleep(20);
+                    }
+                    Assert.DoesNotContain("ignored", txtLog.Text);
+                    Assert.Equal(6, Query(strPGConn, "SELECT nPeriodicityId FROM tbl_PeriodicityMaster WHERE sVersionNumber = '10.0.0.0'").Count);
                 }
                 finally
                 {

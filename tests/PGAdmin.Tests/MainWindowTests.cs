@@ -1,5 +1,10 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
+using Microsoft.CSharp;
 using FT.GenericBL;
 using PaymentGateway.PGAdmin;
 using Xunit;
@@ -53,6 +58,60 @@ namespace PGAdmin.Tests
                 Assert.Single(objMain.MdiChildren.Where(f => f.GetType().Name == strScreen));
                 FormDriver.Set(objMain, "onClose", true);
             }
+        }
+
+        /// <summary>
+        /// File > Exit ends the program once it has written to a queue: a child process runs the
+        /// program's Main, writes a message through the program's queue writer, then exits.
+        /// </summary>
+        [Fact]
+        public void ExitEndsTheProgramOnceItHasWrittenToAQueue()
+        {
+            string strExe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ExitAfterQueueWrite.exe");
+            CompilerParameters cpExe = new CompilerParameters(new[] { "System.dll", "System.Windows.Forms.dll", typeof(frmMain).Assembly.Location }, strExe);
+            cpExe.GenerateExecutable = true;
+            CompilerResults crExe = new CSharpCodeProvider().CompileAssemblyFromSource(cpExe, @"
+using System.Reflection;
+using System.Windows.Forms;
+public static class ExitAfterQueueWrite
+{
+    [System.STAThread]
+    public static void Main()
+    {
+        Timer tmrExit = new Timer();
+        tmrExit.Interval = 500;
+        tmrExit.Tick += delegate
+        {
+            tmrExit.Stop();
+            new MSMQHandler.OrdrEQueuewriter(@"".\private$\pgadminexit"", MSMQHandler.MessageFormat.Binary).WriteMessage(new byte[] { 1 });
+            foreach (Form frmOpen in Application.OpenForms)
+            {
+                if (frmOpen is PaymentGateway.PGAdmin.frmMain)
+                {
+                    // What File > Exit does on Yes.
+                    frmOpen.GetType().GetField(""onClose"", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(frmOpen, true);
+                    frmOpen.Close();
+                    break;
+                }
+            }
+        };
+        tmrExit.Start();
+        PaymentGateway.PGAdmin.Program.Main();
+    }
+}");
+            Assert.Empty(crExe.Errors);
+            File.Copy(AppDomain.CurrentDomain.SetupInformation.ConfigurationFile, strExe + ".config", true);
+
+            using (Process prcProgram = Process.Start(new ProcessStartInfo("mono", "\"" + strExe + "\"") { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory }))
+            {
+                bool blnEnded = prcProgram.WaitForExit(60000);
+                if (!blnEnded)
+                {
+                    prcProgram.Kill();
+                }
+                Assert.True(blnEnded);
+            }
+            new System.Messaging.MessageQueue(@".\private$\pgadminexit").Purge();
         }
 
         [Fact]

@@ -228,6 +228,8 @@ namespace PGAdmin.Tests
                 DateTimePicker dpFrom = FormDriver.Get<DateTimePicker>(frmScreen, "dpFromDate");
                 DateTimePicker dpTo = FormDriver.Get<DateTimePicker>(frmScreen, "dpUptoDate");
                 FormDriver.Get<TextBox>(frmScreen, "txtUserId").Text = "CLIENT1";
+                FormDriver.Call(frmScreen, "btnView_Click");
+                Assert.NotEqual("From Date should not be greater than To Date", objBoxes.Last);
                 dpFrom.Value = DateTime.Now.AddDays(-1);
                 dpTo.Value = DateTime.Now;
                 FormDriver.Call(frmScreen, "btnView_Click");

@@ -226,6 +226,8 @@ namespace PGAdmin.Tests
             {
                 frmPGFailedTransactionLogs frmScreen = FormDriver.Open<frmPGFailedTransactionLogs>(out objMain, "mnuPGFailedTransReport_Click");
                 FormDriver.Get<RadioButton>(frmScreen, "rdbtnByDate").Checked = true;
+                FormDriver.Call(frmScreen, "btnView_Click");
+                Assert.DoesNotContain("From Date should not be greater than To Date", objBoxes.Texts);
                 SetDates(frmScreen, "dpFromDate", "dpUptoDate", dtDay, dtDay);
                 FormDriver.Get<ComboBox>(frmScreen, "cmbTransType").SelectedIndex = 1;
                 FormDriver.Call(frmScreen, "btnView_Click");

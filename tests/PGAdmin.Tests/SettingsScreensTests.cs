@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using FT.GenericBL;
@@ -25,8 +26,9 @@ namespace PGAdmin.Tests
             using (new MessageBoxes())
             {
                 frmAbout frmScreen = FormDriver.Open<frmAbout>(out objMain, "frmAbout_Click");
-                Assert.StartsWith("Version : " + PGConfigManager.PG_PGAdminVersion + "\r\n\r\n" + DateTime.Now.ToString("dd-MMM-yyyy"),
-                    FormDriver.Get<Label>(frmScreen, "lblVersionDetails").Text);
+                Label lblVersion = FormDriver.Get<Label>(frmScreen, "lblVersionDetails");
+                Assert.StartsWith("Version : " + PGConfigManager.PG_PGAdminVersion + "\r\n\r\n" + DateTime.Now.ToString("dd-MMM-yyyy"), lblVersion.Text);
+                Assert.InRange(lblVersion.GetPreferredSize(new System.Drawing.Size(lblVersion.Width, 0)).Height, 1, lblVersion.Height);
                 objMain.Close();
             }
         }
@@ -62,6 +64,7 @@ namespace PGAdmin.Tests
                     "", "", "0", "3", "10", "30", "q", "Logs", "1", "1", "-10001", "13000", "1", "3", "GRP3", "");
                 frmOdinManagerDetails frmScreen = FormDriver.Open<frmOdinManagerDetails>(out objMain, "menuODINMangSetting_Click");
                 DataGridView dgvManagers = FormDriver.Get<DataGridView>(frmScreen, "dgvOdinManager");
+                Assert.Equal(new object[] { "View", "Edit", "Delete" }, new[] { 0, 1, 2 }.Select(i => dgvManagers.Rows[0].Cells[i].FormattedValue));
                 dgvManagers.Sort(dgvManagers.Columns["Manager IP"], System.ComponentModel.ListSortDirection.Descending);
                 int iRow = ManagerRow(dgvManagers, "127.0.0.1");
                 Assert.Equal(0, iRow);

@@ -9,6 +9,9 @@ namespace PaymentGateway.PGAdmin
         public static void Main()
         {
             Application.Run(new frmMain());
+            // The queue provider's connection threads are foreground threads, so the process is
+            // ended once the main window has closed.
+            Environment.Exit(0);
         }
     }
 }

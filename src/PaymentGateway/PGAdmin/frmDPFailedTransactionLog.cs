@@ -80,6 +80,8 @@ namespace PaymentGateway.PGAdmin
             // Required for Windows Form Designer support
             //
             InitializeComponent();
+            // The designer creates the To picker first, so both open with the From picker's value.
+            dpUptoDate.Value = dpFromDate.Value;
         }
         #endregion
         #region Form Methods

@@ -613,7 +613,14 @@ namespace PaymentGateway.PGAdmin
                                     iRetValTmp = 0;
                                     strErrMsgTmp = "";
 
-                                    RunQuery(strDPConnection, strQueryTmp, ref iRetValTmp, ref strErrMsgTmp, strUserIdTmp, strGroupId, objDPResponse.DPBankId.Trim(), objDPResponse.ClientId, objDPResponse.DPBenificiaryId, dtHoldings.Rows[idr]["ISIN"].ToString().Trim(), dtHoldings.Rows[idr]["QtyReceived"]);
+                                    // As in AllDPResponse, a release adds to the holdings for PNB
+                                    // and deducts from them for every other DP.
+                                    int iQtyTmp = Convert.ToInt32(dtHoldings.Rows[idr]["QtyReceived"]);
+                                    if (objDPResponse.DPBankId.Trim() != "PNB")
+                                    {
+                                        iQtyTmp = -1 * iQtyTmp;
+                                    }
+                                    RunQuery(strDPConnection, strQueryTmp, ref iRetValTmp, ref strErrMsgTmp, strUserIdTmp, strGroupId, objDPResponse.DPBankId.Trim(), objDPResponse.ClientId, objDPResponse.DPBenificiaryId, dtHoldings.Rows[idr]["ISIN"].ToString().Trim(), iQtyTmp);
                                     dfDPResp1.CloseConnection();
                                     if (iRetValTmp != 0)
                                     {

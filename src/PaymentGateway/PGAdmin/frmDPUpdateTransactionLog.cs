@@ -48,6 +48,8 @@ namespace PaymentGateway.PGAdmin
         public frmDPUpdateTransactionLog()
         {
             InitializeComponent();
+            // The designer creates the To picker first, so both open with the From picker's value.
+            dpUptoDate.Value = dpFromDate.Value;
         }
         private void frmDPUpdateTransactionLog_Load(object sender, System.EventArgs e)
         {

@@ -339,6 +339,14 @@ namespace PaymentGateway.PGAdmin
                 // The table is bound even when the query failed, so the grid is left empty and the
                 // column indexing below still finds all 32 columns.
                 this.dgvOdinManager.DataSource = OMTable;
+                // Mono's link cells don't take their column's UseColumnTextForLinkValue, so each
+                // row's View, Edit and Delete cells are given their column's text.
+                foreach (DataGridViewRow dgvrOM in this.dgvOdinManager.Rows)
+                {
+                    dgvrOM.Cells[0].Value = this.View.Text;
+                    dgvrOM.Cells[1].Value = this.Edit.Text;
+                    dgvrOM.Cells[2].Value = this.Delete.Text;
+                }
                 // This is 0 after a failed query and stays -1 until the first load finishes.
                 iDataTableRowsCount = OMTable.Rows.Count;
 

@@ -55,6 +55,8 @@ namespace PaymentGateway.PGAdmin
         public frmPGFailedTransactionLogs()
         {
             InitializeComponent();
+            // The designer creates the To picker first, so both open with the From picker's value.
+            dpUptoDate.Value = dpFromDate.Value;
         }
 
         #region Events

@@ -63,6 +63,8 @@ namespace PaymentGateway.PGAdmin
         public frmPGUpdateTransaction()
         {
             InitializeComponent();
+            // The designer creates the To picker first, so both open with the From picker's value.
+            dpUptoDate.Value = dpFromDate.Value;
         }
 
         /// <summary>
