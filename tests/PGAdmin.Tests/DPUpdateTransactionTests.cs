@@ -93,7 +93,8 @@ namespace PGAdmin.Tests
             AssertAllocation(dicMessages["INE002A01018"], 9201, "DPHOLD2", "IN301549", 10);
             AssertAllocation(dicMessages["INE009A01021"], 9202, "DPHOLD2", "20000002", 20);
             AssertAllocation(dicMessages["INE040A01034"], 9203, "DPHOLD2", "20000002", 30);
-            // The manager's dealer lookup each message made is only its query: run again, it inserts and fails nothing.
+            // The manager's dealer lookup each message made is only its query: run again, it inserts and fails nothing
+            // (ExecuteNonQuery, not Exec's ExecuteScalar, which stops reading at the first result).
             using (SqlConnection conWebAdmin = new SqlConnection(GenericConfigManager.WEBADMIN_CONN_STRING))
             {
                 conWebAdmin.Open();

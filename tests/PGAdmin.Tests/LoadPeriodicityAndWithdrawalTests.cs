@@ -40,6 +40,18 @@ namespace PGAdmin.Tests
             return lstRows;
         }
 
+        /// <summary>Clicks Load and waits up to a minute for the worker to log its end.</summary>
+        private static void Load(frmLoadPeriodicity frmScreen, TextBox txtLog)
+        {
+            FormDriver.Call(frmScreen, "cmdLoadPeriodicity_Click");
+            DateTime dtUntil = DateTime.Now.AddSeconds(60);
+            while (!txtLog.Text.Contains("Loading of periodicities completed") && DateTime.Now < dtUntil)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+        }
+
         [Fact]
         public void LoadPeriodicityReplacesEachVersionsListFromTheReachableManagers()
         {
@@ -61,13 +73,7 @@ namespace PGAdmin.Tests
                     // No to the question: nothing starts.
                     FormDriver.Call(frmScreen, "cmdLoadPeriodicity_Click");
                     Assert.Equal("", txtLog.Text);
-                    FormDriver.Call(frmScreen, "cmdLoadPeriodicity_Click");
-                    DateTime dtUntil = DateTime.Now.AddSeconds(60);
-                    while (!txtLog.Text.Contains("Loading of periodicities completed") && DateTime.Now < dtUntil)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
+                    Load(frmScreen, txtLog);
                     Assert.StartsWith("Are you sure you want to load periodicities.", objBoxes.Texts[1]);
                     Assert.Contains("User Manager version for 127.0.0.1@|@OdinManager is 10.0.0.0", txtLog.Text);
                     // The refused manager reports no version, gets its message and is left out.
@@ -85,13 +91,7 @@ namespace PGAdmin.Tests
                     // A second load on the same screen reads the settings and the manager's list again.
                     Query(strOdinConn, "DELETE FROM tbl_MarketSegmentPeriodicity WHERE nMarketSegmentId = 5");
                     txtLog.Text = "";
-                    FormDriver.Call(frmScreen, "cmdLoadPeriodicity_Click");
-                    dtUntil = DateTime.Now.AddSeconds(60);
-                    while (!txtLog.Text.Contains("Loading of periodicities completed") && DateTime.Now < dtUntil)
-                    {
-                        Application.DoEvents();
-                        Thread.Sleep(20);
-                    }
+                    Load(frmScreen, txtLog);
                     Assert.DoesNotContain("ignored", txtLog.Text);
                     Assert.Equal(6, Query(strPGConn, "SELECT nPeriodicityId FROM tbl_PeriodicityMaster WHERE sVersionNumber = '10.0.0.0'").Count);
                 }
