@@ -146,7 +146,7 @@ namespace FT.PG.OMSDepositStruct
             }        
 
             // Each stored deposit becomes one queue message, in key order; a failed write is
-            // logged and the loop goes on to the next entry.
+            // logged and its exception is passed on to the caller.
             for (int i = 0; i < slData.Count; i++)
             {
                 depositstruct = (tagDepositStruct)slData.GetByIndex(i);
@@ -269,7 +269,7 @@ namespace FT.PG.OMSDepositStruct
         }
 
         /// <summary>
-        /// Queue errors arrive as QueueWriteException and are only logged, never passed back to the
+        /// Queue errors arrive as QueueWriteException and are logged, then passed back to the
         /// caller.
         /// </summary>
         private void WriteToQueue(byte[] bapData)
@@ -297,6 +297,7 @@ namespace FT.PG.OMSDepositStruct
 
                     lwlog.WriteLog(strMessage);
                 }
+                throw;
             }       
         }       
 
