@@ -547,6 +547,7 @@ namespace FT.PG.SendRequest
                             ", '" + EscapeSqlLiteral(bankresponse.TransactionReferenceNo) + "', 'PG', ";
                         FundAllocationRequestQuery = FundAllocationRequestQuery + "'" + EscapeSqlLiteral(strAccountNo) + "', '" + EscapeSqlLiteral(strODINDBName) + "'";
                         dfOdin.ExecuteQuery(FundAllocationRequestQuery, ref iResult, ref strError);
+                        dfOdin.CloseConnection();
 
                         if (iResult != 0)
                         {
@@ -580,10 +581,10 @@ namespace FT.PG.SendRequest
 
                                 if (dsStockDeposit != null)
                                 {
-                                    if (dsStockDeposit.Tables[0].Rows.Count > 0)
+                                    if (dsStockDeposit.Tables[0].Rows.Count > 0 && mappedPeriodicityIds.TrimEnd(',') != "")
                                     {
                                         DataRow[] drCash = dsStockDeposit.Tables[0].Select("Periodicity in (" +
-                                            mappedPeriodicityIds + ")");
+                                            mappedPeriodicityIds.TrimEnd(',') + ")");
                                         if (drCash.Length > 0)
                                         {
                                             marginPledged = Convert.ToDouble(drCash[0][1]);
@@ -781,6 +782,7 @@ namespace FT.PG.SendRequest
                 DataFetcher dfUserDetails = new DataFetcher(strWAConnection);
                 DataSet dsUserDetails = new DataSet();
                 dsUserDetails = dfUserDetails.ExecuteDataSet(sqlFetchUserDetails, ref webSerivceCheckResult, ref webServiceQueryError);
+                dfUserDetails.CloseConnection();
 
                 bool isODINClient = false;
                 if (dsUserDetails.Tables.Count > 0 && dsUserDetails.Tables[0].Rows.Count > 0)
@@ -874,6 +876,7 @@ namespace FT.PG.SendRequest
                 DataFetcher dfUserDetails = new DataFetcher(strWAConnection);
                 DataSet dsUserDetails = new DataSet();
                 dsUserDetails = dfUserDetails.ExecuteDataSet(sqlFetchUserDetails, ref webSerivceCheckResult, ref webServiceQueryError);
+                dfUserDetails.CloseConnection();
 
                 bool isODINClient = false;
                 if (dsUserDetails.Tables.Count > 0 && dsUserDetails.Tables[0].Rows.Count > 0)
