@@ -5,6 +5,7 @@ using System.IO;
 using System.Net;
 using System.Security.Cryptography;
 using System.Text;
+using System.Threading;
 using System.Web;
 using FT.GenericBL;
 using GenericDBManipulation;
@@ -159,9 +160,10 @@ namespace FT.PG.SendRequest
 
         public long GenTranactionRefNo()
         {
+            int nRefKey = (Interlocked.Increment(ref strTranactionRefKey) & int.MaxValue) % 100000;
             string[] strTransactionRefNo = { System.DateTime.Now.Year.ToString(), System.DateTime.Now.Month.ToString(), 
                 System.DateTime.Now.Day.ToString(), System.DateTime.Now.Hour.ToString(), System.DateTime.Now.Minute.ToString(), 
-                System.DateTime.Now.Second.ToString(), (++strTranactionRefKey).ToString() };
+                System.DateTime.Now.Second.ToString(), nRefKey.ToString() };
             return long.Parse(string.Join("", strTransactionRefNo));
         }
 
