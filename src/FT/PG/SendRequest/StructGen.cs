@@ -30,7 +30,7 @@ namespace FT.PG.SendRequest
 
 			if(!strNodeEnd.StartsWith("</"))
 			{
-				strNodeEnd="</"+strNodeEnd;
+				strNodeEnd="</"+strNodeEnd.TrimStart('<');
 			}
 
 			if(!strNodeEnd.EndsWith(">"))
