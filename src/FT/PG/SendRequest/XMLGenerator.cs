@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.IO;
 using System.Text;
+using System.Security;
 using FT.GenericBL;
 using FT.PG.PaymentGatewayLog;
 
@@ -45,7 +46,9 @@ namespace FT.PG.SendRequest
 				dataStream.Write(postBytes, 0, postBytes.Length);
 				dataStream.Close();
 				
-				BinaryReader reader	= new BinaryReader(((HttpWebResponse)Request.GetResponse()).GetResponseStream());
+				using(HttpWebResponse response = (HttpWebResponse)Request.GetResponse())
+				using(BinaryReader reader	= new BinaryReader(response.GetResponseStream()))
+				{
 								
 				byte[] buffer		= null;
 				string retval		= "";
@@ -64,6 +67,7 @@ namespace FT.PG.SendRequest
 				
 
 				strResponse		= retval.Trim();
+				}
 				
 				
 			}
@@ -219,11 +223,11 @@ namespace FT.PG.SendRequest
 			try
 			{
 				strReconcileRequest = "<TPSL>" +
-					"<USER_ID>"+strUserId+"</USER_ID>"+
-					"<PASSWORD>"+strPwd+"</PASSWORD>"+
-					"<MERCHANT_ID>"+strMerchantId+"</MERCHANT_ID>"+
-					"<MERCHANT_TX_ID>"+strMerTxnNo+"</MERCHANT_TX_ID>"+
-					"<TX_DATE>"+strTxnDate+"</TX_DATE>"+
+					"<USER_ID>"+SecurityElement.Escape(strUserId)+"</USER_ID>"+
+					"<PASSWORD>"+SecurityElement.Escape(strPwd)+"</PASSWORD>"+
+					"<MERCHANT_ID>"+SecurityElement.Escape(strMerchantId)+"</MERCHANT_ID>"+
+					"<MERCHANT_TX_ID>"+SecurityElement.Escape(strMerTxnNo)+"</MERCHANT_TX_ID>"+
+					"<TX_DATE>"+SecurityElement.Escape(strTxnDate)+"</TX_DATE>"+
 					"<TPSL_TX_ID>0</TPSL_TX_ID>"+
 					"<TXN_STATUS>N</TXN_STATUS>"+
 					"</TPSL>";
