@@ -35,8 +35,8 @@ namespace PaymentGW_Admin
         private OrderedDictionary dicRelatedManagerVersions = new OrderedDictionary();
         private DataFetcher df;
         /// <summary>
-        /// Holds one table per version, named after the version. Kept on the form, so it lives
-        /// across runs of the worker.
+        /// Holds one table per version, named after the version. Kept on the form and emptied
+        /// at the start of each load.
         /// </summary>
         private DataSet dsOdinPeriodicities = new DataSet("ODIN_PERIODICITIES");
         /// <summary>
@@ -301,7 +301,7 @@ namespace PaymentGW_Admin
                 // table per version.
                 foreach (DataTable dtPeriodicity in dsOdinPeriodicities.Tables)
                 {
-                    // A table can be empty when the transform failed before adding rows. Empty
+                    // A table is empty when the transform failed. Empty
                     // tables are skipped, so their stored list is kept.
                     if (dtPeriodicity.Rows.Count > 0)
                     {
@@ -396,7 +396,7 @@ namespace PaymentGW_Admin
 
                 // The id is the primary key. Two equal ids, within one row pair or across
                 // segments, make Rows.Add throw a ConstraintException. The catch below then
-                // returns only the rows added before it.
+                // empties the table, so no rows are returned for this version.
                 dtOutput.PrimaryKey = new DataColumn[] { periodicityId };
                 
                 DataColumn marketSegmentId = null;
@@ -445,6 +445,7 @@ namespace PaymentGW_Admin
             {
                 objLogWriter.WriteLog("frmLoadPeriodicity", "TransformTableSchema", ex.Message.ToString());
                 AddLogToList("Failed in transforming table schema !!!!!!");
+                dtOutput.Clear();
             }
             return dtOutput;
         }
