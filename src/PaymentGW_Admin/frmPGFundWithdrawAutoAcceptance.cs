@@ -35,6 +35,8 @@ namespace PaymentGW_Admin
         int nSuccessCount;
         int nFailureCount;
 
+        readonly object objTickLock = new object();
+
         #endregion
 
         #region Form Events
@@ -42,9 +44,10 @@ namespace PaymentGW_Admin
         public frmPGFundWithdrawAutoAcceptance()
         {
             InitializeComponent();
-            // Timer callbacks run on thread-pool threads and write to lvMsgLog and the count
-            // labels directly. This turns off the check that would otherwise throw on those calls.
+            // Timer callbacks run on thread-pool threads; their writes to lvMsgLog and the count
+            // labels are marshalled to the UI thread. This turns off the cross-thread call check.
             Control.CheckForIllegalCrossThreadCalls = false;
+            this.FormClosed += (s, ev) => { if (tmAutoFW != null) tmAutoFW.Dispose(); };
         }
 
         private void frmPGFundWithdrawAutoAcceptance_Load(object sender, EventArgs e)
@@ -99,6 +102,11 @@ namespace PaymentGW_Admin
 
         private void AddListItem(string strMessage, int intStatus)
         {
+            if (lvMsgLog.InvokeRequired)
+            {
+                lvMsgLog.Invoke(new Action<string, int>(AddListItem), strMessage, intStatus);
+                return;
+            }
             System.Windows.Forms.ListViewItem item = new ListViewItem();
             item.Text = strMessage;
             // intStatus must be 1, 2 or 3, the keys added in the Load handler.
@@ -198,6 +206,8 @@ namespace PaymentGW_Admin
 
 
             //Instantiate Timer
+            if (tmAutoFW != null)
+                tmAutoFW.Dispose();
             tmAutoFW = new System.Threading.Timer(BeginAutoFundWithdrawal);
             //Start Timer
             tmAutoFW.Change(1000, Convert.ToInt32(PGConfigManager.AUTO_FUND_WITHDRAWAL_TIMER_INTERVAL));
@@ -215,6 +225,8 @@ namespace PaymentGW_Admin
             //Convert Thread state to timer.
             System.Threading.Timer objtimer = (System.Threading.Timer)objThreadState;
 
+            if (!Monitor.TryEnter(objTickLock))
+                return;
             try
             {
                 DataTable dt = GetPendingTransactions();
@@ -233,6 +245,21 @@ namespace PaymentGW_Admin
 
                 throw;
             }
+            finally
+            {
+                Monitor.Exit(objTickLock);
+            }
+        }
+
+        private void UpdateCountLabels()
+        {
+            if (InvokeRequired)
+            {
+                Invoke(new MethodInvoker(UpdateCountLabels));
+                return;
+            }
+            lblSuccessTransCount.Text = nSuccessCount.ToString();
+            lblFailureTransCount.Text = nFailureCount.ToString();
         }
 
         /// <summary>
@@ -329,8 +356,7 @@ namespace PaymentGW_Admin
                 AddListItem("Error occurred while processing the Transaction ->  " + strLogMessage, 3);
             }
             // The labels refresh after every row, whatever the outcome.
-            lblSuccessTransCount.Text = nSuccessCount.ToString();
-            lblFailureTransCount.Text = nFailureCount.ToString();
+            UpdateCountLabels();
         }
 
 
