@@ -402,7 +402,8 @@ namespace PaymentGateway.PGAdmin
                     this.RequestStatusFlag = "Y";
 
                     // Send the message to OMS
-                    this.SendDataToOMS(strManagerVersion);
+                    if (!this.SendDataToOMS(strManagerVersion))
+                        return "N";
 
                     strSql = "Exec stp_InsertDPOMSRequest '" + EscapeSql(strTxnRefNo) + "','" + EscapeSql(DealerId) + "','" + EscapeSql(GroupId) + "', '" + EscapeSql(DealerCode) + "', '" + EscapeSql(MGRDealerId) + "', ";
                     strSql += "'" + EscapeSql(ManagerId) + "', '" + EscapeSql(strpExchange) + "', '" + EscapeSql(strpDPBankId) + "', '" + EscapeSql(DPBenificiaryId) + "', '" + EscapeSql(ISIN) + "', " + IncrementalQuantity + ", ";
@@ -415,6 +416,7 @@ namespace PaymentGateway.PGAdmin
                 catch (Exception oException)
                 {
                     LogWriter.WriteLog("clsDPOMSRequest.cs", "DPAllocDeallocRequest", oException.ToString(), "DP");
+                    return "N";
                 }
                 finally
                 {
