@@ -263,8 +263,7 @@ namespace PaymentGateway.PGAdmin
                             strDPVendorId1 = CommonMethods.GetDPVendorGroupId(cmbDPVendor.SelectedValue.ToString());
                             // Key contents are read from disk only for the vendor value "SYNERGY"
                             // and only when both paths are filled. Otherwise the contents already
-                            // held are sent. A read failure empties both, so the update then sends
-                            // empty keys.
+                            // held are sent. A read failure empties both and stops the update.
                             if (cmbDPVendor.SelectedValue.ToString().Trim() == "SYNERGY")
                             {
                                 #region Key Upload
@@ -288,6 +287,8 @@ namespace PaymentGateway.PGAdmin
                                     txtFile1.Text = "";
                                     strPublicKeyFileContent = "";
                                     strPrivateKeyFileContent = "";
+                                    MessageBox.Show("Error occured in File upload", "DP Gateway Configuration", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                                    return;
                                 }
                                 #endregion
                             }
@@ -834,6 +835,7 @@ namespace PaymentGateway.PGAdmin
                     txtAgencyName.Text = "";
                     optBrokerActive.Checked = false;
                     optBrokerInactive.Checked = true;
+                    txtRelId.Text = "";
                 }
 
             }
