@@ -358,8 +358,9 @@ namespace PaymentGateway.PGAdmin
 			}
 			catch (Exception ex)
 			{
-				// Failures are only logged here. The user sees no message.
+				// Failures are logged here and the user is told the file was not generated.
 				objLogWriter.WriteLog("frmDPReport", "btnGenerate_Click", ex.ToString());
+				MessageBox.Show("Error In Generating File","DP Report",MessageBoxButtons.OK,MessageBoxIcon.Error );  
 			}
 			finally
 			{
