@@ -106,6 +106,8 @@ namespace PaymentGateway.PGAdmin
             catch (Exception ex)
             {
                 objLogWriter.WriteLog("frmDPReleaseUpdateLog", "btnView_Click", ex.ToString());
+                dtgrdUpdateTransactionLog.DataSource = null;
+                MessageBox.Show("Unable to retrieve the transaction log", "DP Update Transaction Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         /// <summary>
