@@ -176,13 +176,19 @@ namespace PaymentGateway.PGAdmin
 				strQuery = "EXEC stp_UpdateDisclaimer @sDisclaimer";
 				Main.cmdPGAdmin.Connection  = Main.connPGAdmin;
 				Main.cmdPGAdmin.Connection.Open();
-				Main.cmdPGAdmin.CommandText =strQuery;
-				// Clearing matters because the command is reused; without it, a repeat click would
-				// add @sDisclaimer a second time.
-				Main.cmdPGAdmin.Parameters.Clear();
-				Main.cmdPGAdmin.Parameters.Add(new SqlParameter("@sDisclaimer", strEnteredDisclaimer));
-				iRetVal = Main.cmdPGAdmin.ExecuteNonQuery();
-				Main.cmdPGAdmin.Connection.Close();
+				try
+				{
+					Main.cmdPGAdmin.CommandText =strQuery;
+					// Clearing matters because the command is reused; without it, a repeat click would
+					// add @sDisclaimer a second time.
+					Main.cmdPGAdmin.Parameters.Clear();
+					Main.cmdPGAdmin.Parameters.Add(new SqlParameter("@sDisclaimer", strEnteredDisclaimer));
+					iRetVal = Main.cmdPGAdmin.ExecuteNonQuery();
+				}
+				finally
+				{
+					Main.cmdPGAdmin.Connection.Close();
+				}
 
 				System.Windows.Forms.MessageBox.Show("Disclaimers Notification updated successfully", "PGAdmin", MessageBoxButtons.OK, MessageBoxIcon.Information);	
 				// After a successful save the box becomes read-only, and nothing on this form
