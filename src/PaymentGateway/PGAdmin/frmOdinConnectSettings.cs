@@ -298,6 +298,8 @@ namespace PaymentGateway.PGAdmin
                 strSQL = "Exec stp_InsertOCconnectiondetails @OcIp, @OcDb, @OcUid, @OcPwd";
                 Main.cmdPGAdmin.Connection = Main.connPGAdmin;
                 Main.cmdPGAdmin.Connection.Open();
+                try
+                {
                 Main.cmdPGAdmin.CommandText = strSQL;
                 // cmdPGAdmin belongs to Main, so parameters left on it are cleared before these
                 // four are added.
@@ -307,7 +309,11 @@ namespace PaymentGateway.PGAdmin
                 Main.cmdPGAdmin.Parameters.AddWithValue("@OcUid", txtOcuid.Text);
                 Main.cmdPGAdmin.Parameters.AddWithValue("@OcPwd", txtOcpwd.Text);
                 Main.cmdPGAdmin.ExecuteNonQuery();
+                }
+                finally
+                {
                 Main.cmdPGAdmin.Connection.Close();
+                }
                 // Shown only after both the test connection and the insert have succeeded.
                 MessageBox.Show("OdinConnect details successfully inserted", "PGAdmin", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
