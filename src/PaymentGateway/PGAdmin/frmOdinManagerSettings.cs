@@ -554,11 +554,17 @@ namespace PaymentGateway.PGAdmin
 				string sRecordCount = "exec stp_GetManagerDetailsCount";
 				Main.cmdPGAdmin.Connection = Main.connPGAdmin;
 				Main.cmdPGAdmin.Connection.Open();
-				Main.cmdPGAdmin.CommandText = sRecordCount;
-				// ExecuteScalar returns null when the procedure gives no rows, so the conversion
-				// below throws and ends in the catch block.
-				objValue = Main.cmdPGAdmin.ExecuteScalar();
-				Main.cmdPGAdmin.Connection.Close();
+				try
+				{
+					Main.cmdPGAdmin.CommandText = sRecordCount;
+					// ExecuteScalar returns null when the procedure gives no rows, so the conversion
+					// below throws and ends in the catch block.
+					objValue = Main.cmdPGAdmin.ExecuteScalar();
+				}
+				finally
+				{
+					Main.cmdPGAdmin.Connection.Close();
+				}
 
 				if (iRetvalue == 0) 
 				{
@@ -645,9 +651,15 @@ namespace PaymentGateway.PGAdmin
 								// call.
 								Main.cmdPGAdmin.Connection =  Main.connPGAdmin;
 								Main.cmdPGAdmin.Connection.Open();
-								Main.cmdPGAdmin.CommandText = sQuery;
-								Main.cmdPGAdmin.ExecuteNonQuery();
-								Main.cmdPGAdmin.Connection.Close();
+								try
+								{
+									Main.cmdPGAdmin.CommandText = sQuery;
+									Main.cmdPGAdmin.ExecuteNonQuery();
+								}
+								finally
+								{
+									Main.cmdPGAdmin.Connection.Close();
+								}
 								MessageBox.Show("Manager Details Inserted Successfully","PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Information);
 								break;
 							}
@@ -672,8 +684,8 @@ namespace PaymentGateway.PGAdmin
 						// IsRowSelected test, and the first appended row is the one inserted.
 						for ( int i =  irowCount ; i < dtMangerDetails.Rows.Count;i++)
 						{
-							// For a new row, the new password is checked from grid column 6, not
-							// from the text box.
+							// For a new row, the new password is checked from the text box, as
+							// the grid cell holds only a mask.
 							if (!ValidateRowData(i,true)) 
 								return;
 
@@ -712,9 +724,15 @@ namespace PaymentGateway.PGAdmin
 
 							Main.cmdPGAdmin.Connection =  Main.connPGAdmin;
 							Main.cmdPGAdmin.Connection.Open();
-							Main.cmdPGAdmin.CommandText = sQuery;
-							Main.cmdPGAdmin.ExecuteNonQuery();
-							Main.cmdPGAdmin.Connection.Close();
+							try
+							{
+								Main.cmdPGAdmin.CommandText = sQuery;
+								Main.cmdPGAdmin.ExecuteNonQuery();
+							}
+							finally
+							{
+								Main.cmdPGAdmin.Connection.Close();
+							}
 							MessageBox.Show("Manager Details inserted successfully","PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Information);
 							break;
 						}
@@ -822,13 +840,9 @@ namespace PaymentGateway.PGAdmin
 										sPassword = dsgetpwd.Tables[0].Rows[0]["sPassword"].ToString();	
 									}
 									break;
-						// For a new row the value comes from the grid cell. For an existing row it
-						// comes from the text box, since the cell holds only a mask.
-						case 6: string sNewPassword = "";
-									if (NewOrExistingRow)
-										sNewPassword = dtMangerDetails.Rows[i].ItemArray[j].ToString();
-									else
-										sNewPassword = txtNewPassword.Text;
+						// For both new and existing rows the value comes from the text box, since
+						// the cell holds only a mask.
+						case 6: string sNewPassword = txtNewPassword.Text;
 									if (!Functions.IsAlphaNumeric(sNewPassword))
 									{
 										MessageBox.Show("Please enter valid New Password","PGAdmin");
@@ -1065,9 +1079,15 @@ namespace PaymentGateway.PGAdmin
 									sQuery = "Exec stp_DeleteManagerDetails " + AddParameters(Main.cmdPGAdmin, new object[] { sManager });
 									Main.cmdPGAdmin.Connection =  Main.connPGAdmin;
 									Main.cmdPGAdmin.Connection.Open();
-									Main.cmdPGAdmin.CommandText = sQuery;
-									Main.cmdPGAdmin.ExecuteNonQuery();
-									Main.cmdPGAdmin.Connection.Close();
+									try
+									{
+										Main.cmdPGAdmin.CommandText = sQuery;
+										Main.cmdPGAdmin.ExecuteNonQuery();
+									}
+									finally
+									{
+										Main.cmdPGAdmin.Connection.Close();
+									}
 								}
 							}
 							MessageBox.Show("Your selected record is deleted successfully","PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Information);
