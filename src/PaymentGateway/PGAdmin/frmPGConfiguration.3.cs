@@ -677,10 +677,10 @@ namespace PaymentGateway.PGAdmin
                 // no row count, and that case is shown as an error.
                 int intRowsAffected = cmd.ExecuteNonQuery();
 
-                // Mapping rows are written only for these five codes. Every listed bank is sent,
+                // Mapping rows are written only for these six codes. Every listed bank is sent,
                 // with status 1 when checked and 0 when not, so unchecking a bank is stored rather
                 // than skipped.
-                if (cmbAgencyBank.SelectedValue.ToString().Trim() == "ATOMPG" || cmbAgencyBank.SelectedValue.ToString().Trim() == "BILL" || cmbAgencyBank.SelectedValue.ToString().Trim() == "TechView1" || cmbAgencyBank.SelectedValue.ToString().Trim() == "RAZORPAY" || cmbAgencyBank.SelectedValue.ToString().Trim() == "PAYTM")
+                if (cmbAgencyBank.SelectedValue.ToString().Trim() == "ATOMPG" || cmbAgencyBank.SelectedValue.ToString().Trim() == "BILL" || cmbAgencyBank.SelectedValue.ToString().Trim() == "TechView1" || cmbAgencyBank.SelectedValue.ToString().Trim() == "RAZORPAY" || cmbAgencyBank.SelectedValue.ToString().Trim() == "PAYTM" || cmbAgencyBank.SelectedValue.ToString().Trim() == "PAYU")
                 {
                     for (int i = 0; i < lvAggregatorBank.Items.Count; i++)
                     {
