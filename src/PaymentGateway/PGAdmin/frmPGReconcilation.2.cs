@@ -716,9 +716,10 @@ namespace PaymentGateway.PGAdmin
 
                     strInsErrMessage = "Error occured while inserting Bank Response";
                     InsertTransactionLog(strFromCustId, strTxnRefNo, nAmount, strCurrency, strBankId, strProductType, strManagerId, strMerchantID, strInsErrMessage, "F", "RELEASE");
+                    return;
                 }
-                // Runs whatever nResult was, so a failed insert leaves both a failure and a
-                // success log entry for the same reference.
+                // Reached only when the insert succeeded, so the flag and the success log
+                // entry are written only for a completed release.
                 UpdateBankRequestFlag(strTxnRefNo, 'Y');
 
                 InsertTransactionLog(strFromCustId, strTxnRefNo, nAmount, strCurrency, strBankId, strProductType, strManagerId, strMerchantID, "Transaction updated successfuly", "S", "RELEASE");
