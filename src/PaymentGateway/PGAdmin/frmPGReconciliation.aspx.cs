@@ -19,6 +19,7 @@ namespace PaymentGateway.PGAdmin
     public partial class frmPGReconcilation : System.Windows.Forms.Form
     {
         private System.Threading.Timer tmPGService;
+        private int nReconRunning;
         string strPGConnString = FT.GenericBL.GenericConfigManager.PG_CONN_STRING;
         string strWAConnString = FT.GenericBL.GenericConfigManager.WEBADMIN_CONN_STRING;
         LogWriter objLogWriter;
@@ -105,8 +106,8 @@ namespace PaymentGateway.PGAdmin
                 // inside it rely on cross-thread checks being turned off in the constructor.
                 tmPGService = new System.Threading.Timer(new System.Threading.TimerCallback(BeginReconcilation));
                 // First run fires after one second, then repeats every iScheduleTime milliseconds.
-                // A run that takes longer than the period can overlap the next one, since nothing
-                // here prevents re-entry.
+                // A tick that arrives while a run is still in progress is skipped by the guard in
+                // BeginReconcilation.
                 tmPGService.Change(1000, iScheduleTime);
                 System.Windows.Forms.Application.DoEvents();
 
@@ -122,6 +123,8 @@ namespace PaymentGateway.PGAdmin
         }
         private void BeginReconcilation(Object objThreadState)
         {
+            if (System.Threading.Interlocked.CompareExchange(ref nReconRunning, 1, 0) != 0)
+                return;
             try
             {
                 lblProcessTranCount.Text = string.Empty;
@@ -140,6 +143,10 @@ namespace PaymentGateway.PGAdmin
             catch (Exception ex)
             {
                 objLogWriter.WriteLog("frmPGReconciliation.cs", "BeginReconcilation", ex.ToString());
+            }
+            finally
+            {
+                System.Threading.Interlocked.Exchange(ref nReconRunning, 0);
             }
 
         }
