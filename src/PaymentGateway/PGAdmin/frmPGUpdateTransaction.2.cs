@@ -131,9 +131,10 @@ namespace PaymentGateway.PGAdmin
                     strInsertErrorMsg = "Error occured while inserting Bank Response";
                     InsertErrorMsg(strFromCustId, strTxnRefNo, nAmount, strCurrency, strBankId, strProductType, strManagerId, strPID, strInsertErrorMsg, "F", "RELEASE");
                     iFailedCount++;
+                    return;
                 }
 
-                // This line runs whether or not the insert above reported an error.
+                // This line runs only when the insert above reported no error.
                 UpdateBankRequestFlag(strTxnRefNo, 'Y');
 
                 InsertErrorMsg(strFromCustId, strTxnRefNo, nAmount, strCurrency, strBankId, strProductType, strManagerId, strPID, "Transaction updated successfuly", "S", "RELEASE");
