@@ -6,6 +6,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using System.Data.SqlClient;
+using System.Globalization;
 
 namespace PaymentGateway.PGAdmin
 {
@@ -165,9 +166,9 @@ namespace PaymentGateway.PGAdmin
                 else
                 {
                     // hh:mm:ss drops the fractional ticks, so the end-of-day value is sent as
-                    // 11:59:59 PM. The '/' and 'tt' follow the current culture.
-                    this.strFromDate = this.dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                    this.strToDate = this.dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                    // 11:59:59 PM. The '/' and 'tt' follow the invariant culture.
+                    this.strFromDate = this.dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture);
+                    this.strToDate = this.dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", CultureInfo.InvariantCulture);
 
                     GetPGUpdateTransactionLog();
                 }
