@@ -488,7 +488,7 @@ namespace PaymentGateway.PGAdmin
                 {
                     // Remove the higher position first so the second call still hits "Bank Wise".
                     // After this, every format below "Segment Wise" sits two positions lower. The
-                    // handlers in this form still branch on cmbFormat.SelectedIndex by position.
+                    // handlers in this form map the position back through GetFormatIndex.
                     cmbFormat.Items.RemoveAt(4);
                     cmbFormat.Items.RemoveAt(3);
                 }
@@ -614,6 +614,17 @@ namespace PaymentGateway.PGAdmin
                 objLogWriter.WriteLog("frmPayIn", "GetProductName", ex.ToString());
             }
             return strProductName;
+        }
+
+        private int GetFormatIndex()
+        {
+            int nIndex = cmbFormat.SelectedIndex;
+            // When Load removed the two bank formats, positions from 3 on map back two higher.
+            if (cmbFormat.Items.Count < 8 && nIndex >= 3)
+            {
+                nIndex += 2;
+            }
+            return nIndex;
         }
 
         #region EventHandlers
@@ -768,7 +779,7 @@ namespace PaymentGateway.PGAdmin
                     lblExchange.Visible = true;
                     chklstExchange.Visible = true;
                 }
-                else if (cmbFormat.SelectedIndex == 3)
+                else if (GetFormatIndex() == 3)
                 {
                     nOriginalFormatFlag = 3;
                     chkSucc.Enabled = false;
@@ -776,7 +787,7 @@ namespace PaymentGateway.PGAdmin
                     chkAll.Enabled = false;
                     chKFailure.Enabled = false;
                 }
-                else if (cmbFormat.SelectedIndex == 4)
+                else if (GetFormatIndex() == 4)
                 {
                     nOriginalFormatFlag = 4;
                     chkSucc.Enabled = false;
@@ -789,7 +800,7 @@ namespace PaymentGateway.PGAdmin
                     // selected", so the user must pick a bank each time this format is chosen.
                     cmbBankId.SelectedIndex = 0;
                 }
-                else if (cmbFormat.SelectedIndex == 5)
+                else if (GetFormatIndex() == 5)
                 {
                     nOriginalFormatFlag = 5;
                     chkSucc.Enabled = true;
@@ -798,7 +809,7 @@ namespace PaymentGateway.PGAdmin
                     lblExchange.Visible = true;
                     chklstExchange.Visible = true;
                 }
-                else if (cmbFormat.SelectedIndex == 6)
+                else if (GetFormatIndex() == 6)
                 {
                     nOriginalFormatFlag = 6;
                     chkSucc.Enabled = false;
@@ -809,7 +820,7 @@ namespace PaymentGateway.PGAdmin
                     cmbBankId.Visible = true;
                     cmbBankId.SelectedIndex = 0;
                 }
-                else if (cmbFormat.SelectedIndex == 7)
+                else if (GetFormatIndex() == 7)
                 {
                     nOriginalFormatFlag = 7;
                     chkSucc.Enabled = false;
@@ -863,15 +874,15 @@ namespace PaymentGateway.PGAdmin
                 // Procedure mode passed as a literal: Bank Wise 1, Bank & Client Wise 2,
                 // Consolidated 3, Deposit Upload and Detail 4, every other position 0.
                 nBankFormat = 0;
-                if (cmbFormat.SelectedIndex == 3)
+                if (GetFormatIndex() == 3)
                 {
                     nBankFormat = 1;
                 }
-                else if (cmbFormat.SelectedIndex == 4)
+                else if (GetFormatIndex() == 4)
                 {
                     nBankFormat = 2;
                 }
-                else if (cmbFormat.SelectedIndex == 6)
+                else if (GetFormatIndex() == 6)
                 {
                     nBankFormat = 3;
                 }
@@ -882,7 +893,7 @@ namespace PaymentGateway.PGAdmin
 
                 // Position 0 of the bank list counts as no selection, and these two formats refuse
                 // to run without a bank.
-                if (cmbFormat.SelectedIndex == 4 || cmbFormat.SelectedIndex == 6)
+                if (GetFormatIndex() == 4 || GetFormatIndex() == 6)
                 {
                     if (cmbBankId.SelectedIndex == 0)
                     {
@@ -899,7 +910,7 @@ namespace PaymentGateway.PGAdmin
                     return;
                 }
 
-                if (cmbFormat.SelectedIndex == 4 || cmbFormat.SelectedIndex == 6)
+                if (GetFormatIndex() == 4 || GetFormatIndex() == 6)
                 {
                     if (cmbBankId.SelectedIndex != 0)
                     {
@@ -936,7 +947,7 @@ namespace PaymentGateway.PGAdmin
                 }
                 // This procedure takes no bank or status argument. The command still carries all
                 // five parameters below, but only the names written in the text are used.
-                if (cmbFormat.SelectedIndex == 7)
+                if (GetFormatIndex() == 7)
                 {
                     if (nGenerateAllFlag == 0)
                     {
@@ -1256,7 +1267,7 @@ namespace PaymentGateway.PGAdmin
                 }
 
                 //Columns for Bank Wise
-                else if (cmbFormat.SelectedIndex == 3)
+                else if (GetFormatIndex() == 3)
                 {
 
                     dt1.Columns.Add(new DataColumn("Bank Id", typeof(string)));
@@ -1281,7 +1292,7 @@ namespace PaymentGateway.PGAdmin
                 }
 
                 //Columns for Bank and Client Wise
-                else if (cmbFormat.SelectedIndex == 4)
+                else if (GetFormatIndex() == 4)
                 {
 
                     dt1.Columns.Add(new DataColumn("User", typeof(string)));
@@ -1323,7 +1334,7 @@ namespace PaymentGateway.PGAdmin
                 }
 
                 //Columns for LD PayIn Details
-                else if (cmbFormat.SelectedIndex == 5)
+                else if (GetFormatIndex() == 5)
                 {
                     if (chkSucc.Checked || chKFailure.Checked || chkAll.Checked)
                     {
@@ -1427,7 +1438,7 @@ namespace PaymentGateway.PGAdmin
                 }
 
                 //Columns for Consolidated PayIn
-                else if (cmbFormat.SelectedIndex == 6)
+                else if (GetFormatIndex() == 6)
                 {
 
                     dt1.Columns.Add(new DataColumn("USER ID", typeof(string)));
@@ -1471,7 +1482,7 @@ namespace PaymentGateway.PGAdmin
                     }
                 }
                 //Columns for GALVINIA
-                else if (cmbFormat.SelectedIndex == 7)
+                else if (GetFormatIndex() == 7)
                 {
                     // The accounting layout is shown exactly as the procedure returned it, with no
                     // column mapping.
@@ -1591,15 +1602,15 @@ namespace PaymentGateway.PGAdmin
 
                 int nBankFormat = 0;
                 string strbankid = "";
-                if (cmbFormat.SelectedIndex == 3)
+                if (GetFormatIndex() == 3)
                 {
                     nBankFormat = 1;
                 }
-                else if (cmbFormat.SelectedIndex == 4)
+                else if (GetFormatIndex() == 4)
                 {
                     nBankFormat = 2;
                 }
-                else if (cmbFormat.SelectedIndex == 6)
+                else if (GetFormatIndex() == 6)
                 {
                     nBankFormat = 3;
                 }
@@ -1608,7 +1619,7 @@ namespace PaymentGateway.PGAdmin
                     nBankFormat = 4;
                 }
 
-                if (cmbFormat.SelectedIndex == 4 || cmbFormat.SelectedIndex == 6)
+                if (GetFormatIndex() == 4 || GetFormatIndex() == 6)
                 {
                     if (cmbBankId.SelectedIndex == 0)
                     {
@@ -1617,7 +1628,7 @@ namespace PaymentGateway.PGAdmin
                     }
                 }
 
-                if (cmbFormat.SelectedIndex == 4 || cmbFormat.SelectedIndex == 6)
+                if (GetFormatIndex() == 4 || GetFormatIndex() == 6)
                 {
                     if (cmbBankId.SelectedIndex != 0)
                     {
@@ -1646,7 +1657,7 @@ namespace PaymentGateway.PGAdmin
                     }
                 }
 
-                if (cmbFormat.SelectedIndex == 7)
+                if (GetFormatIndex() == 7)
                 {
                     if (nGenerateAllFlag == 0)
                     {
