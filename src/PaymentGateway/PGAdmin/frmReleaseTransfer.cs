@@ -737,6 +737,10 @@ namespace PaymentGateway.PGAdmin
 
 				// Each upload replaces the rows of the previous one.
 				dtReleaseTransfer.Rows.Clear();
+				dgUpdate.Visible=false;
+				btnUpdate.Enabled = false;
+				btnClear.Enabled = false;
+				arrRownumberofselected_rows.Clear();
 				
 				// Each non-empty line holds seven '|'-separated fields: client id, group id,
 				// exchange, hold amount, release transfer amount, release hold amount, merchant
@@ -922,8 +926,8 @@ namespace PaymentGateway.PGAdmin
 					// arrRownumberofselected_rows holds the position in dtReleaseTransfer of each
 					// edit row, in the same order as dtUpdate. Row k of the edit grid therefore
 					// goes back to position arrRownumberofselected_rows[k]. These positions hold
-					// only while dtReleaseTransfer keeps its rows. The release handlers delete
-					// rows, then hide the edit grid and disable Update.
+					// only while dtReleaseTransfer keeps its rows. Upload and the release handlers
+					// hide the edit grid and disable Update before they remove rows.
 					int index=Convert.ToInt32(arrRownumberofselected_rows[k]);
 					dtReleaseTransfer.Rows[index][0] = false;
 					// dtUpdate has no Select column, so its column k maps to column k+1 here.
@@ -1178,6 +1182,9 @@ namespace PaymentGateway.PGAdmin
 					return;
 				}
 				int rowlength = dtReleaseTransfer.Rows.Count;
+				dgUpdate.Visible=false;
+				btnUpdate.Enabled = false;
+				btnClear.Enabled = false;
 				//end of validation
 				//fetching selected row
 				for(int i=0;i<rowlength;i++)
@@ -1206,6 +1213,11 @@ namespace PaymentGateway.PGAdmin
 							// Each row gets a new TXNREFNO from stp_getuniqueidtemp.
 							object objRetVal = dfReleaseTransfer.ExecuteScalar("Exec stp_getuniqueidtemp " + num,ref iActCode,ref strActMgs);
 							dfReleaseTransfer.CloseConnection();
+							if(iActCode != 0)
+							{
+								MessageBox.Show(strActMgs,"PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Error);
+								break;
+							}
 						
 							if(iActCode == 0)
 							{
@@ -1378,6 +1390,9 @@ namespace PaymentGateway.PGAdmin
 					return;
 				}
 				int rowlength = dtReleaseTransfer.Rows.Count;
+				dgUpdate.Visible=false;
+				btnUpdate.Enabled = false;
+				btnClear.Enabled = false;
 				//end of validation
 				//fetching selected row
 				for(int i=0;i<rowlength;i++)
@@ -1401,6 +1416,11 @@ namespace PaymentGateway.PGAdmin
 							int num = 9;
 							object objRetVal = dfReleaseTransfer.ExecuteScalar("Exec stp_getuniqueidtemp " + num,ref iActCode,ref strActMgs);
 							dfReleaseTransfer.CloseConnection();
+							if(iActCode != 0)
+							{
+								MessageBox.Show(strActMgs,"PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Error);
+								break;
+							}
 						
 							if(iActCode == 0)
 							{
@@ -1572,6 +1592,9 @@ namespace PaymentGateway.PGAdmin
 
 				//fetching selected row
 				int rowlength = dtReleaseTransfer.Rows.Count;
+				dgUpdate.Visible=false;
+				btnUpdate.Enabled = false;
+				btnClear.Enabled = false;
 				for(int i=0;i<rowlength;i++)
 				{	
 					string strGroupId="1";
@@ -1590,6 +1613,11 @@ namespace PaymentGateway.PGAdmin
 						int num = 9;
 						object objRetVal = dfReleaseTransfer.ExecuteScalar("Exec stp_getuniqueidtemp " + num,ref iActCode,ref strActMgs);
 						dfReleaseTransfer.CloseConnection();
+						if(iActCode != 0)
+						{
+							MessageBox.Show(strActMgs,"PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Error);
+							break;
+						}
 						
 						if(iActCode == 0)
 						{
