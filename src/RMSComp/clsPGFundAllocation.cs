@@ -329,9 +329,9 @@ namespace RMSComp
         }
 
         /// <summary>
-        /// Returns "Y" once both connections have opened, even if a later step failed and was
-        /// rolled back. Those failures are only logged. "N" is returned only when opening a
-        /// connection or starting a transaction throws.
+        /// Returns "Y" once both connections have opened and the database work has committed. A
+        /// later step that fails is logged and rolled back, and "N" is returned. "N" is also
+        /// returned when opening a connection or starting a transaction throws.
         /// </summary>
         public string FundWithdrawal(string strTxnRefNo, string strManagerIp, string strOdinConnection, string strPGConnection, string strWAConnection,
             string strUserId, string strGroupId, string strFromProductCode, string strToProductCode, double dblAmount, string strQueuepath, long intPeriodicity = 0, string strDealerId = "")
@@ -374,7 +374,7 @@ namespace RMSComp
 
                 // The amount is sent in hundredths. For example, 12.34 becomes 1234. Every
                 // procedure call below receives the scaled value.
-                dblAmount = dblAmount * 100;
+                dblAmount = Math.Round(dblAmount * 100);
 
                 try
                 {
@@ -487,6 +487,7 @@ namespace RMSComp
                     // returns "N".
                     OdinTransaction.Rollback();
                     PGTransaction.Rollback();
+                    return "N";
                 }
                 finally
                 {

@@ -172,9 +172,9 @@ namespace PGAdmin.Tests
             clsPGFundAllocation objFund = new clsPGFundAllocation();
             try
             {
-                foreach (string strTxnRefNo in new[] { "FWB1", "FWB2" })
+                foreach (string[] strCase in new[] { new[] { "FWB1", "Y" }, new[] { "FWB2", "N" } })
                 {
-                    Assert.Equal("Y", objFund.FundWithdrawal(strTxnRefNo, "127.0.0.1", strOdinConn, strPGConn, GenericConfigManager.WEBADMIN_CONN_STRING,
+                    Assert.Equal(strCase[1], objFund.FundWithdrawal(strCase[0], "127.0.0.1", strOdinConn, strPGConn, GenericConfigManager.WEBADMIN_CONN_STRING,
                         "CLIENT1", "GRP1", "1", "1", 12.5, "", 4095, "DEALER1"));
                 }
                 Assert.Equal(new[] { "FWB1|12.50" }, Query(strPGConn, "SELECT sTxnRefNo, nAmount FROM tbl_PGFundWithdrawalRequest WHERE sTxnRefNo LIKE 'FWB%'"));
