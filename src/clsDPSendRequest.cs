@@ -251,7 +251,7 @@ public class clsDPSendRequest
                             int i = 0;
                             foreach (DataRow dr in HoldReleaseValue.Rows)
                             {
-                                Quantity = i + Convert.ToInt32(Convert.ToString(dr["Quantity"]).Trim());
+                                Quantity = i += Convert.ToInt32(Convert.ToString(dr["Quantity"]).Trim());
                             }
                           
                         }
@@ -268,7 +268,7 @@ public class clsDPSendRequest
                             int i = 0;
                             foreach (DataRow dr in HoldReleaseValue.Rows)
                             {
-                                Quantity = i + Convert.ToInt32(Convert.ToString(dr["Quantity"]).Trim());
+                                Quantity = i += Convert.ToInt32(Convert.ToString(dr["Quantity"]).Trim());
                             }
                         }
                         // Same layout as BITB103A, but with "T" in place of "P" and extra fixed
@@ -283,7 +283,7 @@ public class clsDPSendRequest
                             int i = 0;
                             foreach (DataRow dr in HoldReleaseValue.Rows)
                             {
-                                Quantity = i + Convert.ToInt32(Convert.ToString(dr["Quantity"]).Trim());
+                                Quantity = i += Convert.ToInt32(Convert.ToString(dr["Quantity"]).Trim());
                             }
                         }
                         // Uses the same layout as BITB104A, field for field.
@@ -758,9 +758,9 @@ public class clsDPSendRequest
         {
             LogWriter.WriteLog("clsDPSendRequest.cs", "FormQueryString", Ex.ToString(), "DP");
         }
-        // Trim also removes padding at either end of the fixed-width records. A record whose last
-        // fields are blank filler comes back shorter than its full width.
-        return strQueryString.Trim();
+        // The fixed-width BOBDPM records (group 3) are returned untrimmed so their padding and
+        // blank filler keep the full width.
+        return (strGroupCode ?? "").Trim() == "3" ? strQueryString : strQueryString.Trim();
     }
 
     /// <summary>
@@ -812,10 +812,11 @@ public class clsDPSendRequest
         DataFetcher df1 = new DataFetcher(FT.GenericBL.GenericConfigManager.DPGATEWAY_CONN_STRING);
         object objDPSMID = df1.ExecuteScalar(strSql, ref intErrorNumber, ref strErrorMessage);
         df1.CloseConnection();
-        if (intErrorNumber != 0)
+        if (intErrorNumber != 0 || objDPSMID == null)
         {
             LogWriter.WriteLog("clsDPSendRequest.cs", "GetDPSMID", strErrorMessage, "DP");
             strSMID = string.Empty;
+            return strSMID;
         }
         // The stored trace number must follow the format GetIncrementalDPSMID expects: four
         // letters followed by four digits.
@@ -826,6 +827,12 @@ public class clsDPSendRequest
         // reference fetched above.
         strSql = "EXEC stp_SetDPTraceNo '" + SqlQuote(strBankId) + "', '" + SqlQuote(TransactionReferenceNo) + "', '" + SqlQuote(strSMID) + "'";
         df1.ExecuteQuery(strSql, ref intErrorNumber, ref strErrorMessage);
+        df1.CloseConnection();
+        if (intErrorNumber != 0)
+        {
+            LogWriter.WriteLog("clsDPSendRequest.cs", "GetDPSMID", strErrorMessage, "DP");
+            strSMID = string.Empty;
+        }
 
         return strSMID;
     }
