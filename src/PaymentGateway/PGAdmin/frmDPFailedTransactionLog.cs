@@ -217,8 +217,8 @@ namespace PaymentGateway.PGAdmin
                 }
 	
 				// Twelve-hour text with an AM/PM marker, so 14:07:09 is sent as 02:07:09 PM.
-				strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-				strToDate   = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+				strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+				strToDate   = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
                 GetTransactionLog();
             }
             catch(Exception ex)

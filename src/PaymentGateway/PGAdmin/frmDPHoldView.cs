@@ -118,8 +118,8 @@ namespace PaymentGateway.PGAdmin
 				// The procedure receives the range as month-first text, e.g. the 5th of March at
 				// 14:07:09 is sent as "03/05/<year> 02:07:09 PM". In Date mode the time of day is
 				// still sent, because the picker format only hides it.
-				string FromDt = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-				string UptoDt = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+				string FromDt = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+				string UptoDt = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 
 				// The flag mirrors the range option: 0 is Date, 1 is All (no dates sent), 2 is
 				// Time. Date and Time differ only in the 'N' or 'T' argument.
@@ -349,8 +349,8 @@ namespace PaymentGateway.PGAdmin
 					{
 						strphs="F";
 					}
-					string sFromDt = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-					string sUptoDt = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+					string sFromDt = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+					string sUptoDt = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 					
 					if(intGenerateAllFlag==0)
 					{

@@ -204,9 +204,9 @@ namespace PaymentGateway.PGAdmin
 
                 // These strings are month-first and use a 12-hour clock. For example, day 5 of
                 // month 3 at 14:07:09 becomes "03/05/yyyy 02:07:09 PM". The "/" and "tt" follow
-                // the current culture, so other regional settings change this text.
-                string fromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                string toDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                // the invariant culture, so regional settings don't change this text.
+                string fromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                string toDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 
                 // Date and Time differ only in the 'N' or 'T' argument. All passes empty strings
                 // in place of the dates.
@@ -345,8 +345,8 @@ namespace PaymentGateway.PGAdmin
                 {
                     string strDPReleaseView = "";
 
-                    string fromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                    string toDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                    string fromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                    string toDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 
                     // Passing false overwrites an existing file instead of appending to it.
                     System.IO.StreamWriter objControlStreamWriter = new System.IO.StreamWriter(txtFile.Text.Trim(), false);

@@ -223,8 +223,8 @@ namespace PaymentGateway.PGAdmin
 				{
 					// Only a date range sends dates, as MM/dd/yyyy strings. In All mode both stay
 					// empty strings.
-					strFromDateWeek=dpFromDate.Value.ToString("MM/dd/yyyy");
-					strToDateweek  =dpUptoDate.Value.ToString("MM/dd/yyyy");
+					strFromDateWeek=dpFromDate.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
+					strToDateweek  =dpUptoDate.Value.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
 
 					// Packs each date into a yyyymmdd number so the order check ignores time of
 					// day, e.g. 5 Mar 2024 gives (2024*100+3)*100+5 = 20240305.

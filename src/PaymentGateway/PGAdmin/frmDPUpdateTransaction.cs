@@ -219,8 +219,8 @@ namespace PaymentGateway.PGAdmin
                 // The query receives the picker values with their time of day, in month-first
                 // 12-hour form. An afternoon time of 3:05:15 appears as "03:05:15 PM" after the
                 // date.
-                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 
                 GetTransactionLog();
             }

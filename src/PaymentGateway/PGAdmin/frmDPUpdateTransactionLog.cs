@@ -99,8 +99,8 @@ namespace PaymentGateway.PGAdmin
                 // The picker shows only the date, but Value also carries a time of day, and that
                 // time goes into the string. The format uses a 12-hour clock with AM/PM, so
                 // 14:05:09 becomes "02:05:09 PM".
-                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
                 GetUpdateTransactionLog();
             }
             catch (Exception ex)

@@ -107,10 +107,10 @@ namespace PaymentGateway.PGAdmin
 
                 SqlDataAdapter objSADA = new SqlDataAdapter(sCmd, objConn);
                 objSADA.SelectCommand.Parameters.AddWithValue("@ReqType", sReqType);
-                // Sends dates as strings without time. The "/" in the format becomes the current
-                // culture's date separator.
-                objSADA.SelectCommand.Parameters.AddWithValue("@FromDate", dpFromDate.Value.ToString("yyyy/MM/dd"));
-                objSADA.SelectCommand.Parameters.AddWithValue("@ToDate", dpUptoDate.Value.ToString("yyyy/MM/dd"));
+                // Sends dates as strings without time. The invariant culture keeps the "/" whatever
+                // the regional settings.
+                objSADA.SelectCommand.Parameters.AddWithValue("@FromDate", dpFromDate.Value.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
+                objSADA.SelectCommand.Parameters.AddWithValue("@ToDate", dpUptoDate.Value.ToString("yyyy/MM/dd", System.Globalization.CultureInfo.InvariantCulture));
                 objSADA.Fill(objDR);
 
                 // Only the first result set is exported.

@@ -172,8 +172,8 @@ namespace PaymentGateway.PGAdmin
 
                 }
 
-                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                strFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                strToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
             
                 
                 GetFailedTransaction();

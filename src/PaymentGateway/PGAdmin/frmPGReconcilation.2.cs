@@ -523,10 +523,9 @@ namespace PaymentGateway.PGAdmin
 
                 Database objPGDB = DatabaseFactory.CreateDatabase(strPGConnString, true);
 
-                // "/" in a custom format is the current culture's date separator, so under a
-                // culture that uses "-" the procedure gets dashes instead of slashes. The date is
-                // local time, not UTC.
-                strINBRefNo = Convert.ToString(objPGDB.ExecuteScalar("stp_PGGetINBRefNo", strClientId, strGroupId, strBankId, DateTime.Now.ToString("MM/dd/yyyy")));
+                // The invariant culture keeps "/" as the date separator whatever the regional
+                // settings. The date is local time, not UTC.
+                strINBRefNo = Convert.ToString(objPGDB.ExecuteScalar("stp_PGGetINBRefNo", strClientId, strGroupId, strBankId, DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)));
 
 
             }

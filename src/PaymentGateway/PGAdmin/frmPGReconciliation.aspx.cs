@@ -186,7 +186,7 @@ namespace PaymentGateway.PGAdmin
                 {
                     // Both date arguments are today's date, so only today's incomplete
                     // transactions are fetched.
-                    dsReconcilation = objDB.ExecuteDataSet("stp_GetPGIncompleteTransactions", DateTime.Now.ToString("MM/dd/yyyy"), DateTime.Now.ToString("MM/dd/yyyy"), "", "", "", "", iEligibleTime);
+                    dsReconcilation = objDB.ExecuteDataSet("stp_GetPGIncompleteTransactions", DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), DateTime.Now.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), "", "", "", "", iEligibleTime);
                     if (dsReconcilation.Tables.Count > 0 && dsReconcilation.Tables[0].Rows.Count > 0)
                     {
                         // The total label is left unchanged when no rows come back, so it can

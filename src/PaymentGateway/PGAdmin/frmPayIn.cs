@@ -918,10 +918,10 @@ namespace PaymentGateway.PGAdmin
                     }
                 }
                 // Dates go to the procedure as text, month first with a 12-hour clock and AM/PM,
-                // not as DateTime parameters. The "/" and ":" in the pattern are replaced by the
-                // current culture's separators.
-                string sFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                string sToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                // not as DateTime parameters. The invariant culture keeps the "/", ":" and AM/PM
+                // whatever the regional settings.
+                string sFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                string sToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
                 string sStatus = Convert.ToString(FT.GenericBL.PGConfigManager.RECONCILIED_FAILED_PG_TXN);
                 string exchanges = "";
                 if (chklstExchange.Visible)
@@ -1636,8 +1636,8 @@ namespace PaymentGateway.PGAdmin
                     }
                 }
 
-                string sFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-                string sToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+                string sFromDate = dpFromDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+                string sToDate = dpUptoDate.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
                 string sStatus = Convert.ToString(FT.GenericBL.PGConfigManager.RECONCILIED_FAILED_PG_TXN);
 
                 string exchanges = "";

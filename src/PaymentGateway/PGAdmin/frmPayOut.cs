@@ -589,8 +589,8 @@ namespace PaymentGateway.PGAdmin
 				{
 					// The custom format takes its "/" separator and AM/PM text from the current
 					// culture. These strings reach the procedure as text parameters.
-					string formatedFromDate = dpGenerateFrom.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-					string formatedTodate = dpGenerateTo.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+					string formatedFromDate = dpGenerateFrom.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+					string formatedTodate = dpGenerateTo.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 					fromValue = formatedFromDate;
 					toValue = formatedTodate;
 					if (nGenerateAllRecordsFlag == 0)
@@ -784,8 +784,8 @@ namespace PaymentGateway.PGAdmin
 				// repeated.
 				if (cmbFormat.SelectedIndex == 2)
 				{
-					string formatedFromDate = dpGenerateFrom.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
-					string formatedTodate = dpGenerateTo.Value.ToString("MM/dd/yyyy hh:mm:ss tt");
+					string formatedFromDate = dpGenerateFrom.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
+					string formatedTodate = dpGenerateTo.Value.ToString("MM/dd/yyyy hh:mm:ss tt", System.Globalization.CultureInfo.InvariantCulture);
 					fromValue = formatedFromDate;
 					toValue = formatedTodate;
 					if (nGenerateAllRecordsFlag == 0)

@@ -315,7 +315,7 @@ namespace FT.PG.SendRequest
                 }
                 if (strDate == "")//This is because for few banks(pnb hold) like this we are not getting the date
                 {
-                    strDate = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+                    strDate = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
                 }
 
                 if (strBankId.Trim() == "ATOMPG" || strBankId == "ATOMPGDC")
@@ -635,7 +635,7 @@ namespace FT.PG.SendRequest
                             try
                             {
                                 strDate = string.Empty;
-                                strDate = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss");
+                                strDate = System.DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss", System.Globalization.CultureInfo.InvariantCulture);
 
                                 var data = new Dictionary<string, string>
                                     {
