@@ -423,14 +423,20 @@ namespace PaymentGateway.PGAdmin
 							strquery="Exec stp_UpdateUserDetails @UserId,@GroupId,@CustomerId,@CustomerAccountNo";
 							Main.cmdPGAdmin.Connection=Main.connPGAdmin;
 							Main.cmdPGAdmin.Connection.Open();
-							Main.cmdPGAdmin.CommandText=strquery;
-							Main.cmdPGAdmin.Parameters.Clear();
-							Main.cmdPGAdmin.Parameters.AddWithValue("@UserId",userid);
-							Main.cmdPGAdmin.Parameters.AddWithValue("@GroupId",groupid);
-							Main.cmdPGAdmin.Parameters.AddWithValue("@CustomerId",customerid);
-							Main.cmdPGAdmin.Parameters.AddWithValue("@CustomerAccountNo",customeraccountno);
-							Main.cmdPGAdmin.ExecuteNonQuery();
-							Main.cmdPGAdmin.Connection.Close();
+							try
+							{
+								Main.cmdPGAdmin.CommandText=strquery;
+								Main.cmdPGAdmin.Parameters.Clear();
+								Main.cmdPGAdmin.Parameters.AddWithValue("@UserId",userid);
+								Main.cmdPGAdmin.Parameters.AddWithValue("@GroupId",groupid);
+								Main.cmdPGAdmin.Parameters.AddWithValue("@CustomerId",customerid);
+								Main.cmdPGAdmin.Parameters.AddWithValue("@CustomerAccountNo",customeraccountno);
+								Main.cmdPGAdmin.ExecuteNonQuery();
+							}
+							finally
+							{
+								Main.cmdPGAdmin.Connection.Close();
+							}
 						}
 						System.Windows.Forms.MessageBox.Show("User details successfully updated","PGAdmin",System.Windows.Forms.MessageBoxButtons.OK,System.Windows.Forms.MessageBoxIcon.Asterisk);
 					}
