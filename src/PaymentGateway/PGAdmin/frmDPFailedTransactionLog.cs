@@ -224,13 +224,15 @@ namespace PaymentGateway.PGAdmin
             catch(Exception ex)
             {                
                 objLogWriter.WriteLog("frmDPFailedTransactionLog" , "btnView_Click" , ex.ToString());
+                dtgrdTransactionLog.DataSource = null;
+                MessageBox.Show("Unable to retrieve the transaction log", "DP Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
         #region GetTransactionLog
         /// <summary>
-        /// Has no catch of its own; exceptions reach the catch in btnView_Click and are logged
-        /// there.
+        /// Has no catch of its own; exceptions reach the catch in btnView_Click, which logs them
+        /// and tells the user.
         /// </summary>
         private void GetTransactionLog()
         {
@@ -277,7 +279,7 @@ namespace PaymentGateway.PGAdmin
 				Main.daDPAdmin.SelectCommand.Parameters.AddWithValue("@TransType", sTransType);
 				// Bank id and user id are sent with a leading space, so "AB" goes as " AB" and an
 				// empty user id goes as a single space. If the bank combo has no rows,
-				// SelectedValue is null, ToString throws, and the error is only logged.
+				// SelectedValue is null, ToString throws, and View reports the error.
 				Main.daDPAdmin.SelectCommand.Parameters.AddWithValue("@DPBankId", " " + cmbBank.SelectedValue.ToString());
 				Main.daDPAdmin.SelectCommand.Parameters.AddWithValue("@UserId", " " + txtUserId.Text.Trim());
 				// The stored procedure's first result set becomes Tables[0].

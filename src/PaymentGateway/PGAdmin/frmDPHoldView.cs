@@ -220,6 +220,8 @@ namespace PaymentGateway.PGAdmin
 			catch(Exception ex)
 			{
 				objLogWriter.WriteLog("frmDPHoldView","btnView_Click",ex.ToString());
+				dtgrdView.DataSource = null;
+				MessageBox.Show("Unable to retrieve the hold details", "DP Hold View", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 		/// <summary>

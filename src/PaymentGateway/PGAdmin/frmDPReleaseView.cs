@@ -305,6 +305,8 @@ namespace PaymentGateway.PGAdmin
             catch (System.Exception excep)
             {
                 objLogWriter.WriteLog("frmDPReleaseView", "btnView_Click", excep.ToString());
+                dtgrdView.DataSource = null;
+                MessageBox.Show("Unable to retrieve the release details", "DP Release View", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -227,6 +227,8 @@ namespace PaymentGateway.PGAdmin
             catch (Exception ex)
             {
                 objLogWriter.WriteLog("frmDPTransactionLog", "btnView_Click", ex.ToString());
+                dtgrdTransactionLog.DataSource = null;
+                MessageBox.Show("Unable to retrieve the transactions", "DP Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -532,6 +532,8 @@ namespace PaymentGateway.PGAdmin
 			catch(Exception ex)
 			{
 				this.objLogWriter.WriteLog("frmHoldView","btnView_Click",ex.ToString());
+				dtgrdView.DataSource = null;
+				MessageBox.Show("Unable to retrieve the hold details", "PGAdmin", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 

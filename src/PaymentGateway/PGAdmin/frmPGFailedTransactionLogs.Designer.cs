@@ -181,6 +181,8 @@ namespace PaymentGateway.PGAdmin
             catch (Exception exc)
             {
                 objLogWriter.WriteLog("frmPGFailedTransactionLogs", "btnView_Click", exc.ToString());
+                dtgrdFailedTransaction.DataSource = null;
+                MessageBox.Show("Unable to retrieve the failed transactions", "PG Failed Transaction", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -819,6 +819,8 @@ namespace PaymentGateway.PGAdmin
             catch (Exception exc)
             {
                 objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "btnView_Click", exc.ToString());
+                dtgrdFailedTransaction.DataSource = null;
+                MessageBox.Show("Unable to retrieve the transactions", "PG Update Transaction", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -176,6 +176,8 @@ namespace PaymentGateway.PGAdmin
             catch (Exception exp)
             {
                 objLogWriter.WriteLog("frmPGTransactionLog", "btnView_Click", exp.ToString());
+                dtgrdPGUpdateTransactionLog.DataSource = null;
+                MessageBox.Show("Unable to retrieve the transaction log", "PG Update Transaction Log", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

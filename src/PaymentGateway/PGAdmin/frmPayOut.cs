@@ -763,6 +763,8 @@ namespace PaymentGateway.PGAdmin
 			catch (Exception exc)
 			{
 				objLogWriter.WriteLog("frmPayOut", "btnView_Click", exc.Message);
+				dtgrdView.DataSource = null;
+				MessageBox.Show("Unable to retrieve the pay out details", "PGAdmin", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 		}
 
