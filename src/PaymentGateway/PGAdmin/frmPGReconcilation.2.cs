@@ -160,7 +160,7 @@ namespace PaymentGateway.PGAdmin
 
                     // Amount in hundredths, for example 1234.56 becomes 123456. The rollback
                     // procedure gets this value.
-                    double cashCollateral = Convert.ToDouble(objDSPGTxn.Tables[0].Rows[0]["nAmount"].ToString()) * 100;
+                    double cashCollateral = Math.Round(Convert.ToDouble(objDSPGTxn.Tables[0].Rows[0]["nAmount"].ToString()) * 100);
 
                     if (FT.GenericBL.PGConfigManager.PG_PGLimitsFlag == "ON" && dsMappedPeriodicity.Tables.Count > 0)
                     {

@@ -2003,7 +2003,7 @@ namespace PaymentGateway.PGAdmin
                             int productId_ = Convert.ToInt32(productId);
                             // The allocation amount is in paise, that is hundredths, so 1500.5
                             // becomes 150050.
-                            double amountPaise = nAmount * 100;
+                            double amountPaise = Math.Round(nAmount * 100);
                             AddFundAllocationRequest(odinConn, isOdinUser, productId_, custId, groupId, amountPaise, referenceNo);
                         }
 
@@ -2037,7 +2037,7 @@ namespace PaymentGateway.PGAdmin
                             UpdateBankRequestFlag(referenceNo, 'Y');
                             int prodId = 0;
                             prodId = Convert.ToInt32(productId);
-                            double amountPaise = nAmount * 100;
+                            double amountPaise = Math.Round(nAmount * 100);
                             AddFundAllocationRequest(odinConn, isOdinUser, prodId, custId, groupId, amountPaise, referenceNo);
 
                         }

@@ -271,7 +271,7 @@ namespace PaymentGateway.PGAdmin
                         // computed as a double, for example 250.75 becomes 25075.0. The text built
                         // from it below is taken from double.ToString, so it follows the current
                         // culture's number format.
-                        double dblTransAmt = (Convert.ToDouble(dsTrans.Tables[0].Rows[0]["nAmount"].ToString()) * 100);
+                        double dblTransAmt = Math.Round(Convert.ToDouble(dsTrans.Tables[0].Rows[0]["nAmount"].ToString()) * 100);
 
                         // A confirmed status records the allocation request. Any other status
                         // resets the bank request flag to "N" and deletes the allocation in the

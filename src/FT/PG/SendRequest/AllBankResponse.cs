@@ -539,7 +539,7 @@ namespace FT.PG.SendRequest
                         //For inserting transaction details in transaction manager's database.
                         dfOdin = new DataFetcher(strAuthConn);
                         int transactionCategoryFlag = 1; //1 debit 2 credit 0 for other transactions 
-                        double transactionAmountForOdin = Convert.ToDouble(dsrFetchOdin.Tables[0].Rows[0]["nAmount"].ToString()) * 100;
+                        double transactionAmountForOdin = Math.Round(Convert.ToDouble(dsrFetchOdin.Tables[0].Rows[0]["nAmount"].ToString()) * 100);
 
                         string FundAllocationRequestQuery = "Exec stp_PGInsertFundAllocationRequest " + transactionCategoryFlag +
                             ", '" + EscapeSqlLiteral(strAccountNo) + "', ";
@@ -574,7 +574,7 @@ namespace FT.PG.SendRequest
                                 System.Threading.Thread.Sleep(GenericBL.ConfigManager.API_REQUEST_DELAY);
 
                                 double marginPledged = 0;
-                                double transactionAmount = Convert.ToDouble(dblAmount) * 100;
+                                double transactionAmount = Math.Round(Convert.ToDouble(dblAmount) * 100);
 
                                 Database DB = DatabaseFactory.CreateDatabase(strAuthConn, true);
                                 DataSet dsStockDeposit = DB.ExecuteDataSet("stp_GetRMSBasedStock_Deposit", new object[] { strAccountNo, strODINDBName });
@@ -765,7 +765,7 @@ namespace FT.PG.SendRequest
                 {
                     TransactionAmountForOdin = bankresponse.Amount;
                 }
-                TransactionAmountForOdin = TransactionAmountForOdin * 100;
+                TransactionAmountForOdin = Math.Round(TransactionAmountForOdin * 100);
                 FundAllocationRequestQuery = "Exec stp_PGInsertFundAllocationRequest " + strProductType + ", '" + EscapeSqlLiteral(strFromCustomerId) + "', ";
                 FundAllocationRequestQuery = FundAllocationRequestQuery + TransactionAmountForOdin + ", '" + EscapeSqlLiteral(bankresponse.TransactionReferenceNo) + "', 'PG', ";
                 FundAllocationRequestQuery = FundAllocationRequestQuery + "'" + EscapeSqlLiteral(strFromCustomerId) + "', '" + EscapeSqlLiteral(strGroupId) + "'";
@@ -853,7 +853,7 @@ namespace FT.PG.SendRequest
                 {
                     transactionAmountForOdin = bankresponse.Amount;
                 }
-                transactionAmountForOdin = transactionAmountForOdin * 100;
+                transactionAmountForOdin = Math.Round(transactionAmountForOdin * 100);
                 FundAllocationRequestQuery = "Exec stp_PGInsertFundAllocationRequest " + transactionCategoryFlag + ", '" + EscapeSqlLiteral(strFromCustomerId) + "', ";
                 FundAllocationRequestQuery = FundAllocationRequestQuery + transactionAmountForOdin + ", '" + EscapeSqlLiteral(bankresponse.TransactionReferenceNo) + "', 'PG', ";
                 FundAllocationRequestQuery = FundAllocationRequestQuery + "'" + EscapeSqlLiteral(strFromCustomerId) + "', '" + EscapeSqlLiteral(strGroupId) + "'";
