@@ -992,7 +992,7 @@ namespace PaymentGateway.PGAdmin
 					startstring = startstring + ">";
   
 				if (!endstring.StartsWith("</"))
-					endstring = "</" + endstring;
+					endstring = "</" + endstring.TrimStart('<');
 				if (!endstring.EndsWith(">"))
 					endstring = endstring + ">";
 
