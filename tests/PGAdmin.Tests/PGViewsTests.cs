@@ -60,6 +60,28 @@ namespace PGAdmin.Tests
         }
 
         [Fact]
+        public void PayInWithoutAdvancedReportsRunsTheFormatChosenBelowTheRemovedBankFormats()
+        {
+            frmMain objMain;
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            {
+                frmPayIn frmScreen = FormDriver.Open<frmPayIn>(out objMain, "mnuPayIn_Click");
+                ComboBox cmbFormat = FormDriver.Get<ComboBox>(frmScreen, "cmbFormat");
+                // What Load does when PG_AdvRpt is "0": LD PayIn Details and Consolidated PayIn
+                // move up to positions 3 and 4.
+                cmbFormat.Items.RemoveAt(4);
+                cmbFormat.Items.RemoveAt(3);
+                cmbFormat.SelectedIndex = 3;
+                Assert.Equal("LD PayIn Details", cmbFormat.Text);
+                Assert.True(FormDriver.Get<CheckBox>(frmScreen, "chkSucc").Enabled);
+                cmbFormat.SelectedIndex = 4;
+                Assert.Equal(6, FormDriver.Get<int>(frmScreen, "nOriginalFormatFlag"));
+                Assert.Empty(objBoxes.Texts);
+                objMain.Close();
+            }
+        }
+
+        [Fact]
         public void PayOutListsTransferRequestsAndExportsPayoutAndWithdrawals()
         {
             frmMain objMain;

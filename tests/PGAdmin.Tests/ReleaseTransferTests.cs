@@ -99,6 +99,12 @@ namespace PGAdmin.Tests
                 Assert.Equal(new[] { "Your Release Transfer Amount is not valid", "Your Release Hold Amount is not valid", "Please enter valid Release Amount",
                     "Please enter valid Hold Amount", "Error in Retriving Broker Account Details" }, objBoxes.Texts);
                 Assert.Equal(3, dtRows.Rows.Count);
+
+                // A new upload replaces the rows the edit grid points at, so Update goes off.
+                Tick(frmScreen, 0);
+                FormDriver.Call(frmScreen, "btnEdit_Click");
+                Upload(frmScreen, "CLIENT1|GRP1|NSE|900|0|0|MERCHANT1");
+                Assert.False(FormDriver.Get<Button>(frmScreen, "btnUpdate").Enabled);
                 objMain.Close();
             }
             Assert.Equal(iLastRequest, LastRequestId());
