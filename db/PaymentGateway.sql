@@ -1675,7 +1675,7 @@ END
 GO
 
 -- Clients' fund withdrawal (payout) requests: sStatus P pending, A accepted (or another status the
--- caller sets). nAmount in rupees. -- shared with issue 6
+-- caller sets). nAmount in rupees.
 -- clsPGFundAllocation.FundWithdrawal: the same call runs here and in the manager's database, each in
 -- its own transaction. @nAmount comes in hundredths of a rupee.
 CREATE PROCEDURE stp_PGInsertFundWithdrawalRequest
@@ -1864,7 +1864,7 @@ BEGIN
 END
 GO
 
--- shared with issue 6. The screens pass the type as FT, H or R; AllBankResponse passes no type, which
+-- The screens pass the type as FT, H or R; AllBankResponse passes no type, which
 -- is then taken from the request.
 CREATE PROCEDURE stp_InsertPGTransactionUpdateLog
     @sUserId VARCHAR(50),
@@ -1930,7 +1930,7 @@ BEGIN
 END
 GO
 
--- shared with issue 8. The member's login and password for a bank and product (@sGroupId only when
+-- The member's login and password for a bank and product (@sGroupId only when
 -- XPLAZA is on).
 CREATE PROCEDURE stp_GetBankMerchantAndGroupId
     @sBankId VARCHAR(50),
