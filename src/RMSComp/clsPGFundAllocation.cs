@@ -493,8 +493,7 @@ namespace RMSComp
                 {
                     cmdOdinFundWithdrawal.Dispose();
 
-                    // A State of 0 is ConnectionState.Closed.
-                    if (myOdinConnection.State != 0)
+                    if (myOdinConnection.State != ConnectionState.Closed)
                     {
                         myOdinConnection.Close();
                     }
@@ -502,7 +501,7 @@ namespace RMSComp
 
                     cmdPGFundWithdrawal.Dispose();
 
-                    if (myPGConnection.State != 0)
+                    if (myPGConnection.State != ConnectionState.Closed)
                     {
                         myPGConnection.Close();
                     }
