@@ -1297,7 +1297,7 @@ namespace PaymentGateway.PGAdmin
 
 						string strResponse = "";
 
-						strResponse = (string)strXMLResponse.ToString();
+						strResponse = strXMLResponse;
 
 						FromXML(strResponse, strGroupId, strRBankID, strClientGroupID);//For Logging the Response 
 
@@ -1489,7 +1489,7 @@ namespace PaymentGateway.PGAdmin
 
 						string strResponse = "";
 
-						strResponse = (string)strXMLResponse.ToString();
+						strResponse = strXMLResponse;
 
 						FromXML(strResponse, strGroupId, strRBankID, strClientGroupID);//For Logging the Response 
 
@@ -1687,7 +1687,7 @@ namespace PaymentGateway.PGAdmin
 
 					string strResponse = "";
 
-					strResponse = (string)strXMLResponse.ToString();
+					strResponse = strXMLResponse;
 
 					FromXML(strResponse, strGroupId, strRBankID, strClientGroupID);//For Logging the Response 
 

@@ -375,7 +375,7 @@ namespace FT.PG.SendRequest
 
                 if (bankresponse.ResponseCode == 0)
                 {
-                    string strCash_EBUZZ = Convert.ToString(dsrFetchOdin.Tables[0].Rows[0]["nAmount"].ToString());
+                    string strCash_EBUZZ = Convert.ToString(dsrFetchOdin.Tables[0].Rows[0]["nAmount"]);
                     PaymentGateway.PGAdmin.PGCommonMethods.GetBankName(strBankId);
                     strProductName = PaymentGateway.PGAdmin.PGCommonMethods.GetProductName(strTxnProductType, sManagerVersion);
                     eBuzzBL.Message.SendFundTransfer(strAccountNo, strODINDBName, strProductName, strCash_EBUZZ, strDate,
