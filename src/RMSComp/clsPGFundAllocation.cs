@@ -62,7 +62,7 @@ namespace RMSComp
             Int64 epochTime = (Int64)t.TotalSeconds;
 
             byteManagerId = Encoding.ASCII.GetBytes(ManagerId);
-            byteDttMssgDateTime = BitConverter.GetBytes(Convert.ToInt64(epochTime.ToString()));
+            byteDttMssgDateTime = BitConverter.GetBytes(epochTime);
             byteMessageCode = BitConverter.GetBytes(Convert.ToInt32(strAllocationMssgCode));
             byteDealerId = Encoding.ASCII.GetBytes(DealerId);
             byteGroupId = Encoding.ASCII.GetBytes(GroupId);
@@ -85,7 +85,7 @@ namespace RMSComp
             if (strManagerVersion == "9.1.0.5")
             {
                 byteManagerId = Encoding.ASCII.GetBytes(ManagerId);
-                byteDttMssgDateTime = BitConverter.GetBytes(Convert.ToInt64(epochTime.ToString()));
+                byteDttMssgDateTime = BitConverter.GetBytes(epochTime);
                 byteMessageCode = BitConverter.GetBytes(Convert.ToInt32(strAllocationMssgCode));
                 byteDealerId = Encoding.ASCII.GetBytes(DealerId);
                 byteGroupId = Encoding.ASCII.GetBytes(GroupId);
@@ -118,7 +118,7 @@ namespace RMSComp
             else if (strManagerVersion == "9.1.0.5++" || strManagerVersion == "10.0.0.2")
             {
                 byteManagerId = Encoding.ASCII.GetBytes(ManagerId);
-                byteDttMssgDateTime = BitConverter.GetBytes(Convert.ToInt64(epochTime.ToString()));
+                byteDttMssgDateTime = BitConverter.GetBytes(epochTime);
                 byteMessageCode = BitConverter.GetBytes(Convert.ToInt32(strAllocationMssgCode));
                 byteDealerId = Encoding.ASCII.GetBytes(DealerId);
                 byteGroupId = Encoding.ASCII.GetBytes(GroupId);
@@ -149,7 +149,7 @@ namespace RMSComp
             else if (FT.GenericBL.GenericConfigManager.MANAGER_VERSION_10XPLUS_LIST.ContainsKey(strManagerVersion))
             {
                 byteManagerId = Encoding.ASCII.GetBytes(ManagerId);
-                byteDttMssgDateTime = BitConverter.GetBytes(Convert.ToInt64(epochTime.ToString()));
+                byteDttMssgDateTime = BitConverter.GetBytes(epochTime);
                 byteMessageCode = BitConverter.GetBytes(Convert.ToInt32(strAllocationMssgCode));
                 byteDealerId = Encoding.ASCII.GetBytes(DealerId);
                 byteGroupId = Encoding.ASCII.GetBytes(GroupId);
@@ -180,7 +180,7 @@ namespace RMSComp
             else
             {
                 byteManagerId = Encoding.ASCII.GetBytes(ManagerId);
-                byteDttMssgDateTime = BitConverter.GetBytes(Convert.ToInt64(epochTime.ToString()));
+                byteDttMssgDateTime = BitConverter.GetBytes(epochTime);
                 byteMessageCode = BitConverter.GetBytes(Convert.ToInt32(strAllocationMssgCode));
                 byteDealerId = Encoding.ASCII.GetBytes(DealerId);
                 byteGroupId = Encoding.ASCII.GetBytes(GroupId);

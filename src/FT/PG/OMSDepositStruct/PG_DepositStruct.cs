@@ -203,7 +203,7 @@ namespace FT.PG.OMSDepositStruct
             }
 
              b1 = System.Text.Encoding.ASCII.GetBytes(pdepositstruct.ManagerId);
-             b2 = BitConverter.GetBytes(Convert.ToInt64(timeStart.ToString()));
+             b2 = BitConverter.GetBytes(timeStart);
              b3 = BitConverter.GetBytes(shortMessageCode);
              b4 = System.Text.Encoding.ASCII.GetBytes(pdepositstruct.DealerId);
              b5 = System.Text.Encoding.ASCII.GetBytes(pdepositstruct.GroupId.Trim());
