@@ -301,8 +301,8 @@ namespace PaymentGW_Admin
                 // table per version.
                 foreach (DataTable dtPeriodicity in dsOdinPeriodicities.Tables)
                 {
-                    // A table is empty when the transform failed. Empty
-                    // tables are skipped, so their stored list is kept.
+                    // A table is empty when the transform failed. Empty tables are skipped, so their
+                    // stored list is kept.
                     if (dtPeriodicity.Rows.Count > 0)
                     {
                         objLogWriter.WriteLog("frmLoadPeriodicity", "bgw_DoWork", "Calling DumpPeriodicitiesToPGDB() at " + DateTime.Now.ToString());

@@ -201,8 +201,7 @@ namespace PaymentGW_Admin
             // Counters restart from zero on each Initialize.
             nSuccessCount = 0;
             nFailureCount = 0;
-            lblSuccessTransCount.Text = nSuccessCount.ToString();
-            lblFailureTransCount.Text = nFailureCount.ToString();
+            UpdateCountLabels();
 
 
             //Instantiate Timer
