@@ -290,10 +290,7 @@ CREATE PROCEDURE stp_GetPGMarketSegmentProducts
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT sProductName, sProductId FROM (
-        SELECT 'SELECT PRODUCT' AS sProductName, '0' AS sProductId, 0 AS nOrder
-        UNION SELECT sProductName, sProductId, 1 FROM tbl_ProductMaster WHERE @sManagerVersion = '' OR sVersionNumber = @sManagerVersion
-    ) p ORDER BY nOrder, sProductName
+    EXEC stp_GetProducts @sManagerVersion
 END
 GO
 
@@ -960,8 +957,7 @@ CREATE PROCEDURE stp_GetBrokerAccountDetails
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT sAccountId, sAccountNo FROM tbl_MerchantAccountDetails
-    WHERE sMerchantId = @sMerchantId AND sProductId = @sExchange
+    EXEC stp_GetMerchantAccountDetails @sMerchantId, @sExchange
 END
 GO
 
@@ -1039,7 +1035,7 @@ GO
 -- Periodicity and Fund Withdrawal): tbl_BankRequest, tbl_BankResponse, tbl_PGTransactionUpdateLog,
 -- tbl_PGFundPeriodicityMapping, tbl_PGFundAllocationRequest, tbl_PGProductPeriodicity,
 -- tbl_PGFundWithdrawalRequest and stp_GetActiveBankDetails (PG Config's columns: sActive '1',
--- nBlockThirdParty). Keep one copy of each.
+-- nBlockThirdParty).
 
 -- The other banks of the sample requests (INGHOLD marks liens that expire).
 INSERT INTO tbl_BankMaster (sBankId, sBankName, sBankURL, sReturnURL, bReconciliation, sReconciliationURL)
@@ -1674,8 +1670,6 @@ BEGIN
 END
 GO
 
--- Clients' fund withdrawal (payout) requests: sStatus P pending, A accepted (or another status the
--- caller sets). nAmount in rupees.
 -- clsPGFundAllocation.FundWithdrawal: the same call runs here and in the manager's database, each in
 -- its own transaction. @nAmount comes in hundredths of a rupee.
 CREATE PROCEDURE stp_PGInsertFundWithdrawalRequest
@@ -1731,7 +1725,8 @@ GO
 -- Config's; tbl_BankRequest, tbl_BankResponse, tbl_PGTransactionUpdateLog, tbl_PGFundPeriodicityMapping,
 -- tbl_PGFundAllocationRequest and stp_GetActiveBankDetails in PG views'.
 
--- The banks the reconciliation timer works on, as one quoted list: 'HDFCS2S','ICI'.
+-- The banks the reconciliation timer works on (active, bReconciliation = 1), as one quoted list in
+-- bank id order: 'ATOMPG','CBIHOLD',...
 CREATE PROCEDURE stp_GetReconcileBankDetails
 AS
 BEGIN
@@ -1799,8 +1794,8 @@ BEGIN
 END
 GO
 
--- The client (login id), product, amount and group of a transaction (shapes read by SendToManager
--- and AllBankResponse).
+-- The client (login id), product, amount and group of a transaction, as SendToManager and
+-- PG Update Transaction read them (AllBankResponse through stp_GetTransactionDetail1).
 CREATE PROCEDURE stp_PGGetTransactionDetail
     @nTxnRefNo VARCHAR(50)
 AS
@@ -1815,7 +1810,7 @@ CREATE PROCEDURE stp_GetTransactionDetail1
 AS
 BEGIN
     SET NOCOUNT ON
-    SELECT sGroupId, sProductId, sFromCustId AS sLoginId, nAmount FROM tbl_BankRequest WHERE nTxnRefNo = @nTxnRefNo
+    EXEC stp_PGGetTransactionDetail @nTxnRefNo
 END
 GO
 

@@ -63,8 +63,8 @@ BEGIN
 END
 GO
 
--- The manager's record of the gateway's fund withdrawals (written with the gateway's record, in the
--- same call, stp_PGInsertFundWithdrawalRequest; @nAmount in hundredths of a rupee).
+-- The manager's record of the gateway's fund withdrawals (stp_PGInsertFundWithdrawalRequest runs
+-- here and in the gateway's database, each in its own transaction; @nAmount in hundredths of a rupee).
 CREATE TABLE tbl_PGFundWithdrawalRequest (
     sTxnRefNo VARCHAR(50) NOT NULL PRIMARY KEY,
     sClientId VARCHAR(50) NOT NULL,
