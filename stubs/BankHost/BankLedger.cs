@@ -27,6 +27,14 @@ namespace BankHost
 			return reference.EndsWith("8") ? Standing.Pending : Standing.Paid;
 		}
 
+		/// <summary>The answer for a payment of this standing: paid, pending or unknown.</summary>
+		public static T Pick<T>(Standing standing, T paid, T pending, T unknown) =>
+			standing == Standing.Paid ? paid : standing == Standing.Pending ? pending : unknown;
+
+		/// <summary>The bank's own reference ("ICI" + PRN), or "" for a payment it never saw.</summary>
+		public static string BankRef(string prefix, string reference, Standing standing) =>
+			standing == Standing.Unknown ? "" : prefix + reference;
+
 		/// <summary>The form fields of the body, and those of the query string when the body has none of a name.</summary>
 		public static NameValueCollection Fields(IncomingRequest request)
 		{

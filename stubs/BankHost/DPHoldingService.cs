@@ -54,11 +54,11 @@ namespace BankHost
 			var answer = new XElement("TXNHDR");
 			foreach (XElement field in header.Elements())
 				answer.Add(new XElement(field.Name, field.Value.Trim()));
-			Ensure(answer, "MSGTP").Value = replyType;
-			Ensure(answer, "EXGCD");
-			Ensure(answer, "TXNREFNO");
+			FcrService.Ensure(answer, "MSGTP").Value = replyType;
+			FcrService.Ensure(answer, "EXGCD");
+			FcrService.Ensure(answer, "TXNREFNO");
 			// The DP's reference: one per request reference, so a repeated request gets it again.
-			Ensure(answer, "CREFNO").Value = txnRefNo == "" ? "" : "HDFCDP" + txnRefNo;
+			FcrService.Ensure(answer, "CREFNO").Value = txnRefNo == "" ? "" : "HDFCDP" + txnRefNo;
 
 			var details = new List<XElement>();
 			foreach (XElement detail in dpif.Elements("TXNDTL"))
@@ -97,13 +97,5 @@ namespace BankHost
 				.ToString(SaveOptions.DisableFormatting));
 
 		static string Value(XElement parent, string name) => ((string)parent.Element(name) ?? "").Trim();
-
-		static XElement Ensure(XElement parent, string name)
-		{
-			XElement element = parent.Element(name);
-			if (element == null)
-				parent.Add(element = new XElement(name, ""));
-			return element;
-		}
 	}
 }

@@ -9,7 +9,6 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.Json;
-using System.Web;
 
 namespace BankHost
 {
@@ -23,7 +22,7 @@ namespace BankHost
 	{
 		public static Reply Handle(IncomingRequest request)
 		{
-			string param = HttpUtility.ParseQueryString(request.Body ?? "")["param"] ?? "";
+			string param = BankLedger.Fields(request)["param"] ?? "";
 			Dictionary<string, string> f;
 			try
 			{
@@ -38,7 +37,7 @@ namespace BankHost
 			Standing standing = BankLedger.Of(V("req_id"));
 			string answer = $"acct_no={V("acct_no")}|inbrefno={V("inbrefno")}|lien_amt={(release ? V("unlien_amt") : "0.00")}|" +
 				(release ? $"unlien_amt={V("unlien_amt")}|cat=unmark|" : "") + $"cust_id={V("cust_id")}|" +
-				(standing == Standing.Paid ? "status=Y|desc=" + (release ? "Lien released" : "Lien marked") : standing == Standing.Pending ? "status=P|desc=In process" : "status=N|desc=No such lien") +
+				BankLedger.Pick(standing, "status=Y|desc=" + (release ? "Lien released" : "Lien marked"), "status=P|desc=In process", "status=N|desc=No such lien") +
 				$"|req_id={V("req_id")}";
 			return Reply.Text(200, Encrypt(answer));
 		}
@@ -73,20 +72,20 @@ namespace BankHost
 	/// </summary>
 	public static class KotakService
 	{
-		static string Token => "KTK" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(BankLedger.KotakClientId + ":" + BankLedger.KotakClientSecret))).Substring(0, 24);
+		static readonly string Token = "KTK" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(BankLedger.KotakClientId + ":" + BankLedger.KotakClientSecret))).Substring(0, 24);
 
 		public static Reply IssueToken(IncomingRequest request)
 		{
 			NameValueCollection f = BankLedger.Fields(request);
 			if (f["client_id"] != BankLedger.KotakClientId || f["client_secret"] != BankLedger.KotakClientSecret)
-				return new Reply { Status = 401, ContentType = "application/json", Body = "{\"error\":\"invalid_client\"}" };
-			return new Reply { ContentType = "application/json", Body = $"{{\"access_token\":\"{Token}\",\"token_type\":\"bearer\",\"expires_in\":\"3600\",\"scope\":\"oob\"}}" };
+				return Reply.Json(401, "{\"error\":\"invalid_client\"}");
+			return Reply.Json(200, $"{{\"access_token\":\"{Token}\",\"token_type\":\"bearer\",\"expires_in\":\"3600\",\"scope\":\"oob\"}}");
 		}
 
 		public static Reply Status(IncomingRequest request)
 		{
 			if (request.Headers["Authorization"] != "Bearer " + Token)
-				return new Reply { Status = 401, ContentType = "application/json", Body = "{\"error\":\"invalid_token\"}" };
+				return Reply.Json(401, "{\"error\":\"invalid_token\"}");
 			string[] p;
 			try
 			{
@@ -99,7 +98,7 @@ namespace BankHost
 			if (p.Length < 4 || p[0] != "0520")
 				return Reply.Text(200, TripleDes(true, "0599|||||||Invalid request"));
 			Standing standing = BankLedger.Of(p[3]);
-			return Reply.Text(200, TripleDes(true, $"0521|{p[1]}|{p[2]}|KTX{p[3]}|{p[3]}|0.00|{(standing == Standing.Paid ? "Y" : standing == Standing.Pending ? "P" : "N")}|{(standing == Standing.Unknown ? "" : "KOTAK" + p[3])}"));
+			return Reply.Text(200, TripleDes(true, $"0521|{p[1]}|{p[2]}|KTX{p[3]}|{p[3]}|0.00|{BankLedger.Pick(standing, "Y", "P", "N")}|{BankLedger.BankRef("KOTAK", p[3], standing)}"));
 		}
 
 		static string TripleDes(bool encrypt, string text)
@@ -138,7 +137,7 @@ namespace BankHost
 			Standing standing = BankLedger.Of(reference);
 			string bankRef = p.Length > 2 && p[2] != "" ? p[2] : "UPI" + reference;
 			return Reply.Text(200, Aes(true, BankLedger.UpiHdfcResponseKey, $"{bankRef}|{reference}|0.00|{p[0]}|" +
-				(standing == Standing.Paid ? "SUCCESS|Transaction success" : standing == Standing.Pending ? "PENDING|Transaction pending" : "FAILURE|Transaction not found")));
+				BankLedger.Pick(standing, "SUCCESS|Transaction success", "PENDING|Transaction pending", "FAILURE|Transaction not found")));
 		}
 
 		static string Aes(bool encrypt, string key, string text)
@@ -168,7 +167,7 @@ namespace BankHost
 			string record;
 			try
 			{
-				record = Aes(false, HttpUtility.ParseQueryString(request.Body ?? "")["encdata"] ?? "");
+				record = Aes(false, BankLedger.Fields(request)["encdata"] ?? "");
 				f = record.Split('|').Where(x => x.Contains('=')).Select(x => x.Split('=', 2)).ToDictionary(x => x[0], x => x[1]);
 			}
 			catch (Exception ex) when (ex is FormatException || ex is CryptographicException || ex is ArgumentException)
@@ -179,8 +178,8 @@ namespace BankHost
 			string signed = record.Contains("|chksum=") ? record.Substring(0, record.IndexOf("|chksum=")) : record;
 			bool valid = V("chksum") == Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(signed))).ToLowerInvariant();
 			Standing standing = valid ? BankLedger.Of(V("prn")) : Standing.Unknown;
-			string xml = $"<DataSet><Table><PaymentStatus>{(standing == Standing.Paid ? "S" : standing == Standing.Pending ? "P" : "F")}</PaymentStatus>" +
-				$"<ITC>{V("itc")}</ITC><PRN>{V("prn")}</PRN><BID>{(standing == Standing.Unknown ? "" : "AXIS" + V("prn"))}</BID><PaymentDate>{V("date")}</PaymentDate><Amount>{V("amt")}</Amount></Table></DataSet>";
+			string xml = $"<DataSet><Table><PaymentStatus>{BankLedger.Pick(standing, "S", "P", "F")}</PaymentStatus>" +
+				$"<ITC>{V("itc")}</ITC><PRN>{V("prn")}</PRN><BID>{BankLedger.BankRef("AXIS", V("prn"), standing)}</BID><PaymentDate>{V("date")}</PaymentDate><Amount>{V("amt")}</Amount></Table></DataSet>";
 			return Reply.Text(200, Aes(true, xml));
 		}
 
@@ -235,11 +234,11 @@ namespace BankHost
 			string status = JsonSerializer.Serialize(new Dictionary<string, string>
 			{
 				["merchantid"] = V("merchantid"), ["merchantsubid"] = V("merchantsubid"), ["action"] = V("action"), ["feetype"] = V("feetype"),
-				["totalamt"] = V("totalamt"), ["merchanttxnid"] = reference, ["trackid"] = standing == Standing.Unknown ? "" : "IOB" + reference, ["tokenid"] = token,
-				["txnstatus"] = standing == Standing.Paid ? "SUCCESS" : standing == Standing.Pending ? "PENDING" : "FAILURE",
+				["totalamt"] = V("totalamt"), ["merchanttxnid"] = reference, ["trackid"] = BankLedger.BankRef("IOB", reference, standing), ["tokenid"] = token,
+				["txnstatus"] = BankLedger.Pick(standing, "SUCCESS", "PENDING", "FAILURE"),
 			});
 			string encrypted = Aes(true, status);
-			return new Reply { ContentType = "application/json", Body = JsonSerializer.Serialize(new Dictionary<string, string> { ["data"] = encrypted, ["hmac"] = Hmac(encrypted) }) };
+			return Reply.Json(200, JsonSerializer.Serialize(new Dictionary<string, string> { ["data"] = encrypted, ["hmac"] = Hmac(encrypted) }));
 		}
 
 		static string Hmac(string data) =>

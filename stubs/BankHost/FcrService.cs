@@ -107,7 +107,8 @@ namespace BankHost
 		static string Value(XElement fcr, string parent, string name) =>
 			((string)fcr.Element(parent)?.Element(name) ?? "").Trim();
 
-		static XElement Ensure(XElement parent, string name)
+		/// <summary>The child element of that name, added empty when the request lacks it.</summary>
+		internal static XElement Ensure(XElement parent, string name)
 		{
 			XElement element = parent.Element(name);
 			if (element == null)

@@ -39,19 +39,15 @@ namespace BankHost
 				return Reply.Text(400, "The request could not be read");
 			}
 			Standing standing = valid ? BankLedger.Of(orderId) : Standing.Unknown;
-			var result = standing == Standing.Paid ? new { resultStatus = "TXN_SUCCESS", resultCode = "01", resultMsg = "Txn Success" }
-				: standing == Standing.Pending ? new { resultStatus = "PENDING", resultCode = "402", resultMsg = "Looks like the payment is not complete." }
-				: new { resultStatus = "TXN_FAILURE", resultCode = valid ? "334" : "2005", resultMsg = valid ? "Invalid Order Id." : "Checksum provided is invalid" };
-			return new Reply
+			var result = BankLedger.Pick(standing, new { resultStatus = "TXN_SUCCESS", resultCode = "01", resultMsg = "Txn Success" },
+				new { resultStatus = "PENDING", resultCode = "402", resultMsg = "Looks like the payment is not complete." },
+				new { resultStatus = "TXN_FAILURE", resultCode = valid ? "334" : "2005", resultMsg = valid ? "Invalid Order Id." : "Checksum provided is invalid" });
+			return Reply.Json(200, JsonSerializer.Serialize(new
 			{
-				ContentType = "application/json",
-				Body = JsonSerializer.Serialize(new
-				{
-					head = new { responseTimestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(), version = "v1" },
-					body = new { resultInfo = result, txnId = standing == Standing.Unknown ? "" : "PTM" + orderId, bankTxnId = standing == Standing.Unknown ? "" : "BANK" + orderId,
-						orderId, txnAmount = "0.00", txnType = "SALE", txnDate = BankLedger.Today, mid },
-				}),
-			};
+				head = new { responseTimestamp = DateTimeOffset.Now.ToUnixTimeMilliseconds().ToString(), version = "v1" },
+				body = new { resultInfo = result, txnId = BankLedger.BankRef("PTM", orderId, standing), bankTxnId = BankLedger.BankRef("BANK", orderId, standing),
+					orderId, txnAmount = "0.00", txnType = "SALE", txnDate = BankLedger.Today, mid },
+			}));
 		}
 
 		/// <summary>The signature is Base64 AES-CBC (IV "@@@@&amp;&amp;&amp;&amp;####$$$$") of the SHA-256 hex of body|salt followed by the 4-character salt.</summary>
@@ -99,16 +95,12 @@ namespace BankHost
 					["error_Message"] = standing == Standing.Paid ? "No Error" : "Transaction in process", ["net_amount_debit"] = "0.00", ["addedon"] = BankLedger.Today,
 					["mode"] = "NB", ["PG_TYPE"] = "NB-PG",
 				};
-			return new Reply
+			return Reply.Json(200, JsonSerializer.Serialize(new Dictionary<string, object>
 			{
-				ContentType = "application/json",
-				Body = JsonSerializer.Serialize(new Dictionary<string, object>
-				{
-					["status"] = standing == Standing.Unknown ? 0 : 1,
-					["msg"] = standing == Standing.Unknown ? "0 out of 1 Transactions Fetched Successfully" : "1 out of 1 Transactions Fetched Successfully",
-					["transaction_details"] = new Dictionary<string, object> { [reference] = detail },
-				}),
-			};
+				["status"] = standing == Standing.Unknown ? 0 : 1,
+				["msg"] = standing == Standing.Unknown ? "0 out of 1 Transactions Fetched Successfully" : "1 out of 1 Transactions Fetched Successfully",
+				["transaction_details"] = new Dictionary<string, object> { [reference] = detail },
+			}));
 		}
 	}
 
@@ -140,14 +132,11 @@ namespace BankHost
 				};
 			else
 				body = new { id, entity = "order", currency = "INR", receipt = reference, status = standing == Standing.Paid ? "paid" : "attempted", attempts = 1, created_at = created };
-			return new Reply { ContentType = "application/json", Body = JsonSerializer.Serialize(body) };
+			return Reply.Json(200, JsonSerializer.Serialize(body));
 		}
 
-		static Reply Error(int status, string description) => new Reply
-		{
-			Status = status, ContentType = "application/json",
-			Body = JsonSerializer.Serialize(new { error = new { code = "BAD_REQUEST_ERROR", description } }),
-		};
+		static Reply Error(int status, string description) =>
+			Reply.Json(status, JsonSerializer.Serialize(new { error = new { code = "BAD_REQUEST_ERROR", description } }));
 	}
 
 	/// <summary>
@@ -181,8 +170,8 @@ namespace BankHost
 			else
 			{
 				Standing standing = BankLedger.Of(V("mrctTxnId"));
-				answer = $"<MRCTTXNID>{V("mrctTxnId")}</MRCTTXNID><BANKTXNID>{(standing == Standing.Unknown ? "" : "TPSL" + V("mrctTxnId"))}</BANKTXNID>" +
-					$"<MRCTCODE>{V("mrctCode")}</MRCTCODE><TXNSTATUS>{(standing == Standing.Paid ? "Y" : standing == Standing.Pending ? "P" : "N")}</TXNSTATUS>";
+				answer = $"<MRCTTXNID>{V("mrctTxnId")}</MRCTTXNID><BANKTXNID>{BankLedger.BankRef("TPSL", V("mrctTxnId"), standing)}</BANKTXNID>" +
+					$"<MRCTCODE>{V("mrctCode")}</MRCTCODE><TXNSTATUS>{BankLedger.Pick(standing, "Y", "P", "N")}</TXNSTATUS>";
 			}
 			XElement envelope = new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "s", Soap),
 				new XElement(Soap + "Body", new XElement(Tpsl + "validateMerchantDetailsResponse", new XElement(Tpsl + "validateMerchantDetailsReturn", answer))));

@@ -4,8 +4,8 @@
 // Usage: dotnet run --project stubs/BankHost -- [--port N]   (default 8089)
 //
 // To add a bank service: write a class with a static `Reply Handle(IncomingRequest request)`
-// (see FcrService.cs) and add its method and path to Routes below (a path ending in "/*" also
-// serves the paths below it). The settings or database rows that hold the bank's URL then point
+// (see FcrService.cs) and add its method and path to Routes below (a path ending in "/*" serves
+// the paths below it). The settings or database rows that hold the bank's URL then point
 // at http://127.0.0.1:PORT/<path>.
 using System;
 using System.Collections.Generic;
@@ -36,6 +36,7 @@ namespace BankHost
 
 		public static Reply Xml(string body) => new Reply { ContentType = "application/xml; charset=utf-8", Body = body };
 		public static Reply Text(int status, string body) => new Reply { Status = status, Body = body };
+		public static Reply Json(int status, string body) => new Reply { Status = status, ContentType = "application/json", Body = body };
 	}
 
 	public static class Program
@@ -66,7 +67,7 @@ namespace BankHost
 				["POST /verify/iob"] = IobStatusService.Handle,
 				["POST /verify/axis"] = AxisVerifyService.Handle,
 				["POST /tpsl"] = TpslReconService.Handle,
-				["GET /razorpay/orders/*"] = RazorpayService.Handle,   // "/*": the path and anything below it
+				["GET /razorpay/orders/*"] = RazorpayService.Handle,   // "/*": any path below /razorpay/orders
 			};
 
 		public static async Task<int> Main(string[] args)
@@ -136,7 +137,7 @@ namespace BankHost
 		static bool TryPrefix(string route, out Func<IncomingRequest, Reply> handler)
 		{
 			foreach (var entry in Routes)
-				if (entry.Key.EndsWith("/*") && route.StartsWith(entry.Key.Substring(0, entry.Key.Length - 1), StringComparison.OrdinalIgnoreCase))
+				if (entry.Key.EndsWith("/*") && Matches(entry.Key, route))
 				{
 					handler = entry.Value;
 					return true;
@@ -148,10 +149,15 @@ namespace BankHost
 		static bool HasPath(string path)
 		{
 			foreach (string key in Routes.Keys)
-				if (string.Equals(key.Substring(key.IndexOf(' ') + 1), path, StringComparison.OrdinalIgnoreCase))
+				if (Matches(key.Substring(key.IndexOf(' ') + 1), path))
 					return true;
 			return false;
 		}
+
+		/// <summary>A route or path pattern against a request's: equal, or below a pattern ending in "/*".</summary>
+		static bool Matches(string pattern, string value) => pattern.EndsWith("/*")
+			? value.StartsWith(pattern.Substring(0, pattern.Length - 1), StringComparison.OrdinalIgnoreCase)
+			: string.Equals(pattern, value, StringComparison.OrdinalIgnoreCase);
 
 		static IncomingRequest Read(HttpListenerRequest r)
 		{

@@ -17,9 +17,9 @@ namespace BankHost
 			NameValueCollection f = BankLedger.Fields(request);
 			string prn = f["PRN"] ?? "";
 			Standing standing = BankLedger.Of(prn);
-			string status = standing == Standing.Paid ? "SUCCESS" : standing == Standing.Pending ? "INPROCESS" : "FAILED";
+			string status = BankLedger.Pick(standing, "SUCCESS", "INPROCESS", "FAILED");
 			return Reply.Xml(new XElement("VerifyOutput", new XAttribute("STATUS", status), new XAttribute("ITC", f["ITC"] ?? ""),
-				new XAttribute("PRN", prn), new XAttribute("BID", standing == Standing.Unknown ? "" : "ICI" + prn),
+				new XAttribute("PRN", prn), new XAttribute("BID", BankLedger.BankRef("ICI", prn, standing)),
 				new XAttribute("CURRENCY", f["CRN"] ?? ""), new XAttribute("PMTDATE", f["Pmt_Date"] ?? ""), new XAttribute("AMT", f["AMT"] ?? "")).ToString());
 		}
 	}
@@ -32,9 +32,9 @@ namespace BankHost
 			NameValueCollection f = BankLedger.Fields(request);
 			string txnId = f["merchanttxnid"] ?? "";
 			Standing standing = BankLedger.Of(txnId);
-			string verified = standing == Standing.Paid ? "SUCCESS" : standing == Standing.Pending ? "PENDING" : "NODATA";
+			string verified = BankLedger.Pick(standing, "SUCCESS", "PENDING", "NODATA");
 			return Reply.Xml(new XElement("VerifyOutput", new XAttribute("MerchantID", f["merchantid"] ?? ""), new XAttribute("MerchantTxnID", txnId),
-				new XAttribute("AMT", f["amt"] ?? ""), new XAttribute("VERIFIED", verified), new XAttribute("BID", standing == Standing.Unknown ? "" : "ATOM" + txnId)).ToString());
+				new XAttribute("AMT", f["amt"] ?? ""), new XAttribute("VERIFIED", verified), new XAttribute("BID", BankLedger.BankRef("ATOM", txnId, standing))).ToString());
 		}
 	}
 
@@ -76,8 +76,8 @@ namespace BankHost
 			Standing standing = BankLedger.Of(reference);
 			return Reply.Text(200, $"fldMerchCode={f["fldMerchCode"]}&fldClientCode={f["fldClientCode"]}&fldClientAcctNo={f["fldClientAcctNo"]}" +
 				$"&fldMerchRefNbr={reference}&fldDatTimeTxn={f["fldDatTimeTxn"]}&fldTxnAmt={f["fldTxnAmt"]}&fldTxnScAmt=0" +
-				(standing == Standing.Paid ? $"&BankRefNo=YES{reference}&Message=Transaction Successful&flgSuccess=S"
-					: standing == Standing.Pending ? "&BankRefNo=0&Message=Transaction in process&flgSuccess=P" : "&BankRefNo=0&Message=Transaction not found&flgSuccess=F"));
+				BankLedger.Pick(standing, $"&BankRefNo=YES{reference}&Message=Transaction Successful&flgSuccess=S",
+					"&BankRefNo=0&Message=Transaction in process&flgSuccess=P", "&BankRefNo=0&Message=Transaction not found&flgSuccess=F"));
 		}
 	}
 
@@ -89,7 +89,7 @@ namespace BankHost
 			NameValueCollection f = BankLedger.Fields(request);
 			string prn = f["PRN"] ?? "";
 			Standing standing = BankLedger.Of(prn);
-			return Reply.Text(200, $"STATUS={(standing == Standing.Paid ? "Y" : standing == Standing.Pending ? "P" : "N")}&BID={(standing == Standing.Unknown ? "" : "TMB" + prn)}&PRN={prn}&AMT={f["AMT"]}");
+			return Reply.Text(200, $"STATUS={BankLedger.Pick(standing, "Y", "P", "N")}&BID={BankLedger.BankRef("TMB", prn, standing)}&PRN={prn}&AMT={f["AMT"]}");
 		}
 	}
 
@@ -102,7 +102,7 @@ namespace BankHost
 			string prn = f["PRN"] ?? "";
 			string reference = prn.Contains('.') ? prn.Substring(0, prn.IndexOf('.')) : prn;
 			Standing standing = BankLedger.Of(reference);
-			return Reply.Text(200, $"{prn}|{f["ITC"]}|{(standing == Standing.Unknown ? "" : "FED" + reference)}|{f["AMT"]}|{(standing == Standing.Paid ? "S" : standing == Standing.Pending ? "P" : "F")}");
+			return Reply.Text(200, $"{prn}|{f["ITC"]}|{BankLedger.BankRef("FED", reference, standing)}|{f["AMT"]}|{BankLedger.Pick(standing, "S", "P", "F")}");
 		}
 	}
 
@@ -118,7 +118,7 @@ namespace BankHost
 			NameValueCollection f = BankLedger.Fields(request);
 			string prn = f["PRN"] ?? "", bid = f["BID"] ?? "";
 			Standing standing = bid == "" ? Standing.Unknown : BankLedger.Of(prn);
-			return Reply.Text(200, $"PRN={prn}|ITC={f["ITC"]}|BID={bid}|AMT={f["AMT"]}|TXN_STATUS={(standing == Standing.Paid ? "SUCCESS" : standing == Standing.Pending ? "PENDING" : "FAILED")}|" +
+			return Reply.Text(200, $"PRN={prn}|ITC={f["ITC"]}|BID={bid}|AMT={f["AMT"]}|TXN_STATUS={BankLedger.Pick(standing, "SUCCESS", "PENDING", "FAILED")}|" +
 				(bid == "" ? "TXN_MSG=BID is required|" : ""));
 		}
 	}
