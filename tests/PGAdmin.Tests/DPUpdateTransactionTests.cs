@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Messaging;
-using System.Text;
 using System.Windows.Forms;
 using FT.GenericBL;
 using PaymentGateway.PGAdmin;
@@ -18,7 +17,6 @@ namespace PGAdmin.Tests
     [Collection("Hosts")]
     public class DPUpdateTransactionTests
     {
-        private const string ManagerQueue = @"localhost\private$\odinwrite";
         private static readonly string OdinConnection = new SqlConnectionStringBuilder(GenericConfigManager.DPGATEWAY_CONN_STRING) { InitialCatalog = "OdinManager", UserID = "odin", Password = "odin" }.ConnectionString;
 
         [Fact]
@@ -76,7 +74,7 @@ namespace PGAdmin.Tests
             AddTransaction("9202", "H", "DPHOLD2", "HDFC", "INE009A01021", 20, 0, "20000002");
             AddTransaction("9203", "H", "DPHOLD2", "SIB", "INE040A01034", 30, 1, "20000002");
             AddTransaction("9204", "H", "DPHOLD2B", "HDFC", "INE062A01020", 40, 1, "2000002");
-            EmptyManagerQueue();
+            PGTransactions.PurgeQueue();
             frmMain objMain;
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
@@ -93,8 +91,9 @@ namespace PGAdmin.Tests
             AssertAllocation(dicMessages["INE002A01018"], 9201, "DPHOLD2", "IN301549", 10);
             AssertAllocation(dicMessages["INE009A01021"], 9202, "DPHOLD2", "20000002", 20);
             AssertAllocation(dicMessages["INE040A01034"], 9203, "DPHOLD2", "20000002", 30);
-            // The manager's dealer lookup each message made is only its query: run again, it inserts and fails nothing
-            // (ExecuteNonQuery, not Exec's ExecuteScalar, which stops reading at the first result).
+            // stp_GetManagerDealerID, which each message ran, is only its SELECT: run again, it doesn't
+            // fail on the settings rows WebAdmin.sql adds after it (ExecuteNonQuery reads every result,
+            // where Exec's ExecuteScalar stops at the first).
             using (SqlConnection conWebAdmin = new SqlConnection(GenericConfigManager.WEBADMIN_CONN_STRING))
             {
                 conWebAdmin.Open();
@@ -102,8 +101,8 @@ namespace PGAdmin.Tests
             }
 
             string strDP = GenericConfigManager.DPGATEWAY_CONN_STRING;
-            Assert.Equal("1 0 HDFCDP9201 HOLD RESPONSE SUCCESS 0", Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sBankRefNo + ' ' + sResponseMsg + ' ' + sRespCode FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9201'"));
-            Assert.Equal("3 0 0", Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sBankRefNo FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9203'"));
+            Assert.Equal("1 0 HDFCDP9201 HOLD RESPONSE SUCCESS 0", Db.Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sBankRefNo + ' ' + sResponseMsg + ' ' + sRespCode FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9201'"));
+            Assert.Equal("3 0 0", Db.Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sBankRefNo FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9203'"));
             Assert.Equal(0, Number("SELECT COUNT(*) FROM tbl_DPBankResponse WHERE sDPTxnRefNo IN ('9202', '9204')"));
             Assert.Equal(10, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPHOLD2' AND sISINNo = 'INE002A01018'"));
             Assert.Equal(30, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPHOLD2' AND sISINNo = 'INE040A01034'"));
@@ -133,8 +132,8 @@ namespace PGAdmin.Tests
 
             Assert.Equal(45, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPREL3' AND sISINNo = 'INE467B01029'"));
             Assert.Equal(91, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPREL3' AND sISINNo = 'INE002A01018'"));
-            Assert.Equal("2 0 RELEASE RESPONSE SUCCESS", Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sResponseMsg FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9301'"));
-            Assert.Equal("Y N", Scalar(strDP, "SELECT MAX(CASE WHEN sDPTxnRefNo = '9301' THEN sResponseStatus END) + ' ' + MAX(CASE WHEN sDPTxnRefNo = '9302' THEN sResponseStatus END) FROM tbl_DPTransaction"));
+            Assert.Equal("2 0 RELEASE RESPONSE SUCCESS", Db.Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sResponseMsg FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9301'"));
+            Assert.Equal("Y N", Db.Scalar(strDP, "SELECT MAX(CASE WHEN sDPTxnRefNo = '9301' THEN sResponseStatus END) + ' ' + MAX(CASE WHEN sDPTxnRefNo = '9302' THEN sResponseStatus END) FROM tbl_DPTransaction"));
             Assert.Equal("Transaction completed successfully S R", LastLog("DPREL3"));
             Assert.Equal("Beneficiary account is not mapped with the Client F R", LastLog("DPREL3X"));
         }
@@ -156,7 +155,7 @@ namespace PGAdmin.Tests
                 Assert.Equal(new[] { "Transaction ignored successfully", "No records found" }, objBoxes.Texts.Skip(1));
                 objMain.Close();
             }
-            Assert.Equal("I", Scalar(GenericConfigManager.DPGATEWAY_CONN_STRING, "SELECT sResponseStatus FROM tbl_DPTransaction WHERE sDPTxnRefNo = '9401'"));
+            Assert.Equal("I", Db.Scalar(GenericConfigManager.DPGATEWAY_CONN_STRING, "SELECT sResponseStatus FROM tbl_DPTransaction WHERE sDPTxnRefNo = '9401'"));
             Assert.Equal("Transaction ignored successfully S H", LastLog("DPIGN4"));
         }
 
@@ -166,7 +165,7 @@ namespace PGAdmin.Tests
             MapClient("DPRB5", "IN301549", 50000005);
             AddTransaction("9501", "R", "DPRB5", "HDFC", "INE154A01025", 7, 1, "50000005");
             AddTransaction("9502", "H", "DPRB5", "HDFC", "INE154A01025", 9, 1, "50000005");
-            EmptyManagerQueue();
+            PGTransactions.PurgeQueue();
             frmMain objMain;
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
@@ -246,56 +245,29 @@ namespace PGAdmin.Tests
 
         private static string LastLog(string strUserId)
         {
-            return (string)Scalar(GenericConfigManager.DPGATEWAY_CONN_STRING, "SELECT TOP 1 sErrorMsg + ' ' + cStatus + ' ' + cTransType FROM tbl_DPTransactionUpdateLog WHERE sUserId = @p0 ORDER BY nLogId DESC", strUserId);
+            return (string)Db.Scalar(GenericConfigManager.DPGATEWAY_CONN_STRING, "SELECT TOP 1 sErrorMsg + ' ' + cStatus + ' ' + cTransType FROM tbl_DPTransactionUpdateLog WHERE sUserId = @p0 ORDER BY nLogId DESC", strUserId);
         }
 
         private static int Number(string strSql)
         {
-            return Convert.ToInt32(Scalar(GenericConfigManager.DPGATEWAY_CONN_STRING, strSql));
+            return Convert.ToInt32(Db.Scalar(GenericConfigManager.DPGATEWAY_CONN_STRING, strSql));
         }
 
         private static void Exec(string strConnection, string strSql, params object[] objValues)
         {
-            Scalar(strConnection, strSql, objValues);
-        }
-
-        private static object Scalar(string strConnection, string strSql, params object[] objValues)
-        {
-            using (SqlConnection conDB = new SqlConnection(strConnection))
-            using (SqlCommand cmdSql = new SqlCommand(strSql, conDB))
-            {
-                for (int i = 0; i < objValues.Length; i++)
-                {
-                    cmdSql.Parameters.AddWithValue("@p" + i, objValues[i]);
-                }
-                conDB.Open();
-                return cmdSql.ExecuteScalar();
-            }
-        }
-
-        private static void EmptyManagerQueue()
-        {
-            // MessageQueue.Exists does not see a queue another process made, so purge and let a
-            // missing queue (nothing to empty) throw.
-            try
-            {
-                new MessageQueue(ManagerQueue).Purge();
-            }
-            catch (Exception)
-            {
-            }
+            Db.Scalar(strConnection, strSql, objValues);
         }
 
         /// <summary>The next messages on the manager's queue, by the ISIN they carry.</summary>
         private static Dictionary<string, byte[]> ReadManagerQueue(int iCount)
         {
-            MessageQueue mqRead = new MessageQueue(ManagerQueue);
+            MessageQueue mqRead = new MessageQueue(PGTransactions.ManagerQueue);
             mqRead.Formatter = new BinaryMessageFormatter();
             Dictionary<string, byte[]> dicMessages = new Dictionary<string, byte[]>();
             for (int i = 0; i < iCount; i++)
             {
                 byte[] bytMessage = (byte[])mqRead.Receive(TimeSpan.FromSeconds(10)).Body;
-                dicMessages[Text(bytMessage, 78 + 64, 14)] = bytMessage;
+                dicMessages[PGTransactions.Text(bytMessage, 78 + 64, 14)] = bytMessage;
             }
             return dicMessages;
         }
@@ -307,24 +279,19 @@ namespace PGAdmin.Tests
         private static void AssertAllocation(byte[] bytMessage, int iTxnRefNo, string strUserId, string strBeneficiaryId, int iQty)
         {
             Assert.Equal(212, bytMessage.Length);
-            Assert.Equal("127.0.0.1", Text(bytMessage, 0, 50));
+            Assert.Equal("127.0.0.1", PGTransactions.Text(bytMessage, 0, 50));
             Assert.Equal(30007, BitConverter.ToInt16(bytMessage, 57));
             Assert.Equal(146, BitConverter.ToInt32(bytMessage, 70));
             Assert.Equal(123, BitConverter.ToInt16(bytMessage, 76));
             Assert.Equal(iTxnRefNo, BitConverter.ToInt32(bytMessage, 78));
             Assert.Equal(13031, BitConverter.ToInt32(bytMessage, 78 + 7));
-            Assert.Equal("DEALER1", Text(bytMessage, 78 + 11, 15));
-            Assert.Equal("DC01", Text(bytMessage, 78 + 26, 6));
-            Assert.Equal(strUserId, Text(bytMessage, 78 + 32, 16));
-            Assert.Equal("GRP1", Text(bytMessage, 78 + 48, 16));
-            Assert.Equal(strBeneficiaryId, Text(bytMessage, 78 + 78, 9));
+            Assert.Equal("DEALER1", PGTransactions.Text(bytMessage, 78 + 11, 15));
+            Assert.Equal("DC01", PGTransactions.Text(bytMessage, 78 + 26, 6));
+            Assert.Equal(strUserId, PGTransactions.Text(bytMessage, 78 + 32, 16));
+            Assert.Equal("GRP1", PGTransactions.Text(bytMessage, 78 + 48, 16));
+            Assert.Equal(strBeneficiaryId, PGTransactions.Text(bytMessage, 78 + 78, 9));
             Assert.Equal(iQty, BitConverter.ToInt32(bytMessage, 78 + 87));
-            Assert.Equal("Y", Text(bytMessage, 78 + 123, 1));
-        }
-
-        private static string Text(byte[] bytData, int iOffset, int iLength)
-        {
-            return Encoding.ASCII.GetString(bytData, iOffset, iLength).TrimEnd('\0');
+            Assert.Equal("Y", PGTransactions.Text(bytMessage, 78 + 123, 1));
         }
     }
 }

@@ -80,20 +80,15 @@ namespace PGAdmin.Tests
             mqRead.Formatter = new BinaryMessageFormatter();
             byte[] bytMessage = (byte[])mqRead.Receive(TimeSpan.FromSeconds(10)).Body;
             Assert.Equal(150, bytMessage.Length);
-            Assert.Equal("MGR1", Text(bytMessage, 0, 50));
+            Assert.Equal("MGR1", PGTransactions.Text(bytMessage, 0, 50));
             Assert.Equal(13000, BitConverter.ToInt16(bytMessage, 57));
-            Assert.Equal("DEALER1", Text(bytMessage, 76, 16));
-            Assert.Equal("GRP1", Text(bytMessage, 92, 16));
+            Assert.Equal("DEALER1", PGTransactions.Text(bytMessage, 76, 16));
+            Assert.Equal("GRP1", PGTransactions.Text(bytMessage, 92, 16));
             Assert.Equal(150000, BitConverter.ToInt32(bytMessage, 108));
             Assert.Equal(7L, BitConverter.ToInt64(bytMessage, 112));
-            Assert.Equal("TXN0001", Text(bytMessage, 120, 20));
-            Assert.Equal("Y", Text(bytMessage, 140, 10));
+            Assert.Equal("TXN0001", PGTransactions.Text(bytMessage, 120, 20));
+            Assert.Equal("Y", PGTransactions.Text(bytMessage, 140, 10));
             MessageQueue.Delete(strQueuePath);
-        }
-
-        private static string Text(byte[] bytData, int iOffset, int iLength)
-        {
-            return System.Text.Encoding.ASCII.GetString(bytData, iOffset, iLength).TrimEnd('\0');
         }
 
         private static string[] ToArray(DataTable dtTable, string strColumn)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
@@ -24,20 +25,7 @@ namespace PGAdmin.Tests
         /// </summary>
         private static List<string> Query(string strConn, string strSql)
         {
-            List<string> lstRows = new List<string>();
-            using (SqlConnection con = new SqlConnection(strConn))
-            using (SqlCommand cmd = new SqlCommand(strSql, con))
-            {
-                con.Open();
-                using (SqlDataReader dr = cmd.ExecuteReader())
-                {
-                    while (dr.Read())
-                    {
-                        lstRows.Add(string.Join("|", Enumerable.Range(0, dr.FieldCount).Select(i => Convert.ToString(dr[i]))));
-                    }
-                }
-            }
-            return lstRows;
+            return Db.Table(strConn, strSql).Rows.Cast<DataRow>().Select(dr => string.Join("|", dr.ItemArray.Select(Convert.ToString))).ToList();
         }
 
         /// <summary>Clicks Load and waits up to a minute for the worker to log its end.</summary>

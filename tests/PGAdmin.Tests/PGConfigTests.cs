@@ -1,5 +1,4 @@
 using System;
-using System.Data.SqlClient;
 using System.Windows.Forms;
 using FT.GenericBL;
 using PaymentGateway.PGAdmin;
@@ -12,11 +11,7 @@ namespace PGAdmin.Tests
     {
         private static object Scalar(string strSql)
         {
-            using (SqlConnection con = new SqlConnection(GenericConfigManager.PG_CONN_STRING))
-            {
-                con.Open();
-                return new SqlCommand(strSql, con).ExecuteScalar();
-            }
+            return Db.Scalar(GenericConfigManager.PG_CONN_STRING, strSql);
         }
 
         /// <summary>File > PG Config, then the named tab.</summary>
@@ -28,11 +23,6 @@ namespace PGAdmin.Tests
             return frm;
         }
 
-        private static T Get<T>(Form frm, string strName)
-        {
-            return FormDriver.Get<T>(frm, strName);
-        }
-
         [Fact]
         public void PeriodicityTabSavesThePGPeriodicitiesOfAVersion()
         {
@@ -40,8 +30,8 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbPeriodicity");
-                Get<ComboBox>(frm, "cmbManagerVersion1").SelectedValue = "10.0.0.0";
-                ListView lvAll = Get<ListView>(frm, "lbPeriodicity"), lvPG = Get<ListView>(frm, "lvSelectedPeriodicity");
+                FormDriver.Get<ComboBox>(frm, "cmbManagerVersion1").SelectedValue = "10.0.0.0";
+                ListView lvAll = FormDriver.Get<ListView>(frm, "lbPeriodicity"), lvPG = FormDriver.Get<ListView>(frm, "lvSelectedPeriodicity");
                 Assert.Equal("NSE Derivatives Expiry", lvAll.Items[0].Text);
                 Assert.Equal(3, lvPG.Items.Count);
 
@@ -66,10 +56,10 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbProductMaster");
-                ComboBox cmbProduct = Get<ComboBox>(frm, "cmbProductName");
-                ListView lvSegments = Get<ListView>(frm, "lvOdinPeriodicities"), lvMapped = Get<ListView>(frm, "lvMappedOdinPeriodicities");
+                ComboBox cmbProduct = FormDriver.Get<ComboBox>(frm, "cmbProductName");
+                ListView lvSegments = FormDriver.Get<ListView>(frm, "lvOdinPeriodicities"), lvMapped = FormDriver.Get<ListView>(frm, "lvMappedOdinPeriodicities");
                 cmbProduct.Text = "COMMODITY";
-                Get<ListView>(frm, "lstManagerVersion").Items[0].Selected = true;
+                FormDriver.Get<ListView>(frm, "lstManagerVersion").Items[0].Selected = true;
                 Assert.Equal(new[] { "NSE Cash", "NSE Derivatives" }, new[] { lvSegments.Items[0].Text, lvSegments.Items[1].Text });
                 FormDriver.Call(frm, "btnSelectAllOdinPeriodicities_Click");
                 lvMapped.Items[0].Selected = true;
@@ -96,13 +86,13 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbExchangeDetails");
-                Get<ComboBox>(frm, "cmbManagerVersion2").SelectedValue = "10.0.0.0";
-                ComboBox cmbProduct = Get<ComboBox>(frm, "cmbExchangeSelection");
-                TextBox txtDisplayName = Get<TextBox>(frm, "txtDisplayName");
-                ListView lvAvailable = Get<ListView>(frm, "lvPGPeriodicity"), lvMapped = Get<ListView>(frm, "lvPGMappedPeriodicity");
+                FormDriver.Get<ComboBox>(frm, "cmbManagerVersion2").SelectedValue = "10.0.0.0";
+                ComboBox cmbProduct = FormDriver.Get<ComboBox>(frm, "cmbExchangeSelection");
+                TextBox txtDisplayName = FormDriver.Get<TextBox>(frm, "txtDisplayName");
+                ListView lvAvailable = FormDriver.Get<ListView>(frm, "lvPGPeriodicity"), lvMapped = FormDriver.Get<ListView>(frm, "lvPGMappedPeriodicity");
                 cmbProduct.SelectedValue = "1";
                 Assert.Equal("Equity", txtDisplayName.Text);
-                Assert.True(Get<RadioButton>(frm, "rdbtnAllBanks").Checked);
+                Assert.True(FormDriver.Get<RadioButton>(frm, "rdbtnAllBanks").Checked);
                 Assert.Equal(new[] { "NSE Cash Daily - 101", "NSE Cash Expiry - 102" }, new[] { lvAvailable.Items[0].Text, lvAvailable.Items[1].Text });
                 Assert.True(lvMapped.Items[0].Checked);
 
@@ -110,7 +100,7 @@ namespace PGAdmin.Tests
                 FormDriver.Call(frm, "btnAddPGPeriodicity_Click");
                 lvMapped.Items[0].Checked = false;
                 txtDisplayName.Text = "Equity Cash";
-                Get<RadioButton>(frm, "rdbtnMappedBanks").Checked = true;
+                FormDriver.Get<RadioButton>(frm, "rdbtnMappedBanks").Checked = true;
                 FormDriver.Call(frm, "btnSavePPMapping_Click");
                 Assert.Equal("Mapping Details saved successfully", objBoxes.Last);
                 Assert.Equal(1L, Convert.ToInt64(Scalar("SELECT nBankMapping FROM tbl_ProductDisplayDetails WHERE sProductId = '1' AND sDisplayName = 'Equity Cash'")));
@@ -133,15 +123,15 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbBank");
-                ComboBox cmbBank = Get<ComboBox>(frm, "cmbBankBankName");
-                TextBox txtPassword = Get<TextBox>(frm, "txtAuthPassword"), txtReconURL = Get<TextBox>(frm, "txtReconURL");
+                ComboBox cmbBank = FormDriver.Get<ComboBox>(frm, "cmbBankBankName");
+                TextBox txtPassword = FormDriver.Get<TextBox>(frm, "txtAuthPassword"), txtReconURL = FormDriver.Get<TextBox>(frm, "txtReconURL");
                 cmbBank.SelectedValue = "PNBHOLD";
-                Assert.Equal("http://127.0.0.1:8089/pnbhold", Get<TextBox>(frm, "txtBankBankURL").Text);
-                Assert.True(Get<RadioButton>(frm, "rdReconNo").Checked);
+                Assert.Equal("http://127.0.0.1:8089/pnbhold", FormDriver.Get<TextBox>(frm, "txtBankBankURL").Text);
+                Assert.True(FormDriver.Get<RadioButton>(frm, "rdReconNo").Checked);
 
-                Get<RadioButton>(frm, "rdReconYes").Checked = true;
+                FormDriver.Get<RadioButton>(frm, "rdReconYes").Checked = true;
                 txtReconURL.Text = "http://127.0.0.1:8089/pnbhold/recon";
-                Get<TextBox>(frm, "txtAuthUserName").Text = "pnbuser";
+                FormDriver.Get<TextBox>(frm, "txtAuthUserName").Text = "pnbuser";
                 txtPassword.Text = "Pnb@123";
                 FormDriver.Call(frm, "cmdBankUpdate_Click");
                 Assert.Equal("Bank details updated successfully", objBoxes.Last);
@@ -168,11 +158,11 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbMappedBanks");
-                ComboBox cmbAggregator = Get<ComboBox>(frm, "cmbMappingBankName"), cmbVendor = Get<ComboBox>(frm, "cmbMappedBankName");
-                TextBox txtDisplayName = Get<TextBox>(frm, "txtMappedBankDisplayName");
-                Get<RadioButton>(frm, "optAddDetails").Checked = true;
+                ComboBox cmbAggregator = FormDriver.Get<ComboBox>(frm, "cmbMappingBankName"), cmbVendor = FormDriver.Get<ComboBox>(frm, "cmbMappedBankName");
+                TextBox txtDisplayName = FormDriver.Get<TextBox>(frm, "txtMappedBankDisplayName");
+                FormDriver.Get<RadioButton>(frm, "optAddDetails").Checked = true;
                 cmbAggregator.SelectedValue = "ATOMPG";
-                TextBox txtVendorId = Get<TextBox>(frm, "txtMappedBankId");
+                TextBox txtVendorId = FormDriver.Get<TextBox>(frm, "txtMappedBankId");
                 txtVendorId.Text = "1003";
                 FormDriver.Call(frm, "lnkCheckAvailability_LinkClicked", null, null);
                 Assert.Equal("The Vendor Bank Id is available to be Mapped with the PaymentGateway Bank", objBoxes.Last);
@@ -183,7 +173,7 @@ namespace PGAdmin.Tests
                 FormDriver.Call(frm, "lnkCheckAvailability_LinkClicked", null, null);
                 Assert.Equal("The Vendor Bank Id is already mapped with the PaymentGateway Bank", objBoxes.Last);
 
-                Get<RadioButton>(frm, "optUpdateDetails").Checked = true;
+                FormDriver.Get<RadioButton>(frm, "optUpdateDetails").Checked = true;
                 cmbAggregator.SelectedValue = "ATOMPG";
                 cmbVendor.SelectedValue = "1003";
                 Assert.Equal("ATOM SBI", txtDisplayName.Text);
@@ -191,7 +181,7 @@ namespace PGAdmin.Tests
                 FormDriver.Call(frm, "cmdUpdateMappedBank_Click");
                 Assert.Equal("Vendor Bank Display Name already exists\nPlease enter another display name for the Vendor Bank", objBoxes.Last);
                 txtDisplayName.Text = "ATOM State Bank";
-                Get<RadioButton>(frm, "optMappedBankInactive").Checked = true;
+                FormDriver.Get<RadioButton>(frm, "optMappedBankInactive").Checked = true;
                 FormDriver.Call(frm, "cmdUpdateMappedBank_Click");
                 Assert.Equal("Vendor Bank details updated successfully", objBoxes.Last);
                 Assert.Equal("ATOM State Bank|0", Scalar("SELECT sMappedBankName + '|' + sActive FROM tbl_PGMappedBanks WHERE sMappedBankId = '1003'"));
@@ -210,10 +200,10 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbBankStatus");
-                TreeView tvBanks = Get<TreeView>(frm, "tvMappedBanks");
-                TextBox txtBankId = Get<TextBox>(frm, "txtWABankId");
-                ComboBox cmbVendor = Get<ComboBox>(frm, "cmbVendorBanks");
-                CheckBox chkDirect = Get<CheckBox>(frm, "chkDirectBank");
+                TreeView tvBanks = FormDriver.Get<TreeView>(frm, "tvMappedBanks");
+                TextBox txtBankId = FormDriver.Get<TextBox>(frm, "txtWABankId");
+                ComboBox cmbVendor = FormDriver.Get<ComboBox>(frm, "cmbVendorBanks");
+                CheckBox chkDirect = FormDriver.Get<CheckBox>(frm, "chkDirectBank");
                 Assert.Equal(new[] { "HDFC|HDFC||N", "HDFC|1001|ATOMPG|Y" }, new[] { tvBanks.Nodes[0].Nodes[0].Name, tvBanks.Nodes[0].Nodes[1].Name });
                 chkDirect.Checked = true;
                 chkDirect.Checked = false;
@@ -252,12 +242,12 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbMemberDetails");
-                ComboBox cmbMember = Get<ComboBox>(frm, "cmbMember");
-                TextBox txtName = Get<TextBox>(frm, "txtMemberName"), txtPassword = Get<TextBox>(frm, "txtMemberPwd");
+                ComboBox cmbMember = FormDriver.Get<ComboBox>(frm, "cmbMember");
+                TextBox txtName = FormDriver.Get<TextBox>(frm, "txtMemberName"), txtPassword = FormDriver.Get<TextBox>(frm, "txtMemberPwd");
                 for (int i = 0; i < 2; i++)
                 {
                     cmbMember.SelectedValue = "-1";
-                    Get<TextBox>(frm, "txtMemberId").Text = "M100";
+                    FormDriver.Get<TextBox>(frm, "txtMemberId").Text = "M100";
                     txtName.Text = "Member Hundred";
                     txtPassword.Text = "Mem@100";
                     FormDriver.Call(frm, "btnMemberSubmit_Click");
@@ -285,21 +275,21 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbAgencyDetails");
-                ComboBox cmbBank = Get<ComboBox>(frm, "cmbAgencyBank");
-                TextBox txtPassword = Get<TextBox>(frm, "txtMemberPwd");
-                ListView lvAggregator = Get<ListView>(frm, "lvAggregatorBank");
-                Get<ComboBox>(frm, "cmbExchange").SelectedValue = "1";
+                ComboBox cmbBank = FormDriver.Get<ComboBox>(frm, "cmbAgencyBank");
+                TextBox txtPassword = FormDriver.Get<TextBox>(frm, "txtMemberPwd");
+                ListView lvAggregator = FormDriver.Get<ListView>(frm, "lvAggregatorBank");
+                FormDriver.Get<ComboBox>(frm, "cmbExchange").SelectedValue = "1";
                 cmbBank.SelectedValue = "ATOMPG";
-                Assert.False(Get<TextBox>(frm, "txtAgencyId").Enabled);
+                Assert.False(FormDriver.Get<TextBox>(frm, "txtAgencyId").Enabled);
                 Assert.Equal(new[] { "ATOM HDFC Bank", "ATOM ICICI Bank" }, new[] { lvAggregator.Items[0].Text, lvAggregator.Items[1].Text });
                 Assert.True(lvAggregator.Items[0].Checked && lvAggregator.Items[1].Checked);
 
-                Get<TextBox>(frm, "txtMemberLogin").Text = "atomlogin";
+                FormDriver.Get<TextBox>(frm, "txtMemberLogin").Text = "atomlogin";
                 txtPassword.Text = "Atom@1";
-                Get<TextBox>(frm, "txtRequestHASHKey").Text = "REQKEY";
+                FormDriver.Get<TextBox>(frm, "txtRequestHASHKey").Text = "REQKEY";
                 lvAggregator.Items[1].Checked = false;
-                Get<RadioButton>(frm, "optActive").Checked = true;
-                Get<RadioButton>(frm, "rdbtnYes").Checked = true;
+                FormDriver.Get<RadioButton>(frm, "optActive").Checked = true;
+                FormDriver.Get<RadioButton>(frm, "rdbtnYes").Checked = true;
                 FormDriver.Call(frm, "cmbAgencyUpdate_Click");
                 Assert.Equal("Merchant details updated successfully", objBoxes.Last);
                 Assert.Equal("Atom@1", Functions.Decrypting(Convert.ToString(Scalar("SELECT sMemberPassword FROM tbl_BankProductMapping WHERE sBankId = 'ATOMPG' AND sProductId = '1' AND nBlockThirdParty = 1"))));
@@ -308,8 +298,8 @@ namespace PGAdmin.Tests
                 cmbBank.SelectedValue = "HDFC";
                 cmbBank.SelectedValue = "ATOMPG";
                 Assert.Equal("Atom@1", txtPassword.Text);
-                Assert.Equal("REQKEY", Get<TextBox>(frm, "txtRequestHASHKey").Text);
-                Assert.True(Get<RadioButton>(frm, "optActive").Checked);
+                Assert.Equal("REQKEY", FormDriver.Get<TextBox>(frm, "txtRequestHASHKey").Text);
+                Assert.True(FormDriver.Get<RadioButton>(frm, "optActive").Checked);
                 Assert.True(lvAggregator.Items[0].Checked && !lvAggregator.Items[1].Checked);
                 objMain.Close();
             }
@@ -322,11 +312,11 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbS2SDetails");
-                ComboBox cmbProduct = Get<ComboBox>(frm, "cmbexchangeperiodicity");
-                TextBox txtAccountId = Get<TextBox>(frm, "txtAccountid"), txtAccountNo = Get<TextBox>(frm, "txtAccountNo");
+                ComboBox cmbProduct = FormDriver.Get<ComboBox>(frm, "cmbexchangeperiodicity");
+                TextBox txtAccountId = FormDriver.Get<TextBox>(frm, "txtAccountid"), txtAccountNo = FormDriver.Get<TextBox>(frm, "txtAccountNo");
                 cmbProduct.SelectedValue = "1$S2SMERCHANT1";
                 FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
-                Assert.Equal("S2SMERCHANT1", Get<TextBox>(frm, "txtBrokerId").Text);
+                Assert.Equal("S2SMERCHANT1", FormDriver.Get<TextBox>(frm, "txtBrokerId").Text);
                 txtAccountId.Text = "ACC01";
                 txtAccountNo.Text = "1234567890";
                 FormDriver.Call(frm, "btnS2SSubmit_Click");
@@ -349,41 +339,41 @@ namespace PGAdmin.Tests
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
                 frmPGConfiguration frm = Open(out objMain, "tbPeriodicity");
-                Action<string> Tab = strTab => FormDriver.Get<TabControl>(frm, "tbcPGAdmin").SelectedTab = Get<TabPage>(frm, strTab);
+                Action<string> Tab = strTab => FormDriver.Get<TabControl>(frm, "tbcPGAdmin").SelectedTab = FormDriver.Get<TabPage>(frm, strTab);
                 FormDriver.Call(frm, "cmdPeriodicityOk_Click");
-                Get<ComboBox>(frm, "cmbManagerVersion1").SelectedValue = "10.0.0.0";
+                FormDriver.Get<ComboBox>(frm, "cmbManagerVersion1").SelectedValue = "10.0.0.0";
                 FormDriver.Call(frm, "cmdDeSelectAll_Click");
                 FormDriver.Call(frm, "cmdPeriodicityOk_Click");
 
                 Tab("tbProductMaster");
                 FormDriver.Call(frm, "cmdMapPeriodicity_Click");
-                Get<ComboBox>(frm, "cmbProductName").Text = "--";
+                FormDriver.Get<ComboBox>(frm, "cmbProductName").Text = "--";
                 FormDriver.Call(frm, "cmdMapPeriodicity_Click");
-                Get<ComboBox>(frm, "cmbProductName").SelectedValue = "1";
+                FormDriver.Get<ComboBox>(frm, "cmbProductName").SelectedValue = "1";
                 FormDriver.Call(frm, "btnUp_Click");
 
                 Tab("tbExchangeDetails");
-                Get<ComboBox>(frm, "cmbManagerVersion2").SelectedValue = "10.0.0.0";
+                FormDriver.Get<ComboBox>(frm, "cmbManagerVersion2").SelectedValue = "10.0.0.0";
                 FormDriver.Call(frm, "btnSavePPMapping_Click");
-                Get<ComboBox>(frm, "cmbExchangeSelection").SelectedValue = "2";
-                Get<TextBox>(frm, "txtDisplayName").Text = "@@";
+                FormDriver.Get<ComboBox>(frm, "cmbExchangeSelection").SelectedValue = "2";
+                FormDriver.Get<TextBox>(frm, "txtDisplayName").Text = "@@";
                 FormDriver.Call(frm, "btnSavePPMapping_Click");
 
                 Tab("tbBank");
                 FormDriver.Call(frm, "cmdBankUpdate_Click");
-                Get<ComboBox>(frm, "cmbBankBankName").SelectedValue = "ICI";
-                Get<TextBox>(frm, "txtBankBankURL").Text = "";
+                FormDriver.Get<ComboBox>(frm, "cmbBankBankName").SelectedValue = "ICI";
+                FormDriver.Get<TextBox>(frm, "txtBankBankURL").Text = "";
                 FormDriver.Call(frm, "cmdBankUpdate_Click");
 
                 Tab("tbMappedBanks");
-                Get<RadioButton>(frm, "optAddDetails").Checked = true;
-                Get<ComboBox>(frm, "cmbMappingBankName").SelectedValue = "ATOMPG";
+                FormDriver.Get<RadioButton>(frm, "optAddDetails").Checked = true;
+                FormDriver.Get<ComboBox>(frm, "cmbMappingBankName").SelectedValue = "ATOMPG";
                 FormDriver.Call(frm, "lnkCheckAvailability_LinkClicked", null, null);
 
                 Tab("tbBankStatus");
                 FormDriver.Call(frm, "btnSaveBankStatus_Click");
-                Get<TextBox>(frm, "txtWABankId").Text = "XYZ";
-                Get<ComboBox>(frm, "cmbVendorBanks").SelectedValue = "1002|ATOMPG";
+                FormDriver.Get<TextBox>(frm, "txtWABankId").Text = "XYZ";
+                FormDriver.Get<ComboBox>(frm, "cmbVendorBanks").SelectedValue = "1002|ATOMPG";
                 FormDriver.Call(frm, "btnSaveBankStatus_Click");
 
                 Tab("tbMemberDetails");
@@ -391,21 +381,21 @@ namespace PGAdmin.Tests
 
                 Tab("tbAgencyDetails");
                 FormDriver.Call(frm, "cmbAgencyUpdate_Click");
-                Get<ComboBox>(frm, "cmbExchange").SelectedValue = "1";
-                Get<ComboBox>(frm, "cmbAgencyBank").SelectedValue = "HDFC";
+                FormDriver.Get<ComboBox>(frm, "cmbExchange").SelectedValue = "1";
+                FormDriver.Get<ComboBox>(frm, "cmbAgencyBank").SelectedValue = "HDFC";
                 FormDriver.Call(frm, "cmbAgencyUpdate_Click");
 
                 Tab("tbS2SDetails");
-                ComboBox cmbS2S = Get<ComboBox>(frm, "cmbexchangeperiodicity");
+                ComboBox cmbS2S = FormDriver.Get<ComboBox>(frm, "cmbexchangeperiodicity");
                 cmbS2S.SelectedValue = "2$";
                 FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
                 FormDriver.Call(frm, "btnS2SSubmit_Click");
                 cmbS2S.SelectedValue = "1$S2SMERCHANT1";
                 FormDriver.Call(frm, "cmbexchangeperiodicity_SelectionChangeCommitted");
-                Get<TextBox>(frm, "txtAccountid").Text = "AC-1";
+                FormDriver.Get<TextBox>(frm, "txtAccountid").Text = "AC-1";
                 FormDriver.Call(frm, "btnS2SSubmit_Click");
-                Get<TextBox>(frm, "txtAccountid").Text = "AC1";
-                Get<TextBox>(frm, "txtAccountNo").Text = "12A";
+                FormDriver.Get<TextBox>(frm, "txtAccountid").Text = "AC1";
+                FormDriver.Get<TextBox>(frm, "txtAccountNo").Text = "12A";
                 FormDriver.Call(frm, "btnS2SSubmit_Click");
 
                 Assert.Equal(new[] {
@@ -434,7 +424,7 @@ namespace PGAdmin.Tests
                 frmPGConfiguration frm = Open(out objMain, "tbService");
                 FormDriver.Call(frm, "cmdServiceRefresh_Click");
                 Assert.Equal(new[] { "The method or operation is not implemented.", "The method or operation is not implemented." }, objBoxes.Texts);
-                Assert.Equal("", Get<Label>(frm, "lblServiceStatus").Text);
+                Assert.Equal("", FormDriver.Get<Label>(frm, "lblServiceStatus").Text);
                 Assert.True(frm.Visible);
                 objMain.Close();
             }

@@ -37,16 +37,7 @@ namespace PGAdmin.Tests
         /// <summary>Runs SQL with @p0, @p1, ... bound to the values; returns the first cell.</summary>
         public static object SqlIn(string strDatabase, string strSql, params object[] objValues)
         {
-            using (SqlConnection conn = new SqlConnection(Connection(strDatabase)))
-            using (SqlCommand cmd = new SqlCommand(strSql, conn))
-            {
-                for (int i = 0; i < objValues.Length; i++)
-                {
-                    cmd.Parameters.AddWithValue("@p" + i, objValues[i]);
-                }
-                conn.Open();
-                return cmd.ExecuteScalar();
-            }
+            return Db.Scalar(Connection(strDatabase), strSql, objValues);
         }
 
         /// <summary>
@@ -109,12 +100,17 @@ namespace PGAdmin.Tests
 
         public static void PurgeQueue()
         {
-            if (MessageQueue.Exists(ManagerQueue))
+            // MessageQueue.Exists does not see a queue another process made, so purge and let a
+            // missing queue (nothing to empty) throw.
+            try
             {
                 using (MessageQueue mq = new MessageQueue(ManagerQueue))
                 {
                     mq.Purge();
                 }
+            }
+            catch (Exception)
+            {
             }
         }
 
@@ -149,7 +145,8 @@ namespace PGAdmin.Tests
             return lstDeposits;
         }
 
-        private static string Text(byte[] bytBody, int iOffset, int iLength)
+        /// <summary>A fixed-width text field of a manager message, without its NUL padding.</summary>
+        public static string Text(byte[] bytBody, int iOffset, int iLength)
         {
             return Encoding.ASCII.GetString(bytBody, iOffset, iLength).TrimEnd('\0');
         }

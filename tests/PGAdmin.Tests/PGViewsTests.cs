@@ -17,7 +17,7 @@ namespace PGAdmin.Tests
         private static readonly DateTime dtDay = new DateTime(2024, 3, 5);
 
         [Fact]
-        public void PayInListsFailedPayInsOfAProductAndExportsThemAndBankAndClientWiseLiens()
+        public void PayInListsFailedPayInsOfTheChosenProductsAndExportsThemAndBankAndClientWiseLiens()
         {
             frmMain objMain;
             string strFile = Path.GetTempFileName();
@@ -30,11 +30,14 @@ namespace PGAdmin.Tests
                 FormDriver.Get<CheckBox>(frmScreen, "chKFailure").Checked = true;
                 CheckedListBox chkProducts = FormDriver.Get<CheckedListBox>(frmScreen, "chklstExchange");
                 chkProducts.SetItemChecked(0, false);
-                chkProducts.SetItemChecked(Enumerable.Range(0, chkProducts.Items.Count).Single(i => (string)((DataRowView)chkProducts.Items[i])["sProductId"] == "2"), true);
+                foreach (string strProductId in new[] { "1", "2" })
+                {
+                    chkProducts.SetItemChecked(Enumerable.Range(0, chkProducts.Items.Count).Single(i => (string)((DataRowView)chkProducts.Items[i])["sProductId"] == strProductId), true);
+                }
                 FormDriver.Call(frmScreen, "btnView_Click");
 
                 DataTable dtGrid = (DataTable)FormDriver.Get<DataGridView>(frmScreen, "gvPayIn").DataSource;
-                Assert.Equal(new[] { "1002" }, dtGrid.Rows.Cast<DataRow>().Select(r => (string)r["Transaction Ref No"]));
+                Assert.Equal(new[] { "1002", "1006" }, dtGrid.Rows.Cast<DataRow>().Select(r => (string)r["Transaction Ref No"]));
                 Assert.Equal("NA", dtGrid.Rows[0]["Client A/C No."]);
                 Assert.Equal("Insufficient funds", dtGrid.Rows[0]["Reason"]);
                 Assert.Equal(new DateTime(2024, 3, 5, 14, 30, 0), dtGrid.Rows[0]["Date"]);
@@ -44,7 +47,8 @@ namespace PGAdmin.Tests
                 Assert.Equal("File generated successfully", objBoxes.Last);
                 Assert.Equal(new[] {
                     "USER|GROUP|EXCHANGE PERIODICITY|DEPOSIT|BROKERID|BANKREFNO|BANKID|CLIENTACCNO|DATE|RESPONSEFLAG|RESPONSEMESSAGE|DESCRIPTION|TRANSACTIONREFNO|PAYMENTID",
-                    "CLIENT2|GRP1|4|2500.00|MERCHANT1|ICI0001002|ICI||05/03/2024 02:30:00 PM|1|Insufficient funds|Pay in|1002|PAY1002" }, File.ReadAllLines(strFile));
+                    "CLIENT2|GRP1|4|2500.00|MERCHANT1|ICI0001002|ICI||05/03/2024 02:30:00 PM|1|Insufficient funds|Pay in|1002|PAY1002",
+                    "CLIENT3|GRP2|1|700.00|MERCHANT1||KOTAK|70300000009012|05/03/2024 04:00:00 PM|-1||Pay in|1006|" }, File.ReadAllLines(strFile));
 
                 FormDriver.Get<ComboBox>(frmScreen, "cmbFormat").SelectedIndex = 4;
                 ComboBox cmbBank = FormDriver.Get<ComboBox>(frmScreen, "cmbBankId");

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Windows.Forms;
 using FT.GenericBL;
@@ -180,12 +179,7 @@ namespace PGAdmin.Tests
 
         private static DataTable Query(string strSql)
         {
-            DataTable dtResult = new DataTable();
-            using (SqlConnection conPG = new SqlConnection(GenericConfigManager.PG_CONN_STRING))
-            {
-                new SqlDataAdapter(strSql, conPG).Fill(dtResult);
-            }
-            return dtResult;
+            return Db.Table(GenericConfigManager.PG_CONN_STRING, strSql);
         }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -136,7 +135,7 @@ namespace PGAdmin.Tests
                 for (int i = 0; i < 2; i++)
                 {
                     FormDriver.Call(frmScreen, "dgvOdinManager_CellContentClick", dgvManagers, new DataGridViewCellEventArgs(2, ManagerRow(dgvManagers, "10.0.0.7")));
-                    Assert.Equal(i == 0 ? 1 : 0, Query(GenericConfigManager.WEBADMIN_CONN_STRING, "SELECT sManagerIP FROM tbl_OdinManagerSettings WHERE sManagerIP = '10.0.0.7'").Rows.Count);
+                    Assert.Equal(i == 0 ? 1 : 0, Db.Table(GenericConfigManager.WEBADMIN_CONN_STRING, "SELECT sManagerIP FROM tbl_OdinManagerSettings WHERE sManagerIP = '10.0.0.7'").Rows.Count);
                 }
                 Assert.Equal("OdinManager settings deleted successfully.", objBoxes.Last);
                 Assert.Equal(-1, ManagerRow(dgvManagers, "10.0.0.7"));
@@ -192,7 +191,7 @@ namespace PGAdmin.Tests
                 FormDriver.Call(frmScreen, "btnSubmit_Click");
 
                 Assert.Equal("OdinConnect details successfully inserted", objBoxes.Last);
-                DataRow drStored = Query(GenericConfigManager.PG_CONN_STRING, "EXEC stp_GetOCconnectiondetails '127.0.0.1'").Rows[0];
+                DataRow drStored = Db.Table(GenericConfigManager.PG_CONN_STRING, "EXEC stp_GetOCconnectiondetails '127.0.0.1'").Rows[0];
                 Assert.Equal(new object[] { "127.0.0.1", "OdinConnect", "ocadmin", "Oc123" }, drStored.ItemArray);
                 objMain.Close();
             }
@@ -225,7 +224,7 @@ namespace PGAdmin.Tests
                     }
                 }
                 Assert.Equal(strCases.Length, objBoxes.Texts.Count);
-                Assert.Equal(0, Query(GenericConfigManager.PG_CONN_STRING, "SELECT sManagerIp FROM tbl_OCconnectiondetails WHERE sManagerIp <> '127.0.0.1'").Rows.Count);
+                Assert.Equal(0, Db.Table(GenericConfigManager.PG_CONN_STRING, "SELECT sManagerIp FROM tbl_OCconnectiondetails WHERE sManagerIp <> '127.0.0.1'").Rows.Count);
                 objMain.Close();
             }
         }
@@ -247,7 +246,7 @@ namespace PGAdmin.Tests
                 FormDriver.Call(frmScreen, "btnSubmitFile_Click");
 
                 Assert.Equal("User details successfully updated", objBoxes.Last);
-                DataTable dtSaved = Query(GenericConfigManager.PG_CONN_STRING, "SELECT sUserId, sGroupId, sCustomerId, sCustomerAccountNo FROM tbl_UserDetails ORDER BY sUserId");
+                DataTable dtSaved = Db.Table(GenericConfigManager.PG_CONN_STRING, "SELECT sUserId, sGroupId, sCustomerId, sCustomerAccountNo FROM tbl_UserDetails ORDER BY sUserId");
                 Assert.Equal(new object[] { "CLIENT1", "GRP1", "CUST1", "1001" }, dtSaved.Rows[0].ItemArray);
                 Assert.Equal(new object[] { "CLIENT2", "GRP2", "CUST2", "2002" }, dtSaved.Rows[1].ItemArray);
                 objMain.Close();
@@ -362,16 +361,6 @@ namespace PGAdmin.Tests
             FormDriver.Get<TextBox>(frmScreen, "txtFile").Text = strFile;
             FormDriver.Call(frmScreen, "btnUpload_Click");
             return FormDriver.Get<DataGrid>(frmScreen, "dgUserDetails");
-        }
-
-        private static DataTable Query(string strConnection, string strSql)
-        {
-            using (SqlConnection conDatabase = new SqlConnection(strConnection))
-            {
-                DataTable dtResult = new DataTable();
-                new SqlDataAdapter(strSql, conDatabase).Fill(dtResult);
-                return dtResult;
-            }
         }
     }
 }
