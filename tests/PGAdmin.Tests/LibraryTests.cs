@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Specialized;
 using System.Data;
 using System.Messaging;
 using FT.iNetNet;
+using FT.PG.DataSender;
 using FT.PG.OMSDepositStruct;
+using FT.PG.SendRequest;
 using PaymentGateway.PGAdmin;
 using Xunit;
 
@@ -37,6 +40,23 @@ namespace PGAdmin.Tests
             Assert.Equal("Odin@123", CommonMethods.Decrypting(strStored));
             Assert.Equal("Odin@123", Functions.Decrypting(strStored));
             Assert.Equal("", Functions.Decrypting(""));
+        }
+
+        [Fact]
+        public void BankRepliesThatAreShortOrNotPaidAreFailures()
+        {
+            NameValueCollection[] colReplies = {
+                Reply("msg", "0520|05032024120000|MERCHANT1|UT2207|1000.00|Y"),
+                Reply("fldMerchRefNbr", "UT2205", "fldTxnAmt", "1000", "fldTxnScAmt", "0", "BankRefNo", "YESUT2205", "Message", "Transaction Successful", "flgSuccess", ""),
+                Reply("CititoMall", "0130|x|1|MERCHANT1|UT2204|1000.00|Y:"),
+                Reply("TxnRefNo", "UT2206", "AMT", "1000", "STATUS", "F"),
+                Reply("TxnRefNo", "UT2206", "AMT", "1000") };
+            string[] strBanks = { "KOTAK", "YES", "CITI", "TMB", "TMB" };
+            for (int i = 0; i < strBanks.Length; i++)
+            {
+                BankResponse objResponse = new DataReceiver().FormResponseStruct(colReplies[i], "EPI", strBanks[i], "", "0");
+                Assert.Equal(strBanks[i] + " 1", strBanks[i] + " " + objResponse.ResponseCode);
+            }
         }
 
         [Fact]
@@ -89,6 +109,16 @@ namespace PGAdmin.Tests
             Assert.Equal("TXN0001", PGTransactions.Text(bytMessage, 120, 20));
             Assert.Equal("Y", PGTransactions.Text(bytMessage, 140, 10));
             MessageQueue.Delete(strQueuePath);
+        }
+
+        private static NameValueCollection Reply(params string[] strPairs)
+        {
+            NameValueCollection colReply = new NameValueCollection();
+            for (int i = 0; i < strPairs.Length; i += 2)
+            {
+                colReply.Add(strPairs[i], strPairs[i + 1]);
+            }
+            return colReply;
         }
 
         private static string[] ToArray(DataTable dtTable, string strColumn)

@@ -477,6 +477,7 @@ namespace FT.PG.SendRequest
 					catch
 					{
 						//Unknown Error
+						iResponseCode=1;
 					}
 				}
 				else if(strpBankId=="YES")
@@ -519,7 +520,7 @@ namespace FT.PG.SendRequest
 				{
 					//paid			
 					strPaid=objStructGen.GetValue(colpResponse,"STATUS");
-					if(strPaid.Trim()=="N" || strPaid.Trim()=="n")
+					if(strPaid.Trim()!="Y" && strPaid.Trim()!="y")
 					{
 						iResponseCode=1;
 						strResponseMessage="Transaction Failed";
@@ -718,6 +719,7 @@ namespace FT.PG.SendRequest
 			}
 			catch(Exception)
 			{
+				iResponseCode=1;
 			}
 		}		
 
