@@ -720,15 +720,15 @@ public class AllDPResponse
                                 {
                                     iResult = 1;
                                     strResponse = "RELEASE RESPONSE FAILURE";
-                                    //Send Msg to Manager
-                                    try
-                                    {
-                                        SendResponseToManager(intDPOMSMessageCode, strClientId, strGroupId, strISIN, intQuantity, objDPResponse, "HOLD RESPONSE SUCCESS");
-                                    }
-                                    catch (Exception ex)
-                                    {
-                                        LogWriter.WriteLog("AllDPResponse.cs", "InsertDPReleaseResponse ", ex.ToString(), "DP");
-                                    }
+                                }
+                                //Send Msg to Manager
+                                try
+                                {
+                                    SendResponseToManager(intDPOMSMessageCode, strClientId, strGroupId, strISIN, intQuantity, objDPResponse, strResponse);
+                                }
+                                catch (Exception ex)
+                                {
+                                    LogWriter.WriteLog("AllDPResponse.cs", "InsertDPReleaseResponse ", ex.ToString(), "DP");
                                 }
 
                                 //insert response from Nsdl into DPBankResponse table

@@ -119,6 +119,7 @@ namespace PGAdmin.Tests
             string strDP = GenericConfigManager.DPGATEWAY_CONN_STRING;
             Exec(strDP, "EXEC stp_UpdateHoldingView 'DPREL3', 'GRP1', 'HDFC', '30000003', 'IN301549', 'INE467B01029', 50");
             Exec(strDP, "EXEC stp_UpdateHoldingView 'DPREL3', 'GRP1', 'SBI', '30000003', 'IN301549', 'INE002A01018', 100");
+            PGTransactions.PurgeQueue();
             frmMain objMain;
             using (MessageBoxes objBoxes = new MessageBoxes())
             {
@@ -130,6 +131,8 @@ namespace PGAdmin.Tests
                 objMain.Close();
             }
 
+            // The DP's answer to the HDFC release is passed on to the manager.
+            AssertAllocation(ReadManagerQueue(1)["INE467B01029"], 9301, "DPREL3", "IN301549", -5);
             Assert.Equal(45, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPREL3' AND sISINNo = 'INE467B01029'"));
             Assert.Equal(91, Number("SELECT nQuantity FROM tbl_DPHoldingView WHERE sUserId = 'DPREL3' AND sISINNo = 'INE002A01018'"));
             Assert.Equal("2 0 RELEASE RESPONSE SUCCESS", Db.Scalar(strDP, "SELECT sMessageType + ' ' + CONVERT(VARCHAR(5), nResponseCode) + ' ' + sResponseMsg FROM tbl_DPBankResponse WHERE sDPTxnRefNo = '9301'"));
