@@ -288,6 +288,28 @@ namespace PGAdmin.Tests
             }
         }
 
+        [Fact]
+        public void DatabaseConfigShowsAndSavesTheGatewayDatabase()
+        {
+            // No menu opens this screen: it is opened as it stands, with the shipped file beside
+            // the program (here the test host).
+            string strFile = Path.Combine(Application.StartupPath, "DBConfig.xml");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DBConfig.xml"), strFile, true);
+            using (MessageBoxes objBoxes = new MessageBoxes())
+            using (frmDatabaseConfig frmScreen = new frmDatabaseConfig())
+            {
+                frmScreen.Show();
+                Assert.Equal(new[] { "127.0.0.1", "PaymentGateway", "pgadmin" }, new[] { "txtServerIP", "txtDBName", "txtUserId" }.Select(s => FormDriver.Get<TextBox>(frmScreen, s).Text));
+                FormDriver.Get<TextBox>(frmScreen, "txtDBName").Text = "PG_Backup";
+                FormDriver.Call(frmScreen, "btnUpdate_Click");
+                Assert.Equal("Database Configuration updated successfully", objBoxes.Last);
+                DataSet dsSaved = new DataSet();
+                dsSaved.ReadXml(strFile);
+                Assert.Equal("PG_Backup", dsSaved.Tables[0].Rows[0]["PGWDB"]);
+            }
+            File.Delete(strFile);
+        }
+
         /// <summary>
         /// Hands the window a key-down message the way the message loop does before dispatching it.
         /// </summary>

@@ -206,8 +206,10 @@ namespace PaymentGateway.PGAdmin
 		{
 		    try
 			{
-				// If the dataset is null or has no rows, all four boxes stay blank and no error is
-				// shown.
+				strFilePath = System.IO.Path.Combine(Application.StartupPath, "DBConfig.xml");
+				dsDbConfig = new DataSet();
+				dsDbConfig.ReadXml(strFilePath);
+				// If the file has no rows, all four boxes stay blank and no error is shown.
 				if (dsDbConfig != null && dsDbConfig.Tables.Count > 0 && dsDbConfig.Tables[0].Rows.Count > 0)
 				{
 					txtServerIP.Text = dsDbConfig.Tables[0].Rows[0]["PGWSERVER"].ToString();
