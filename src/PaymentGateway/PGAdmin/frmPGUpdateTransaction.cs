@@ -313,8 +313,9 @@ namespace PaymentGateway.PGAdmin
             }
             catch (Exception Exc)
             {
-                // Every exception is swallowed here and counted. The caller compares iFailedCount
+                // Every exception is logged here and counted. The caller compares iFailedCount
                 // with the number of selected rows to decide whether to show the success message.
+                objLogWriter.WriteLog("frmPGUpdateTransaction.cs", "SendToManager", Exc.ToString());
                 iFailedCount++;
                 blnOMSStatus = false;
             }
