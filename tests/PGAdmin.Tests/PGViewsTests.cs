@@ -170,6 +170,10 @@ namespace PGAdmin.Tests
                 Assert.Equal(new[] {
                     "DATETIME|CLIENTID|EXCHANGE|GROUPID|HOLDAMOUNT|STATUS|HOLDTXNREFNO",
                     new DateTime(2024, 3, 4, 11, 0, 0) + "|CLIENT1|NSE CASH|GRP1|3000.00|1|1003" }, File.ReadAllLines(strFile));
+
+                FormDriver.Get<TextBox>(frmScreen, "txtFile").Text = Path.Combine(strFile + ".missing", "Hold.txt");
+                FormDriver.Call(frmScreen, "btnGenerate_Click");
+                Assert.Equal("Error In Generating File", objBoxes.Last);
                 objMain.Close();
             }
             File.Delete(strFile);
@@ -201,7 +205,12 @@ namespace PGAdmin.Tests
                     new DateTime(2024, 3, 5, 12, 0, 0) + "|CUST0001|50100000001234|BRKCUST01|50100000000001|1250.00|0|700000001" };
                 Assert.Equal(strExpected, File.ReadAllLines(strFile));
 
-                // A failed query is reported and leaves the file as it was.
+                // A file that can't be written is reported.
+                FormDriver.Get<TextBox>(frmScreen, "txtFile").Text = Path.Combine(strFile + ".missing", "Release.txt");
+                FormDriver.Call(frmScreen, "btnGenerate_Click");
+                Assert.Equal("Error In Generating File", objBoxes.Last);
+
+                // So is a failed query, which leaves the file as it was.
                 FormDriver.Set(frmScreen, "dfReleaseView", new GenericDBManipulation.DataFetcher("Data Source=127.0.0.1,1;Initial Catalog=PaymentGateway;User ID=pgadmin;Password=pgadmin;Connect Timeout=1"));
                 FormDriver.Get<TextBox>(frmScreen, "txtFile").Text = strFile;
                 FormDriver.Call(frmScreen, "btnGenerate_Click");

@@ -451,6 +451,7 @@ namespace PaymentGateway.PGAdmin
 			}
 			catch(Exception ex)
 			{
+				MessageBox.Show("Error In Generating File","DP Hold View",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				objLogWriter.WriteLog("frmDPHoldView","btnGenerate_Click",ex.ToString());
 			}
 		}

@@ -431,6 +431,7 @@ namespace PaymentGateway.PGAdmin
             }
             catch (System.Exception excep)
             {
+                MessageBox.Show("Error In Generating File", "DP Release View", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 objLogWriter.WriteLog("frmDPReleaseView", "btnGenerate_Click", excep.ToString());
             }
         }

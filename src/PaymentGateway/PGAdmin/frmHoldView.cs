@@ -649,6 +649,7 @@ namespace PaymentGateway.PGAdmin
 			}
 			catch(Exception ex)
 			{
+				MessageBox.Show("Error In Generating File","PGAdmin",MessageBoxButtons.OK,MessageBoxIcon.Error);
 				this.objLogWriter.WriteLog("frmHoldView","btnGenerate_Click",ex.Message.ToString());
 			}
 		}

@@ -579,6 +579,7 @@ namespace PaymentGateway.PGAdmin
       }
       catch(Exception ex)
       {
+        MessageBox.Show("Error In Generating File", "PGAdmin", MessageBoxButtons.OK, MessageBoxIcon.Error);
         objLogWriter.WriteLog("frmReleaseView", "btnGenerate_Click", ex.Message.ToString());
       }
     }
